@@ -1,0 +1,107 @@
+namespace WindowsDashboard
+{
+    public static class MSPerformanceAlgorithms
+    {
+        /// <summary>
+        /// Rate of a 100 ns counter across all processors, as a percentage. Example: n grows by 50,
+        /// d by 100, 2 processors gives 50 * 100 / 100 / 2 = 25.
+        /// </summary>
+        public static double CalculatePerf100NsecTimer(long n2, ulong d2, long n1, ulong d1, int processorCount)
+        {
+            var perfValue = 0.0;
+
+            try
+            {
+                // With no earlier sample (d1 is 0) there is no interval yet, so the result is 0.
+                if (d1 > 0)
+                {
+                    double nl = n2 - n1;
+                    double dl = d2 - d1;
+
+                    perfValue = nl * 100 / dl / processorCount;
+
+                    perfValue = perfValue >= 0 ? perfValue : 0;
+                }
+                else
+                {
+                    perfValue = 0;
+                }
+            }
+            catch { }
+            
+            return perfValue;
+        }
+
+        /// <summary>
+        /// Inverse form: the percentage of the interval the counter did not cover. Example: n grows
+        /// by 30, d by 100 gives (1 - 0.3) * 100 = 70.
+        /// </summary>
+        public static double CalculatePerf100NsecTimerInv(long n2, ulong d2, long n1, ulong d1)
+        {
+            var perfValue = 0.0;
+
+            try
+            {
+                if (d1 > 0)
+                {
+                    double nl = n2 - n1;
+                    double dl = d2 - d1;
+
+                    perfValue = (1.0D - nl / dl) * 100.0;
+
+                    perfValue = perfValue >= 0 ? perfValue : 0;
+                }
+                else
+                {
+                    perfValue = 0;
+                }
+            }
+            catch { }
+           
+            return perfValue;
+        }
+
+        /// <summary>
+        /// Events per second: the count change over the elapsed ticks turned into seconds. Example:
+        /// 500 events over 2000 ticks at a frequency of 1000 gives 500 / 2 = 250.
+        /// </summary>
+        public static double CalculatePerfCounter(long n2, ulong d2, long n1, ulong d1, long freq)
+        {
+            var perfValue = 0.0;
+
+            try
+            {
+                if (d1 > 0)
+                {
+                    double nl = n2 - n1;
+                    double dl = d2 - d1;
+
+                    perfValue = nl / (dl / freq);
+
+                    perfValue = perfValue >= 0 ? perfValue : 0;
+                }
+                else
+                {
+                    perfValue = 0;
+                }
+            }
+            catch { }
+
+            return perfValue;
+        }
+
+        /// <summary>
+        /// Whole seconds between two tick readings; integer division drops any fraction.
+        /// </summary>
+        public static ulong CalculatePerfElapsedTime(ulong now, ulong n, ulong freq)
+        {
+            ulong elapsedTime = 0;
+            try
+            {
+                elapsedTime = (now - n) / freq;
+            }
+            catch { }
+            return elapsedTime;
+        }
+    }
+}

@@ -1,0 +1,53 @@
+#region Directives
+
+using System;
+using System.Linq;
+using System.Windows;
+using FirstFloor.ModernUI.Windows.Controls;
+using WindowsDashboard.Modules.Base.Views;
+using WindowsDashboard.Modules.Processes.Models;
+using WindowsDashboard.Modules.Processes.ViewModels;
+
+#endregion
+
+namespace WindowsDashboard.Modules.Processes.Views
+{
+	public partial class ProcessPropertiesView
+	{
+		private readonly ProcessPropertiesViewModel _vm;
+
+		/// <summary>
+		/// The process shown is whatever App.GlobalMembers.SelectedProcess holds when the window is
+		/// built; later selection changes do not reach this view model.
+		/// </summary>
+		public ProcessPropertiesView(bool isTopMost = false) : base(true, isTopMost)
+		{
+			InitializeComponent();
+			IProcessModel process = App.GlobalMembers.SelectedProcess;
+			_vm = new ProcessPropertiesViewModel(process);
+			DataContext = _vm;
+			SetEvents();
+		}
+
+		private void SetEvents()
+		{
+			// On close, every module in the "Process Properties" group whose View is IDisposable
+			// is disposed, so their update loops stop with the window.
+			_vm.WindowClosed += (s, e) =>
+			{
+				// Dispose of all of the Process modules
+				foreach (var dispose in
+					App.GlobalMembers.Dispatcher.ProcessModules.Where(x => x.GroupName == "Process Properties")
+						.ToArray()
+						.Select(module => module.View as IDisposable))
+				{
+					// Views that are not IDisposable become null from the "as" cast and are
+					// skipped.
+					dispose?.Dispose();
+				}
+
+				Close();
+			};
+		}
+	}
+}

@@ -1,0 +1,27 @@
+using System.Windows;
+
+using Prisarex.Extensions;
+using Prisarex.Helpers;
+
+using WindowsDashboard.Modules.Processes.Models;
+using WindowsDashboard.Modules.Base.Views;
+using WindowsDashboard.Shell.Models;
+using WindowsDashboard.Shell.ViewModels;
+
+
+namespace WindowsDashboard.Modules.Processes.Views
+{
+    /// <summary>
+    /// Non-generic base so the XAML root can name the ModuleViewBase specialised to IProcessModule.
+    /// </summary>
+    public class ProcessModuleViewBase : ModuleViewBase<IProcessModule>
+    {
+        #region Public Constructors
+
+        public ProcessModuleViewBase()
+        {
+        }
+
+        #endregion
+    }
+}
