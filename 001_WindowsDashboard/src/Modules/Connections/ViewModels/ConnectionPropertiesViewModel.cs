@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Net.NetworkInformation;
-using Prisarex.Extensions.MVVM.Helpers;
 using WindowsDashboard.Helpers;
 using WindowsDashboard.Modules.Base.ViewModels;
 using WindowsDashboard.Modules.Connections.Commands;

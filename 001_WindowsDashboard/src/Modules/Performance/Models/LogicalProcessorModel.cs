@@ -1,7 +1,6 @@
 #region using
 
 using System.Linq.Expressions;
-using Prisarex.Extensions.Annotations;
 using Prisarex.Extensions.MVVM.Models;
 using Prisarex.Models.Data.Pool;
 using Prisarex.Models.Data;

@@ -15,7 +15,6 @@ using WindowsDashboard.Modules.Processes.Models;
 using Prisarex.Extensions.Models;
 using Prisarex.Models.Events;
 using Prisarex.Extensions;
-using Prisarex.Extensions.MVVM.Helpers;
 using Prisarex.NativeMethods.Extensions.SystemInfo;
 using WindowsDashboard.Logging;
 using WindowsDashboard.Shell.ViewModels;

@@ -106,8 +106,8 @@ namespace WindowsDashboard.Modules.Settings.ViewModels
       SetFloatingPointsValues();
       SetEventInHoursValues();
 
-      // If no unit matches the stored MemUnits this is null, and the setter's callback then
-      // dereferences null.
+      // If no unit matches the stored MemUnits this is null; the field is still null, so nothing
+      // changes and the setter's callback does not run.
       SelectedUnit = UnitModels.FirstOrDefault(p => p.UnitSize == _userSettings.MemUnits);
       SelectedFloatingPoint = _userSettings.FloatingPoint;
       SelectedEventInHours = _userSettings.EventRangeInHours;

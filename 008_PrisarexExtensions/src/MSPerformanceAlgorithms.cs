@@ -1,4 +1,4 @@
-namespace WindowsDashboard
+namespace Prisarex.Extensions
 {
     public static class MSPerformanceAlgorithms
     {
@@ -63,9 +63,10 @@ namespace WindowsDashboard
 
         /// <summary>
         /// Events per second: the count change over the elapsed ticks turned into seconds. Example:
-        /// 500 events over 2000 ticks at a frequency of 1000 gives 500 / 2 = 250.
+        /// 500 events over 2000 ticks at a frequency of 1000 gives 500 / 2 = 250. The frequency
+        /// defaults to 10000000, the 100 ns ticks in one second of a Sys100NS timestamp.
         /// </summary>
-        public static double CalculatePerfCounter(long n2, ulong d2, long n1, ulong d1, long freq)
+        public static double CalculatePerfCounter(long n2, ulong d2, long n1, ulong d1, long freq = 10000000)
         {
             var perfValue = 0.0;
 
@@ -91,9 +92,10 @@ namespace WindowsDashboard
         }
 
         /// <summary>
-        /// Whole seconds between two tick readings; integer division drops any fraction.
+        /// Whole seconds between two tick readings; integer division drops any fraction. The
+        /// frequency defaults to 10000000 ticks per second.
         /// </summary>
-        public static ulong CalculatePerfElapsedTime(ulong now, ulong n, ulong freq)
+        public static ulong CalculatePerfElapsedTime(ulong now, ulong n, ulong freq = 10000000)
         {
             ulong elapsedTime = 0;
             try
