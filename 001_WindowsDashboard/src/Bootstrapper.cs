@@ -1,4 +1,5 @@
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using WindowsDashboard.Logging;
 using WindowsDashboard.Modules.About.ViewModels;
 using WindowsDashboard.Modules.Connections.ViewModels;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Controls;
 using WindowsDashboard.Modules.Base.Commands;
-using WindowsDashboard.Modules.SideBar.Interfaces;
 using Prisarex.Extensions.MVVM.Models;
 
 namespace WindowsDashboard.Controls.Menu.Models

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using AstronomyDashboard.SettingsManager;
+using Prisarex.AstronomyV3.SettingsManager;
 using Prisarex.Extensions.MVVM.Interfaces;
 using WindowsDashboard.Controls.Menu.Commands;
 using WindowsDashboard.Controls.Menu.Models;

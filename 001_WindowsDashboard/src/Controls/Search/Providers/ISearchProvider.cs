@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using AstronomyDashboard.SettingsManager;
+using Prisarex.AstronomyV3.SettingsManager;
 using Prisarex.Extensions;
 using Prisarex.Extensions.Interfaces;
 using Prisarex.Extensions.MVVM.Interfaces;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Microsoft.Practices.ObjectBuilder2;
 using Prisarex.Controllers;
 using WindowsDashboard.Controls.ThreadQueue.Models;
 

@@ -1,5 +1,4 @@
 using System;
-using Microsoft.Practices.ObjectBuilder2;
 
 namespace WindowsDashboard.Controls.ThreadQueue.Models
 {

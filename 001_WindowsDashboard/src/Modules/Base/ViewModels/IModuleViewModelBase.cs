@@ -4,7 +4,6 @@ using Prisarex.Extensions.MVVM.Interfaces;
 using WindowsDashboard.Controls.Search.Commands;
 using WindowsDashboard.Controls.Search.Models;
 using WindowsDashboard.Controls.Search.Providers;
-using WindowsDashboard.Extensions.Extensions;
 using WindowsDashboard.Logging;
 using WindowsDashboard.Modules.Base.Models;
 using WindowsDashboard.Shell.ViewModels;

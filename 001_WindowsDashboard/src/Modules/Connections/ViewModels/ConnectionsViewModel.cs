@@ -13,8 +13,6 @@ using WindowsDashboard.Shell.ViewModels;
 
 namespace WindowsDashboard.Modules.Connections.ViewModels
 {
-    public interface IConnectionsViewModel : IModuleViewModelBase<IConnectionModel> { }
-
     public class ConnectionsViewModel : ModuleViewModelBase<IConnectionModel>, IConnectionsViewModel
     {
         #region Fields

@@ -3,7 +3,7 @@ using Prisarex.Extensions.MVVM.Interfaces;
 
 namespace WindowsDashboard.Modules.Events.Models
 {
-	using Enums;
+	using static WindowsDashboard.Enums;
 	using Base.Models;
 
 	/// <summary>

@@ -1,4 +1,3 @@
-using WindowsDashboard.Controls.Grid.Messages;
 using WindowsDashboard.Modules.Base.Commands;
 using WindowsDashboard.Modules.Base.ViewModels;
 using WindowsDashboard.Modules.Events.Commands;

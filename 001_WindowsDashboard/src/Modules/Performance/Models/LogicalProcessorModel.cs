@@ -3,8 +3,6 @@
 using System.Linq.Expressions;
 using Prisarex.Extensions.Annotations;
 using Prisarex.Extensions.MVVM.Models;
-using Prisarex.Models.Data.Pool;
-using Prisarex.Models.Data;
 using Prisarex.Extensions;
 using Prisarex.Extensions.MVVM.Interfaces;
 

@@ -1,6 +1,4 @@
 using FirstFloor.ModernUI.Windows.Controls;
-using WindowsDashboard.Helpers.Extensions;
-using WindowsDashboard.Modules.Base.Helpers;
 using WindowsDashboard.Modules.Base.ViewModels;
 using WindowsDashboard.Modules.Performance.ViewModels;
 using System;

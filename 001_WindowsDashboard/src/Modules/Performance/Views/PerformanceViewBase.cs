@@ -1,9 +1,7 @@
 using FirstFloor.ModernUI.Presentation;
 using System.Runtime.CompilerServices;
 using System.Windows;
-using WindowsDashboard.Controls.ChartControl.Collections;
 using WindowsDashboard.Modules.Base.Views;
-using WindowsDashboard.Modules.Performance.Controllers;
 using WindowsDashboard.Modules.Performance.Models;
 using WindowsDashboard.Modules.Performance.ViewModels;
 

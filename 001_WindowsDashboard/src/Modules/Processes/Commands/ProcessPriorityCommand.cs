@@ -1,6 +1,6 @@
 using System;
 
-using Prisarex.Models.Enums;
+using static Prisarex.Models.Enums;
 
 using WindowsDashboard.Modules.Base.Commands;
 using WindowsDashboard.Modules.Processes.ViewModels;

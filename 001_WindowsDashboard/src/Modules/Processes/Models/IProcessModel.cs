@@ -3,7 +3,7 @@ namespace WindowsDashboard.Modules.Processes.Models
 	#region Namespaces
 
 	using System;
-	using Enums;
+	using static WindowsDashboard.Enums;
 	using Prisarex.Extensions.MVVM.Interfaces;
 
 	#endregion

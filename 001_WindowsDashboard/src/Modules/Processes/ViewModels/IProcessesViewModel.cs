@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Prisarex.Extensions.Models;
-using Prisarex.Models.Enums;
+using static Prisarex.Models.Enums;
 using WindowsDashboard.Controls.Menu.Models;
 using WindowsDashboard.Modules.Base.Commands;
 using WindowsDashboard.Modules.Base.ViewModels;

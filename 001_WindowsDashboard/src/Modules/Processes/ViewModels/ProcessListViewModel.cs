@@ -7,7 +7,7 @@ using Prisarex.WMI.Processes;
 using WindowsDashboard.Modules.Base.ViewModels;
 using WindowsDashboard.Modules.Processes.Controllers;
 using WindowsDashboard.Modules.Processes.Models;
-using Prisarex.Models.Enums;
+using static Prisarex.Models.Enums;
 
 namespace WindowsDashboard.Modules.Processes.ViewModels
 {

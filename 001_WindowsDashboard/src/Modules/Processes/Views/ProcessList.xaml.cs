@@ -4,7 +4,7 @@ using FirstFloor.ModernUI.Windows.Controls;
 using WindowsDashboard.Modules.Base.Views;
 using WindowsDashboard.Modules.Processes.Models;
 using WindowsDashboard.Modules.Processes.ViewModels;
-using Prisarex.Models.Enums;
+using static Prisarex.Models.Enums;
 
 namespace WindowsDashboard.Modules.Processes.Views
 {

@@ -1,4 +1,3 @@
-using Prisarex.Models.Enums;
 using WindowsDashboard.Modules.Base.Commands;
 using WindowsDashboard.Modules.Base.ViewModels;
 using WindowsDashboard.Modules.Services.Models;

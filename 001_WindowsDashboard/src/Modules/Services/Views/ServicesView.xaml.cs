@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using WindowsDashboard.Modules.Base.Helpers;
 using WindowsDashboard.Modules.Base.ViewModels;
 using WindowsDashboard.Modules.Base.Views;
 using WindowsDashboard.Modules.Services.Helpers;

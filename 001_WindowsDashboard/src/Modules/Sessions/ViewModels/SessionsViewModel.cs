@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Controls;
 using WindowsDashboard.Helpers;
 using WindowsDashboard.Logging;
-using WindowsDashboard.Main.Views;
 using WindowsDashboard.Modules.Base.ViewModels;
 using WindowsDashboard.Modules.Sessions.Commands;
 using WindowsDashboard.Modules.Sessions.Controllers;

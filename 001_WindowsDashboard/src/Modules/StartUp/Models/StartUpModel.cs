@@ -1,6 +1,6 @@
 using System.IO;
 using Prisarex.Extensions.MVVM.Models;
-using Prisarex.Models.Enums;
+using static Prisarex.Models.Enums;
 
 namespace WindowsDashboard.Modules.StartUp.Models
 {

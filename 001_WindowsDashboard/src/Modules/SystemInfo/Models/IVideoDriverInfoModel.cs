@@ -3,7 +3,7 @@
 using System;
 using System.ComponentModel;
 using Prisarex.Extensions.MVVM.Interfaces;
-using Prisarex.Models.Enums;
+using static Prisarex.Models.Enums;
 
 #endregion
 

@@ -1,7 +1,7 @@
 using System;
 using Prisarex.Extensions;
 using Prisarex.Extensions.MVVM.Models;
-using Prisarex.Models.Enums;
+using static Prisarex.Models.Enums;
 
 namespace WindowsDashboard.Modules.SystemInfo.Models
 {
