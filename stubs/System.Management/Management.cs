@@ -139,6 +139,8 @@ namespace System.Management
             _scope = scope;
         }
 
+        public ManagementObject CreateInstance() => new ManagementObject(ClassPath.ClassName, null);
+
         public ManagementBaseObject GetMethodParameters(string methodName) => new ManagementBaseObject("__PARAMETERS", null);
 
         public ManagementBaseObject InvokeMethod(string methodName, ManagementBaseObject inParameters, InvokeMethodOptions options) =>

@@ -1,6 +1,5 @@
 using System;
 using System.Management;
-using Prisarex.WMI.Interfaces;
 
 #pragma warning disable CA2201
 

@@ -1,13 +1,11 @@
 using System;
 using System.Linq;
-using Prisarex.WMI.Extensions.Linq;
 
 namespace Prisarex.WMI.Framework
 {
     using System;
     using System.Management;
     
-    using Prisarex.WMI.Attributes;
 
     /// <inheritdoc />
     public abstract class WmiModelBase<TData, TDataModel> : IWmiModelBase<TData>, IDisposable where TDataModel: TData, new()

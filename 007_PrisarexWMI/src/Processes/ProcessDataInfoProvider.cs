@@ -123,37 +123,7 @@ namespace Prisarex.WMI.Processes
             // Raw perf counters are cumulative counts; per-second and percent values only come
             // from differences between two samples combined with the timestamp fields below.
             Id = id.ToString(CultureInfo.InvariantCulture);
-            QueryBuilder = new WmiQueryBuilder<IProcessPerfDataInfo>(WmiClass, true, interval)
-                .AddProperty(Item => Item.HandleCount, "HandleCount")
-                .AddProperty(Item => Item.IODataBytesPerSec, "IODataBytesPerSec")
-                .AddProperty(Item => Item.IODataOperationsPerSec, "IODataOperationsPerSec")
-                .AddProperty(Item => Item.IOOtherBytesPerSec, "IOOtherBytesPerSec")
-                .AddProperty(Item => Item.IOOtherOperationsPerSec, "IOOtherOperationsPerSec")
-                .AddProperty(Item => Item.IOReadBytesPerSec, "IOReadBytesPerSec")
-                .AddProperty(Item => Item.IOReadOperationsPerSec, "IOReadOperationsPerSec")
-                .AddProperty(Item => Item.IOWriteBytesPerSec, "IOWriteBytesPerSec")
-                .AddProperty(Item => Item.IOWriteOperationsPerSec, "IOWriteOperationsPerSec")
-                .AddProperty(Item => Item.PageFaultsPerSec, "PageFaultsPerSec")
-                .AddProperty(Item => Item.PageFileBytes, "PageFileBytes")
-                .AddProperty(Item => Item.PageFileBytesPeak, "PageFileBytesPeak")
-                .AddProperty(Item => Item.PoolNonpagedBytes, "PoolNonpagedBytes")
-                .AddProperty(Item => Item.PoolPagedBytes, "PoolPagedBytes")
-                .AddProperty(Item => Item.PriorityBase, "PriorityBase")
-                .AddProperty(Item => Item.PrivateBytes, "PrivateBytes")
-                .AddProperty(Item => Item.ThreadCount, "ThreadCount")
-                .AddProperty(Item => Item.VirtualBytes, "VirtualBytes")
-                .AddProperty(Item => Item.VirtualBytesPeak, "VirtualBytesPeak")
-                .AddProperty(Item => Item.WorkingSet, "WorkingSet")
-                .AddProperty(Item => Item.WorkingSetPeak, "WorkingSetPeak")
-                .AddProperty(Item => Item.WorkingSetPrivate, "WorkingSetPrivate")
-                .AddProperty(Item => Item.IDProcess, "IDProcess")
-                .AddProperty(Item => Item.Name, "Name")
-                .AddProperty(Item => Item.PercentPrivilegedTime, "PercentPrivilegedTime")
-                .AddProperty(Item => Item.PercentProcessorTime, "PercentProcessorTime")
-                .AddProperty(Item => Item.PercentUserTime, "PercentUserTime")
-                .AddProperty(Item => Item.ElapsedTime, "ElapsedTime")
-                .AddProperty(Item => Item.TimestampSys100Ns, "Timestamp_Sys100NS")
-                .AddProperty(Item => Item.TimestampObject, "Timestamp_Object");
+            QueryBuilder = ProcessPerfDataProvider.CreateQueryBuilder(WmiClass, true, interval);
 
             // Filters on IDProcess, the PID column of this class; Name here is the counter
             // instance name, not a unique key.
@@ -164,7 +134,7 @@ namespace Prisarex.WMI.Processes
                 QueryBuilder.AddClause($"IDProcess={Id}");
             }
 
-            // Entries are matched by IDProcess, so it must stay among the properties added above.
+            // Entries are matched by IDProcess, so it must stay among the properties of the builder.
             CreateWatcher(interval, item => Results.FirstOrDefault(x => x.IDProcess == item.IDProcess));
 
             this.Update(config, 2);

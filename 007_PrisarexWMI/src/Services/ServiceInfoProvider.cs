@@ -1,4 +1,4 @@
-using Prisarex.Models.Enums;
+using static Prisarex.Models.Enums;
 using Prisarex.Models.Services;
 using Prisarex.WMI.Framework;
 using System.Management;
@@ -19,7 +19,7 @@ namespace Prisarex.WMI.Services
         /// <param name="ms"></param>
         /// <param name="name"></param>
         /// <param name="grouping"></param>
-        public ServiceInfoProvider(ManagementScope ms, string name = "", ServiceGrouping grouping = ServiceGrouping.SelfOnly) : base(ms)
+        public ServiceInfoProvider(ManagementScope ms, string name = "", ServiceGrouping grouping = ServiceGrouping.All) : base(ms)
         {
             // For references, see:
             // https://wutils.com/wmi/root/cimv2/win32_service/properties/
@@ -40,7 +40,7 @@ namespace Prisarex.WMI.Services
 
             switch (grouping)
             {
-                case ServiceGrouping.SelfOnly:
+                case ServiceGrouping.All:
                     QueryBuilder = new WmiQueryBuilder<IServiceInfo>(WmiClass)
                     .AddProperty(Item => Item.AcceptPause, "AcceptPause")
                     .AddProperty(Item => Item.AcceptStop, "AcceptStop")
@@ -51,17 +51,17 @@ namespace Prisarex.WMI.Services
                     .AddProperty(Item => Item.StartName, "StartName")
                     .AddProperty(Item => Item.State, "State")
                     .AddProperty(Item => Item.ServiceType, "ServiceType");
-                    // This clause matches on DisplayName, so in SelfOnly mode the name argument
+                    // This clause matches on DisplayName, so in All mode the name argument
                     // must be the display name, not the short Win32_Service.Name.
                     QueryBuilder.AddClause($"DisplayName='{escapedId}'");
                     break;
-                case ServiceGrouping.Child:
+                case ServiceGrouping.Dependent:
                     // Role=Antecedent returns the services that depend on the named one. This form
                     // matches the key Name, so here the short name is needed, not the display
                     // name.
                     Query = $"Associators of {{{WmiClass}.Name='{escapedId}'}} WHERE AssocClass=Win32_DependentService Role=Antecedent";
                     break;
-                case ServiceGrouping.Parent:
+                case ServiceGrouping.Antecedent:
                     // Role=Dependent returns the services the named one depends on.
                     Query = $"Associators of {{{WmiClass}.Name='{escapedId}'}} WHERE AssocClass=Win32_DependentService Role=Dependent";
                     break;

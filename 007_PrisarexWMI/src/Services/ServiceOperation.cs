@@ -1,4 +1,4 @@
-using Prisarex.Models.Enums;
+using static Prisarex.Models.Enums;
 using System.Management;
 
 namespace Prisarex.WMI.Services

@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using System.Management;
-using Prisarex.Models.Enums;
+using static Prisarex.Models.Enums;
 using Prisarex.Models.Hardware.Disk;
 using Prisarex.WMI.Framework;
 

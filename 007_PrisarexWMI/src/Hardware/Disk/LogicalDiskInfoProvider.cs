@@ -1,6 +1,6 @@
 using System;
 using System.Management;
-using Prisarex.Models.Enums;
+using static Prisarex.Models.Enums;
 using Prisarex.Models.Hardware.Disk;
 using Prisarex.WMI.Framework;
 

@@ -1,6 +1,6 @@
 using System.Linq.Expressions;
 using System.Management;
-using Prisarex.Models.Enums;
+using static Prisarex.Models.Enums;
 using Prisarex.Models.Hardware.Video;
 using Prisarex.WMI.Framework;
 

@@ -1,0 +1,9 @@
+using Prisarex.Models.Hardware.Memory;
+using Prisarex.WMI.Framework;
+
+namespace Prisarex.WMI.Hardware.Memory
+{
+    public interface IMemoryInfoProvider : IWmiPullModelBase<IMemoryInfo>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Prisarex.Models.Hardware.Processor;
+using Prisarex.WMI.Framework;
+
+namespace Prisarex.WMI.Hardware.Processor
+{
+    public interface ILogicalProcessorInfoProvider : IWmiPullModelBase<ILogicalProcessorInfo>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Prisarex.Models.Processes;
+using Prisarex.WMI.Framework;
+
+namespace Prisarex.WMI.Processes
+{
+    public interface IProcessDataInfoPushProvider : IWmiPushModelBase<IProcessDataInfo>
+    {
+    }
+}

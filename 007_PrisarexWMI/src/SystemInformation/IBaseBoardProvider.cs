@@ -1,0 +1,9 @@
+using Prisarex.Models.SystemInformation;
+using Prisarex.WMI.Framework;
+
+namespace Prisarex.WMI.SystemInformation
+{
+    public interface IBaseBoardProvider : IWmiPullModelBase<IBaseBoardInfo>
+    {
+    }
+}
