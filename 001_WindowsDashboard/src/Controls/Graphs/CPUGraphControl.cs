@@ -9,7 +9,6 @@ using WindowsDashboard.Controllers;
 using WindowsDashboard.Helpers;
 using WindowsDashboard.Modules.Performance.Models;
 using Prisarex.Extensions;
-using Prisarex.NativeMethods.Extensions;
 using Prisarex.UI.Graphs.Controllers;
 using Prisarex.UI.Graphs.Models;
 using Prisarex.WMI.Extensions;

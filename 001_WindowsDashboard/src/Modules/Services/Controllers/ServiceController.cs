@@ -1,6 +1,5 @@
 using System.Windows;
 using Prisarex.Extensions;
-using Prisarex.NativeMethods;
 
 namespace WindowsDashboard.Modules.Services.Controllers
 {
