@@ -5,8 +5,6 @@ using Microsoft.Practices.ObjectBuilder2;
 using Color = System.Drawing.Color;
 using Grid = System.Windows.Controls.Grid;
 using Prisarex.UI.Graphs.Models;
-using Prisarex.UI.Graphs.Utility;
-using Prisarex.UI.Helpers.Converters;
 using WindowsDashboard.Logging;
 using WindowsDashboard.Modules.Base.ViewModels;
 

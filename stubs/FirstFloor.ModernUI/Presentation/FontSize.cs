@@ -1,0 +1,9 @@
+// Stand-in for ModernUI.WPF (see AssemblyInfo.cs).
+namespace FirstFloor.ModernUI.Presentation
+{
+    public enum FontSize
+    {
+        Large,
+        Small
+    }
+}
