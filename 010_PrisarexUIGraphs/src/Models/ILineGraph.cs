@@ -113,6 +113,7 @@ namespace Prisarex.UI.Graphs.Models
 
         private double ToY(double value, double height)
         {
+            if (MaxY <= MinY) return height;
             var y = height - (value - MinY) / (MaxY - MinY) * height;
             return Math.Max(0, Math.Min(height, y));
         }

@@ -33,6 +33,7 @@ namespace Prisarex.UI.Graphs.Views
 
         public HistoricGraphControl()
         {
+            // A height of its own, for rows that size to their content.
             MinHeight = 120;
             HorizontalCellCount = 20;
             VerticalCellCount = 10;
