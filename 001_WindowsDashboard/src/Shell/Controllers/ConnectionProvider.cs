@@ -1,7 +1,9 @@
+using System.Globalization;
 using System.Management;
 using System.Security;
 using WindowsDashboard.Shell.Models;
 using System;
+using Prisarex.Models.OperatingSystem;
 
 namespace WindowsDashboard.Shell.Controllers
 {
@@ -18,9 +20,8 @@ namespace WindowsDashboard.Shell.Controllers
             var wmi = new WmiConnection();
             ConnectionOptions options = null;
 
-            // The local name is compared upper-cased and case-sensitively, so a lower-case or
-            // mixed-case local name is treated as remote and gets credentials.
-            if (string.IsNullOrEmpty(computername) || computername.Equals(Environment.MachineName.ToUpper()))
+            // The local name is compared in any case; a local name never gets credentials.
+            if (IsLocalMachine(computername))
                 computername = ".";
             else
             {
@@ -52,6 +53,47 @@ namespace WindowsDashboard.Shell.Controllers
             wmi.Manage = manage;
 
             return wmi;
+        }
+
+        /// <summary>
+        /// An empty name or this machine's own name, in any case, means the local machine.
+        /// </summary>
+        public static bool IsLocalMachine(string computername)
+        {
+            return string.IsNullOrEmpty(computername) || computername.Equals(Environment.MachineName, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Reads the values of Win32_OperatingSystem that stay fixed between boots. Sizes stay in
+        /// kilobytes as WMI gives them; Version holds major.minor as a number, FullVersion the text.
+        /// </summary>
+        public static IOperatingSystemStaticInfo GetOperatingSystemStaticInfo(ManagementScope scope)
+        {
+            var info = new OperatingSystemStaticInfo();
+            var query = new ObjectQuery("SELECT Caption, Version, CSDVersion, OSArchitecture, OSLanguage, InstallDate, " +
+                "LastBootUpTime, TotalVisibleMemorySize, TotalVirtualMemorySize, MaxProcessMemorySize FROM Win32_OperatingSystem");
+
+            using (var searcher = new ManagementObjectSearcher(scope, query))
+            {
+                foreach (var os in searcher.Get())
+                {
+                    info.Caption = os["Caption"]?.ToString();
+                    info.FullVersion = os["Version"]?.ToString();
+                    var version = info.FullVersion?.Split('.') ?? new string[0];
+                    if (version.Length > 1) info.Version = double.Parse($"{version[0]}.{version[1]}", CultureInfo.InvariantCulture);
+                    info.ServicePack = os["CSDVersion"]?.ToString();
+                    info.Architecture = os["OSArchitecture"]?.ToString() ?? info.Architecture;
+                    info.LanguageValue = Convert.ToInt32(os["OSLanguage"]);
+                    if (info.LanguageValue > 0) info.Language = CultureInfo.GetCultureInfo(info.LanguageValue).DisplayName;
+                    info.InstallDate = ManagementDateTimeConverter.ToDateTime(os["InstallDate"].ToString());
+                    info.LastBootTime = ManagementDateTimeConverter.ToDateTime(os["LastBootUpTime"].ToString());
+                    info.TotalPhysicalMemory = Convert.ToInt64(os["TotalVisibleMemorySize"]);
+                    info.TotalVirtualMemory = Convert.ToInt64(os["TotalVirtualMemorySize"]);
+                    info.MaxProcessMemorySize = Convert.ToInt64(os["MaxProcessMemorySize"]);
+                }
+            }
+
+            return info;
         }
 
         #endregion
