@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using System.Reflection;
 using System.Threading.Tasks;
 using WindowsDashboard.Controls.Search.Models;
@@ -124,7 +124,7 @@ namespace WindowsDashboard.Controls.Search.Providers
             if (IsSearchCapable())
             {
                 FilteredItems = _unfilteredItems
-                    .Where(SearchString)
+                    .AsQueryable().Where(SearchString)
                     .ToArray();
             }
             // True only when the filter dropped at least one item; a filter matching every item

@@ -59,8 +59,9 @@ namespace WindowsDashboard.Modules.Base.ViewModels
 
         /// <summary>
         /// Timeout is the refresh interval; pass usePushUpdates to skip timer-driven polling.
+        /// Without a timeout the refresh-speed menu's default, two seconds, applies.
         /// </summary>
-        void BuildUI(long timeout, bool usePushUpdates = false);
+        void BuildUI(long timeout = (long)Enums.UpdateSpeedType.TwoSeconds, bool usePushUpdates = false);
 
         /// <summary>
         /// onCompleted runs after the update finishes and may be null.
