@@ -124,7 +124,7 @@ namespace WindowsDashboard.Controls.Search.Providers
             if (IsSearchCapable())
             {
                 FilteredItems = _unfilteredItems
-                    .Where(SearchString)
+                    .AsQueryable().Where(SearchString)
                     .ToArray();
             }
             // True only when the filter dropped at least one item; a filter matching every item
