@@ -85,7 +85,10 @@ namespace System.Management
         public string ClassName { get; }
     }
 
-    /// <summary>A property bag; names are case-insensitive and a name it does not hold throws, as WMI does.</summary>
+    /// <summary>
+    /// A property bag with case-insensitive names. The repository has no schema: a property a whole instance does not
+    /// hold reads as null (unset), while a query result throws for a property the SELECT list left out, as WMI does.
+    /// </summary>
     public class ManagementBaseObject
     {
         internal ManagementBaseObject(string className, IDictionary<string, object> properties)
@@ -95,6 +98,7 @@ namespace System.Management
         }
 
         internal Dictionary<string, object> Props { get; }
+        internal bool IsProjection { get; set; }
         public ManagementPath ClassPath { get; }
 
         public object this[string propertyName]
@@ -104,7 +108,7 @@ namespace System.Management
         }
 
         public object GetPropertyValue(string propertyName) =>
-            Props.TryGetValue(propertyName, out var value) ? value : throw new ManagementException("Not found");
+            Props.TryGetValue(propertyName, out var value) || !IsProjection ? value : throw new ManagementException("Not found");
     }
 
     public class ManagementObject : ManagementBaseObject
@@ -123,7 +127,7 @@ namespace System.Management
                 props = new Dictionary<string, object>();
                 foreach (var f in fields) props[f] = Props.TryGetValue(f, out var v) ? v : null;
             }
-            return new ManagementObject(ClassPath.ClassName, props) { Namespace = Namespace, Source = Source ?? this };
+            return new ManagementObject(ClassPath.ClassName, props) { Namespace = Namespace, Source = Source ?? this, IsProjection = fields != null };
         }
 
         /// <summary>Out parameters are written into args after the in parameters; returns ReturnValue.</summary>

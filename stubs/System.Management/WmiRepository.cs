@@ -11,7 +11,8 @@
 //   WmiRepository.Machines                   machine names a scope can connect to (".", "localhost", this
 //                                            machine's name); any other fails as an unreachable host does
 //   WmiRepository.Clear()                    drops every instance and watcher and the added machine names
-// Store values as WMI returns them: numbers, strings, string[], DMTF datetime strings, and references as object
+// The repository has no schema: a property an instance lacks reads as null (a SELECT result throws for a property
+// it did not select). Store values as WMI returns them: numbers, strings, string[], DMTF datetime strings, references as object
 // paths (\\PC\root\cimv2:Win32_Service.Name="x"); ASSOCIATORS OF follows such references.
 // Methods: Win32_Service StartService/StopService/PauseService/ResumeService change State (10 when already running,
 // 6 when not active, 5 when AcceptStop/AcceptPause is false, 14 when StartMode is Disabled); Win32_Process Create

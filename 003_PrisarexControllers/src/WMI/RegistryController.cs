@@ -55,7 +55,7 @@ namespace Prisarex.Controllers.WMI
                 case RegType.RegMultiSz:
                     // Execute the method to get the RegMultiSz value
                     ManagementBaseObject multiStringValue = managementClass.InvokeMethod("GetMultiStringValue", methodParams, null);
-                    return multiStringValue != null && Convert.ToUInt32(multiStringValue["ReturnValue"]) == 0 ? multiStringValue["sValue"].ToString() : "";
+                    return multiStringValue != null && Convert.ToUInt32(multiStringValue["ReturnValue"]) == 0 ? string.Join(" ", (string[])multiStringValue["sValue"]) : "";
 
                 case RegType.RegDword:
                     // Execute the method to get the RegDWORD value
