@@ -1,7 +1,6 @@
 using System.Diagnostics.Eventing.Reader;
 using System.Windows;
 using System.Windows.Controls;
-using Microsoft.Practices.ObjectBuilder2;
 using Color = System.Drawing.Color;
 using Grid = System.Windows.Controls.Grid;
 using Prisarex.UI.Graphs.Models;
