@@ -38,19 +38,21 @@ namespace Prisarex.WMI.Services
             // a quote would itself be doubled. Example: O'Brien becomes O\'Brien.
             string escapedId = EscapeWql(Id);
 
+            var builder = new WmiQueryBuilder<IServiceInfo>(WmiClass)
+                .AddProperty(Item => Item.AcceptPause, "AcceptPause")
+                .AddProperty(Item => Item.AcceptStop, "AcceptStop")
+                .AddProperty(Item => Item.DisplayName, "DisplayName")
+                .AddProperty(Item => Item.Description, "Description")
+                .AddProperty(Item => Item.ProcessId, "ProcessId")
+                .AddProperty(Item => Item.StartMode, "StartMode")
+                .AddProperty(Item => Item.StartName, "StartName")
+                .AddProperty(Item => Item.State, "State")
+                .AddProperty(Item => Item.ServiceType, "ServiceType");
+
             switch (grouping)
             {
                 case ServiceGrouping.All:
-                    QueryBuilder = new WmiQueryBuilder<IServiceInfo>(WmiClass)
-                    .AddProperty(Item => Item.AcceptPause, "AcceptPause")
-                    .AddProperty(Item => Item.AcceptStop, "AcceptStop")
-                    .AddProperty(Item => Item.DisplayName, "DisplayName")
-                    .AddProperty(Item => Item.Description, "Description")
-                    .AddProperty(Item => Item.ProcessId, "ProcessId")
-                    .AddProperty(Item => Item.StartMode, "StartMode")
-                    .AddProperty(Item => Item.StartName, "StartName")
-                    .AddProperty(Item => Item.State, "State")
-                    .AddProperty(Item => Item.ServiceType, "ServiceType");
+                    QueryBuilder = builder;
                     // This clause matches on DisplayName, so in All mode the name argument
                     // must be the display name, not the short Win32_Service.Name.
                     QueryBuilder.AddClause($"DisplayName='{escapedId}'");
@@ -70,6 +72,10 @@ namespace Prisarex.WMI.Services
             // Reached only when a name was given; a grouping outside the three cases reaches this
             // with no query set.
             Update(2);
+
+            // An ASSOCIATORS OF query takes no select list; the builder, set after Update has put
+            // that query in the searcher, then maps the properties of each returned service.
+            QueryBuilder = builder;
         }
 
         private static string EscapeWql(string value)
