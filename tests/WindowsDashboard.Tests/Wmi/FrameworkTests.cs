@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.Management;
+using Prisarex.Models.Hardware.Network;
+using Prisarex.WMI.Events;
+using Prisarex.WMI.Framework;
+using Prisarex.WMI.Hardware.Network;
+using Xunit;
+
+namespace WindowsDashboard.Tests.Wmi
+{
+    /// <summary>The rules the providers rest on: query text, value conversion and event dispatch.</summary>
+    public class FrameworkTests : WmiTest
+    {
+        [Fact]
+        public void PullQuery_ListsActivePropertiesAndWrapsEachClause()
+        {
+            var all = new NetworkAdapterInfoProvider(Scope, 5.1);
+            var one = new NetworkAdapterConfigurationInfoProvider(Scope, 7);
+
+            Assert.Equal("SELECT Index, InterfaceIndex, Availability, MACAddress, Name, NetConnectionID, NetConnectionStatus, Speed, Status FROM Win32_NetworkAdapter WHERE ((AdapterTypeID = 0)) AND ((NetConnectionID IS NOT NULL))", all.Searcher.Query.QueryString);
+            Assert.EndsWith(", MACAddress FROM Win32_NetworkAdapterConfiguration WHERE (InterfaceIndex=7)", one.Searcher.Query.QueryString);
+        }
+
+        [Fact]
+        public void PushQuery_WatchesOnlyItsClass()
+        {
+            var watcher = new WmiEventWatcher(Scope, "SELECT * FROM __InstanceOperationEvent WITHIN 2 WHERE TargetInstance ISA 'Win32_Service'");
+            var seen = new List<string>();
+            watcher.ItemsAdded += (s, e) => seen.Add("added " + ((ManagementBaseObject)s)["Name"]);
+            watcher.ItemsModified += (s, e) => seen.Add("modified " + ((ManagementBaseObject)s)["State"]);
+            watcher.ItemsDeleted += (s, e) => seen.Add("deleted " + ((ManagementBaseObject)s)["Name"]);
+            watcher.Start();
+
+            var service = Add("Win32_Service", new { Name = "dns", State = "Stopped" });
+            Add("Win32_Process", new { Name = "other" });
+            WmiRepository.Change(service, new { State = "Running" });
+            WmiRepository.Remove(service);
+            watcher.Stop();
+            Add("Win32_Service", new { Name = "late" });
+
+            Assert.Equal(new[] { "added dns", "modified Running", "deleted dns" }, seen);
+        }
+
+        [Fact]
+        public void ProcessWmiProperty_ConvertsNumbersDatesAndArrays()
+        {
+            var adapter = new NetworkAdapterConfigurationInfo();
+            adapter.ProcessWmiProperty(7u, "InterfaceIndex");
+            adapter.ProcessWmiProperty("True", "DhcpEnabled");
+            adapter.ProcessWmiProperty("20240102030405.000000+060", "DhcpLeaseObtained");
+            adapter.ProcessWmiProperty(new[] { "8.8.8.8" }, "DnsServerSearchOrder");
+            adapter.ProcessWmiProperty(null, "DnsDomain");
+
+            Assert.Equal((7, true), (adapter.InterfaceIndex, adapter.DhcpEnabled));
+            Assert.Equal(new DateTime(2024, 1, 2, 2, 4, 5, DateTimeKind.Utc), adapter.DhcpLeaseObtained.ToUniversalTime());
+            Assert.Equal(new[] { "8.8.8.8" }, adapter.DnsServerSearchOrder);
+            Assert.Null(adapter.DnsDomain);
+        }
+
+        [Fact]
+        public void Pull_SkipsAPropertyTheResultLacksAndKeepsResultsWhenTheQueryFails()
+        {
+            Add("Win32_NTLogEvent", new { RecordNumber = 5u, Logfile = "System" });
+            var provider = new EventInfoProvider(Scope, 5);
+            provider.UpdateQuery(DateTime.Now, DateTime.Now);
+
+            var entry = Assert.Single(Pull(provider));
+            Assert.Equal((5, "System", default(DateTime), null), (entry.RecordNumber, entry.LogFile, entry.TimeGenerated, entry.Message));
+
+            WmiRepository.Machines.Remove(".");
+            Assert.Same(entry, Assert.Single(Pull(provider)));
+        }
+    }
+}
