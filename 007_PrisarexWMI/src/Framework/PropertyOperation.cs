@@ -51,8 +51,8 @@ namespace Prisarex.WMI.Framework
                 }
                 else
                 {
-                    // Used for types that have no TryParse(string, out T).
-                    propInfo.SetValue(model, Convert.ChangeType(wmiPropertyValue, propertyType));
+                    // Used for types that have no TryParse(string, out T); an enum takes the WMI code.
+                    propInfo.SetValue(model, propertyType.IsEnum ? Enum.ToObject(propertyType, wmiPropertyValue) : Convert.ChangeType(wmiPropertyValue, propertyType));
                 }
             }
             catch

@@ -43,7 +43,7 @@ namespace WindowsDashboard.Tests.Wmi
         }
 
         [Fact]
-        public void ProcessWmiProperty_ConvertsNumbersDatesAndArrays()
+        public void ProcessWmiProperty_ConvertsNumbersDatesArraysAndEnums()
         {
             var adapter = new NetworkAdapterConfigurationInfo();
             adapter.ProcessWmiProperty(7u, "InterfaceIndex");
@@ -51,11 +51,13 @@ namespace WindowsDashboard.Tests.Wmi
             adapter.ProcessWmiProperty("20240102030405.000000+060", "DhcpLeaseObtained");
             adapter.ProcessWmiProperty(new[] { "8.8.8.8" }, "DnsServerSearchOrder");
             adapter.ProcessWmiProperty(null, "DnsDomain");
+            adapter.ProcessWmiProperty((uint)2, "TcpipNetbiosOptions");
 
             Assert.Equal((7, true), (adapter.InterfaceIndex, adapter.DhcpEnabled));
             Assert.Equal(new DateTime(2024, 1, 2, 2, 4, 5, DateTimeKind.Utc), adapter.DhcpLeaseObtained.ToUniversalTime());
             Assert.Equal(new[] { "8.8.8.8" }, adapter.DnsServerSearchOrder);
             Assert.Null(adapter.DnsDomain);
+            Assert.Equal(Prisarex.Models.Enums.NetbiosOptions.DisableNetbios, adapter.TcpipNetbiosOptions);
         }
 
         [Fact]
