@@ -56,8 +56,9 @@ namespace WindowsDashboard.Shell.ViewModels
         private readonly IUnityContainer _container;
         private readonly GlobalMembers _globals = App.GlobalMembers;
         private bool _isLocalOnlyMode;
-        private double _windowTop;
-        private double _windowLeft;
+        // Not a number lets the window take its default place.
+        private double _windowTop = double.NaN;
+        private double _windowLeft = double.NaN;
         private bool _windowIsTopMost;
         private string _title = VersionConstants.ApplicationTitle;
         private bool _showMask;
@@ -480,16 +481,19 @@ namespace WindowsDashboard.Shell.ViewModels
         }
 
         /// <summary>
-        /// Writes the embedded help file to the profile folder and opens it.
+        /// Writes the embedded help file to the profile folder, once a run, and opens it.
         /// </summary>
         public void OpenHelp()
         {
             var path = Path.Combine(_globals.ProfileTempPath, GeneralConstants.HelpFile);
 
-            using (var resource = Assembly.GetExecutingAssembly().GetManifestResourceStream(GeneralConstants.HelpFilePath))
-            using (var file = File.Create(path))
+            if (!File.Exists(path))
             {
-                resource.CopyTo(file);
+                using (var resource = Assembly.GetExecutingAssembly().GetManifestResourceStream(GeneralConstants.HelpFilePath))
+                using (var file = File.Create(path))
+                {
+                    resource.CopyTo(file);
+                }
             }
 
             Process.Start(path);
