@@ -8,7 +8,6 @@ using System.Windows.Media;
 using WindowsDashboard.Helpers;
 using WindowsDashboard.Modules.Performance.Models;
 using Prisarex.Extensions;
-using Prisarex.NativeMethods.Extensions;
 using Prisarex.UI.Graphs.Controllers;
 using Prisarex.UI.Graphs.Models;
 using Prisarex.WMI.Extensions;
