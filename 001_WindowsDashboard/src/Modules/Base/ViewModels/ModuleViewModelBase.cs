@@ -327,7 +327,7 @@ namespace WindowsDashboard.Modules.Base.ViewModels
         public virtual void UpdateUI()
         {
             if (IsControlInFocus)
-                UpdateSort();
+                _ = UpdateSort();
         }
 
         public virtual void UpdateFormattedTotals() { }
@@ -414,7 +414,7 @@ namespace WindowsDashboard.Modules.Base.ViewModels
         {
             SortColumn = sc;
             SortDirection = sd;
-            UpdateSort();
+            _ = UpdateSort();
         }
 
         /// <summary>

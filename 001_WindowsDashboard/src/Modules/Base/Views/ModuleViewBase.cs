@@ -55,7 +55,7 @@ namespace WindowsDashboard.Modules.Base.Views
                 ViewModel.SortDirection = e.Column.SortDirection == ListSortDirection.Ascending
                     ? ListSortDirection.Descending
                     : ListSortDirection.Ascending;
-                ViewModel.UpdateSort();
+                _ = ViewModel.UpdateSort();
             };
 
             grid.MouseDoubleClick += (s, e) =>
