@@ -7,6 +7,7 @@ using WindowsDashboard.Logging;
 using WindowsDashboard.Modules.Base.Commands;
 using WindowsDashboard.Modules.Base.Models;
 using WindowsDashboard.Modules.Base.ViewModels;
+using WindowsDashboard.Modules.Connections.Commands;
 using WindowsDashboard.Modules.Connections.Controllers;
 using WindowsDashboard.Modules.Connections.Models;
 using WindowsDashboard.Shell.ViewModels;
@@ -68,6 +69,7 @@ namespace WindowsDashboard.Modules.Connections.ViewModels
         }
         public MenuRelatedProcessCommand<IConnectionModel> MenuRelatedProcessCommand { get; set; }
         public OpenPropertiesCommand<IConnectionModel> OpenPropertiesCommand         { get; set; }
+        public SearchOnlineCommand SearchOnlineCommand                               { get; }
         #endregion
 
         public ConnectionsViewModel(ILoggingService loggingService, IShellViewModel dispatcher) : base(loggingService, dispatcher)
@@ -77,6 +79,7 @@ namespace WindowsDashboard.Modules.Connections.ViewModels
             _statusBarCloseWaitText   = "0";
             MenuRelatedProcessCommand = new MenuRelatedProcessCommand<IConnectionModel>(this);
             OpenPropertiesCommand     = new OpenPropertiesCommand<IConnectionModel>(this);
+            SearchOnlineCommand       = new SearchOnlineCommand(this);
         }
 
         public override void UpdateFormattedTotals()
@@ -87,8 +90,8 @@ namespace WindowsDashboard.Modules.Connections.ViewModels
         }
 
         /// <summary>
-        /// Items are matched on Local address; existing matches are updated in place, so selection
-        /// and sort survive a refresh. Anything not re-marked active is dropped by
+        /// Items are matched on Local and Foreign address; existing matches take the new state in
+        /// place, so selection and sort survive a refresh. Anything not re-marked active is dropped by
         /// DeleteInactiveItems.
         /// </summary>
         public override void ProcessData()
@@ -111,7 +114,7 @@ namespace WindowsDashboard.Modules.Connections.ViewModels
             {
                 try
                 {
-                    var item = PrimaryViewItems.FirstOrDefault(p => p.Local == connectionRef.Local);
+                    var item = PrimaryViewItems.FirstOrDefault(p => p.Local == connectionRef.Local && p.Foreign == connectionRef.Foreign);
                     if (item == null)
                     {
                         // The process name is looked up only once, when the connection first
@@ -120,6 +123,7 @@ namespace WindowsDashboard.Modules.Connections.ViewModels
                         item.ProcName     = item.ProcessId != 0 ? GetProcessNameById(item.ProcessId) : "(none)";
                         PrimaryViewItems.Add(item);
                     }
+                    else item.State = connectionRef.State;
                     item.StateTooltip = ConnectionController.GetTcpStateDescription(item.State);
                     switch (item.State)
                     {

@@ -106,12 +106,14 @@ namespace WindowsDashboard.Modules.Processes.ViewModels
 					try
 					{
 						// Process Data Here
-						IConnectionModel connection = PrimaryViewItems.FirstOrDefault(p => p.Local == connectionRef.Local);
+						IConnectionModel connection = PrimaryViewItems.FirstOrDefault(p => p.Local == connectionRef.Local && p.Foreign == connectionRef.Foreign);
 						if (connection == null)
 						{
 							connection = connectionRef;
 							PrimaryViewItems.Add(connection);
 						}
+						else
+							connection.State = connectionRef.State;
 
 						// Get connection state description
 						connection.StateTooltip = ConnectionController.GetTcpStateDescription(connection.State);
