@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using Color = System.Drawing.Color;
 using Grid = System.Windows.Controls.Grid;
 using Prisarex.UI.Graphs.Models;
-using Prisarex.UI.Graphs.Utility;
 using WindowsDashboard.Logging;
 using WindowsDashboard.Modules.Base.ViewModels;
 
