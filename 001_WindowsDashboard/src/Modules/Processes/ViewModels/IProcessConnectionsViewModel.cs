@@ -5,7 +5,7 @@ using WindowsDashboard.Modules.Connections.Models;
 namespace WindowsDashboard.Modules.Processes.ViewModels
 {
 	/// <summary>
-	/// Connections tab of the process properties; the status bar shows counts per TCP state.
+	/// The process properties' Connections tab; the status bar shows counts per TCP state.
 	/// </summary>
 	public interface IProcessConnectionsViewModel : IModuleViewModelBase<IConnectionModel>, IContentViewModelBase
 	{
