@@ -1071,19 +1071,6 @@ namespace WindowsDashboard.Modules.Processes.Controllers
         /// <summary>
         /// An owner that cannot be read, or is empty, is shown as "(none)".
         /// </summary>
-        /// <summary>
-        /// Sets the priority class through Win32_Process.SetPriority; the SetProcessPriority values
-        /// are the ones that method takes.
-        /// </summary>
-        public static void SetPriority(ManagementScope ms, int id, SetProcessPriority priority)
-        {
-            using (var searcher = new ManagementObjectSearcher(ms, new WqlObjectQuery($"SELECT Handle FROM Win32_Process WHERE ProcessId={id}")))
-            {
-                foreach (ManagementObject process in searcher.Get())
-                    process.InvokeMethod("SetPriority", new object[] { (uint)priority });
-            }
-        }
-
         public static string GetProcessOwnerWmi(int id, ManagementScope ms)
         {
             var owner = ProcessOperation.GetProcessOwner(ms, id);

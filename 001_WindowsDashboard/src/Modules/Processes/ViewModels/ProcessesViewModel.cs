@@ -394,7 +394,7 @@ namespace WindowsDashboard.Modules.Processes.ViewModels
             if (process == null)
                 return;
 
-            ProcessController.SetPriority(CurrentManagementScope, process.IDProcess, priority);
+            ProcessOperation.SetPriority(CurrentManagementScope, process.IDProcess, (uint)priority);
         }
 
         /// <summary>
