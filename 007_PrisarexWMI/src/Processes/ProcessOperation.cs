@@ -123,6 +123,23 @@ namespace Prisarex.WMI.Processes
         }
 
         /// <summary>
+        /// Sets the priority class of the process through Win32_Process.SetPriority (0x40 Idle/Low,
+        /// 0x4000 Below Normal, 0x20 Normal, 0x8000 Above Normal, 0x80 High, 0x100 Realtime); the
+        /// method's result code is ignored, as in Terminate.
+        /// </summary>
+        public static void SetPriority(ManagementScope managementScope, int processId, uint priority)
+        {
+            var query = new WqlObjectQuery($"SELECT Handle FROM Win32_Process WHERE ProcessId={processId}");
+            using (var searcher = new ManagementObjectSearcher(managementScope, query))
+            {
+                foreach (var item in searcher.Get())
+                {
+                    ((ManagementObject)item).InvokeMethod("SetPriority", new object[] { priority });
+                }
+            }
+        }
+
+        /// <summary>
         /// Visited ids stop the walk where a process lists itself or an ancestor as parent.
         /// </summary>
         private static void KillChildren(ManagementScope managementScope, int parentId, HashSet<int> visited)
