@@ -391,7 +391,7 @@ namespace WindowsDashboard.Modules.Processes.Controllers
                 {
                     // The kernel time is in 100 ns units, so multiplying by 10^-7 gives seconds.
                     // The cast drops the fraction. For example, 25,000,000 becomes 2.5 and then 2.
-                    process.KernelModeTimeFormatted = DateTimeHelper.ConvertHmsFromTicks((long)(procData.KernelModeTime * Math.Pow(10, -7)));
+                    process.KernelModeTimeFormatted = DateTimeHelper.ConvertHmsFromSeconds((long)(procData.KernelModeTime * Math.Pow(10, -7)));
                     process.KernelModeTime = procData.KernelModeTime;
                 }
             }
@@ -400,7 +400,7 @@ namespace WindowsDashboard.Modules.Processes.Controllers
             {
                 if (process.UserModeTime != procData.UserModeTime)
                 {
-                    process.UserModeTimeFormatted = DateTimeHelper.ConvertHmsFromTicks((long)(procData.UserModeTime * Math.Pow(10, -7)));
+                    process.UserModeTimeFormatted = DateTimeHelper.ConvertHmsFromSeconds((long)(procData.UserModeTime * Math.Pow(10, -7)));
                     process.UserModeTime = procData.UserModeTime;
                 }
             }
@@ -412,7 +412,7 @@ namespace WindowsDashboard.Modules.Processes.Controllers
                 var userModeTime = procData.UserModeTime + procData.KernelModeTime;
                 if (process.CPUTime != userModeTime)
                 {
-                    process.CPUTimeFormatted = DateTimeHelper.ConvertHmsFromTicks((long)(userModeTime * Math.Pow(10, -7)));
+                    process.CPUTimeFormatted = DateTimeHelper.ConvertHmsFromSeconds((long)(userModeTime * Math.Pow(10, -7)));
                     process.CPUTime = userModeTime;
                 }
             }

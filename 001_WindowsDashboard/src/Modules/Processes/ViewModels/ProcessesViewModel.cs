@@ -60,12 +60,6 @@ namespace WindowsDashboard.Modules.Processes.ViewModels
             _globals = App.GlobalMembers;
             _userSettings = App.UserSettings;
             _globals.ProcessUpdateSpeed = (long)Enums.UpdateSpeedType.TwoSeconds;
-            UpdateMenuSpeed = ms =>
-            {
-                // The Info and Threads tabs start at this speed.
-                _globals.ProcessUpdateSpeed = ms;
-                InvokeUpdateTimer(ms);
-            };
 
             OpenPropertiesCommand = new OpenPropertiesCommand<IProcessModel>(this);
             ProcessPriorityCommand = new ProcessPriorityCommand(this);
@@ -95,7 +89,17 @@ namespace WindowsDashboard.Modules.Processes.ViewModels
         public IObservableCollectionEx<IMenuItemModel> MenuSelectCategoryItems { get; }
         public IObservableCollectionEx<IMenuItemModel> ProcessPriorityMenuItems { get; }
         public IObservableCollectionEx<IMenuItemModel> ProcessMenuItems { get; }
-        public new Action<int> UpdateMenuSpeed { get; }
+
+        /// <summary>
+        /// The refresh-speed menu's target: the list's timer, and the speed the Info and Threads
+        /// tabs start at.
+        /// </summary>
+        Action<int> IProcessesViewModel.UpdateMenuSpeed => ms =>
+        {
+            _globals.ProcessUpdateSpeed = ms;
+            InvokeUpdateTimer(ms);
+        };
+
         public OpenPropertiesCommand<IProcessModel> OpenPropertiesCommand { get; }
         public ProcessPriorityCommand ProcessPriorityCommand { get; }
         public MenuSelectCategoryCommand MenuSelectCategoryCommand { get; }
