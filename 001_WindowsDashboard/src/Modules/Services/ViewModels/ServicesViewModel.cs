@@ -36,8 +36,8 @@ namespace WindowsDashboard.Modules.Services.ViewModels
     {
         readonly GlobalMembers _globals;
         /// <summary>
-        /// These three counters are reset only in ProcessData, while UpdateServiceView adds to them
-        /// on every call, including single-row refreshes.
+        /// These three counters are counted from the rows in UpdateFormattedTotals, so a single-row
+        /// refresh cannot count a service twice.
         /// </summary>
         long _totalRunningServices;
         long _totalStoppedServices;
@@ -96,6 +96,11 @@ namespace WindowsDashboard.Modules.Services.ViewModels
         /// </summary>
         public override void UpdateFormattedTotals()
         {
+            // Paused services count toward the running total; a disabled service only as disabled.
+            _totalRunningServices = PrimaryViewItems.Count(x => x.State == "Running" || x.State == "Paused");
+            _totalStoppedServices = PrimaryViewItems.Count(x => x.State == "Stopped");
+            _totalInactiveServices = PrimaryViewItems.Count(x => x.StartMode == "Disabled");
+
             StatusBarRunningServicesText = _totalRunningServices.ToString("#,##0");
             StatusBarStoppedServicesText = _totalStoppedServices.ToString("#,##0");
             StatusBarDisabledServicesText = _totalInactiveServices.ToString("#,##0");
@@ -136,13 +141,6 @@ namespace WindowsDashboard.Modules.Services.ViewModels
             // Rows are marked before the loop and each service found sets IsActive again, so
             // DeleteInactiveItems can remove services that disappeared.
             ResetStatusMarkers();
-
-            // Counters must be zeroed before the loop because UpdateServiceView increments them
-            // per service.
-            _totalRunningServices = 0;
-            _totalStoppedServices = 0;
-            _totalInactiveServices = 0;
-
 
             foreach (IServiceInfo serviceRef in services)
             {
@@ -280,9 +278,7 @@ namespace WindowsDashboard.Modules.Services.ViewModels
         }
 
         /// <summary>
-        /// Copies a fresh service snapshot into a row and adds to the running, stopped or disabled
-        /// total, so calling it twice for one service counts that service twice until the next
-        /// ProcessData.
+        /// Copies a fresh service snapshot into a row; the totals are counted from the rows.
         /// </summary>
         private void UpdateServiceView(IServiceModel currentServiceView, IServiceInfo newService)
         {
@@ -313,8 +309,7 @@ namespace WindowsDashboard.Modules.Services.ViewModels
             var currentState = Enums.ServiceStates.Disabled;
             var currentStateText = "Disabled";
 
-            // A disabled service counts as disabled whatever its reported state, and keeps the
-            // Disabled state and text.
+            // A disabled service keeps the Disabled state and text whatever its reported state.
             if (serviceStartMode != "Disabled")
             {
                 // Both the short and the "Service"-prefixed forms of each state name are accepted.
@@ -323,7 +318,6 @@ namespace WindowsDashboard.Modules.Services.ViewModels
                     case "Stopped":
                     case "ServiceStopped":
                         currentState = Enums.ServiceStates.Stopped;
-                        _totalStoppedServices += 1;
                         break;
 
                     case "Start Pending":
@@ -339,7 +333,6 @@ namespace WindowsDashboard.Modules.Services.ViewModels
                     case "Running":
                     case "ServiceRunning":
                         currentState = Enums.ServiceStates.Running;
-                        _totalRunningServices += 1;
                         break;
 
                     case "Continue Pending":
@@ -352,20 +345,14 @@ namespace WindowsDashboard.Modules.Services.ViewModels
                         currentState = Enums.ServiceStates.PausePending;
                         break;
 
-                    // Paused services count toward the running total.
                     case "Paused":
                     case "ServicePaused":
                         currentState = Enums.ServiceStates.Paused;
-                        _totalRunningServices += 1;
                         break;
 
                 }
 
                 currentStateText = currentState.ToDescription();
-            }
-            else
-            {
-                _totalInactiveServices += 1;
             }
 
 

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using WindowsDashboard.Modules.Base.ViewModels;
 using WindowsDashboard.Modules.Base.Views;
-using WindowsDashboard.Modules.Services.Helpers;
 using Prisarex.Extensions;
 
 namespace WindowsDashboard.Modules.Services.Views

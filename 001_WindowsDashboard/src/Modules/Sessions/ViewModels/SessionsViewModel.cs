@@ -213,9 +213,16 @@ namespace WindowsDashboard.Modules.Sessions.ViewModels
 
         /// <summary>
         /// Disconnect and Logoff act on the machine in PreferredMachineIp, the same machine whose
-        /// sessions are listed.
+        /// sessions are listed. Disconnecting this machine's own session on a remote machine ends
+        /// the remote connection.
         /// </summary>
-        public void Disconnect(int sessionId) { SessionController.Disconnect(_globals.PreferredMachineIp, sessionId); }
+        public void Disconnect(int sessionId)
+        {
+            SessionController.Disconnect(_globals.PreferredMachineIp, sessionId);
+            var client = PrimaryViewItems.FirstOrDefault(s => s.SessionId == sessionId)?.ClientName;
+            if (!_globals.IsLocalMachine && string.Equals(client, Environment.MachineName, StringComparison.OrdinalIgnoreCase))
+                OnEndRemoteConnection(this, EventArgs.Empty);
+        }
 
         public void Logoff(int sessionId) { SessionController.Logoff(_globals.PreferredMachineIp, sessionId); }
 

@@ -68,9 +68,9 @@ namespace WindowsDashboard.Modules.StartUp.ViewModels
                 {
                     IStartUpModel currentView;
 
-                    // Both sides of the match use p.RegistryHive, so in effect this matches on the
-                    // display name alone.
-                    var startupItem = PrimaryViewItems.FirstOrDefault(p => string.Format("{0},{1}", p.DisplayKey, p.RegistryHive) == string.Format("{0},{1}", info.DisplayName, p.RegistryHive));
+                    // Rows are matched on value name and hive, so a name in HKLM and in HKCU
+                    // gives two rows.
+                    var startupItem = PrimaryViewItems.FirstOrDefault(p => string.Format("{0},{1}", p.DisplayKey, p.RegistryHive) == string.Format("{0},{1}", info.DisplayName, info.RegistryHive));
                     if (startupItem != null)
                         currentView = startupItem;
                     else
