@@ -1,8 +1,10 @@
 using System.ComponentModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using WindowsDashboard.Modules.Base.ViewModels;
 using WindowsDashboard.Modules.Base.Views;
+using WindowsDashboard.Modules.Processes.Views;
 using Prisarex.Extensions;
 
 namespace WindowsDashboard.Modules.Services.Views
@@ -28,6 +30,15 @@ namespace WindowsDashboard.Modules.Services.Views
       ViewModel.BuildCompleted += delegate
       {
         vm.FirstSort(ContentGrid.Columns[1], ListSortDirection.Ascending);
+      };
+      // A double-click opens the properties of the service's process, once the Processes page
+      // has listed it.
+      vm.OpenProperties += delegate
+      {
+        var globals = App.GlobalMembers;
+        globals.SelectedProcess = globals.ProcessCollection?.FirstOrDefault(p => p.IDProcess == vm.CurrentViewItem.ProcessId);
+        if (globals.SelectedProcess != null)
+          new ProcessPropertiesView(globals.Dispatcher.IsTaskManagerMode).ShowDialog();
       };
       ((IContentViewModelBase)ViewModel).BuildUI(5000, false);
     }

@@ -219,8 +219,9 @@ namespace WindowsDashboard.Modules.Sessions.ViewModels
         public void Disconnect(int sessionId)
         {
             SessionController.Disconnect(_globals.PreferredMachineIp, sessionId);
-            var client = PrimaryViewItems.FirstOrDefault(s => s.SessionId == sessionId)?.ClientName;
-            if (!_globals.IsLocalMachine && string.Equals(client, Environment.MachineName, StringComparison.OrdinalIgnoreCase))
+            var item = CurrentViewItem;
+            if (!_globals.IsLocalMachine && item?.SessionId == sessionId
+                && string.Equals(item.ClientName, Environment.MachineName, StringComparison.OrdinalIgnoreCase))
                 OnEndRemoteConnection(this, EventArgs.Empty);
         }
 
