@@ -10,7 +10,6 @@ using WindowsDashboard.Modules.Performance.Models;
 using Prisarex.Extensions;
 using Prisarex.UI.Graphs.Controllers;
 using Prisarex.UI.Graphs.Models;
-using Prisarex.WMI.Extensions;
 using Color = System.Windows.Media.Color;
 using Point = System.Windows.Point;
 

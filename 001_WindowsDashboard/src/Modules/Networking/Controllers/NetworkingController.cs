@@ -145,6 +145,15 @@ namespace WindowsDashboard.Modules.Networking.Controllers
             return "(none)";
         }
 
+        /// <summary>
+        /// Share of the link in use: the byte rate in bits over the link speed in bits per second,
+        /// e.g. 12,500,000 bytes/s on a 1 Gb/s link gives 0.1. An unknown speed (0 or less) gives -1.
+        /// </summary>
+        public static double GetUtilization(double bytesPerSec, long speed)
+        {
+            return speed > 0 ? bytesPerSec * 8 / speed : -1;
+        }
+
         /// <summary>Formats the ipv4 address(es) of the specified network adapter from the provided string[]'s.</summary>
         /// <param name="ip">A string[] of ip-address(es).</param>
         /// <param name="subnet">A string[] of subnets.</param>

@@ -24,7 +24,6 @@ using Prisarex.WMI.Hardware.Processor;
 using Prisarex.Models.Hardware.Memory;
 using Prisarex.WMI.Processes;
 using Prisarex.Models.Hardware.Processor;
-using WindowsDashboard.Modules.Performance.Helpers;
 
 #endregion
 
