@@ -55,7 +55,7 @@ namespace WindowsDashboard.Modules.Performance.Views
             if (File.Exists(resMon))
             {
                 // Let's go for it
-                ProcessController.ExecuteProcess(ResourceMonitorExe, Environment.SystemDirectory, "", false);
+                ProcessController.ExecuteProcess(ResourceMonitorExe, "", Environment.SystemDirectory, false);
             }
             else
             {
