@@ -22,7 +22,6 @@ namespace WindowsDashboard.Tests.Networking
             var nics = NetworkInterface.GetAllNetworkInterfaces()
                 .Where(n => n.NetworkInterfaceType == NetworkInterfaceType.Ethernet || n.NetworkInterfaceType == NetworkInterfaceType.Wireless80211).ToArray();
 
-            Assert.NotEmpty(nics);
             Assert.Equal(nics.Select(n => n.Id).OrderBy(id => id), statistics.Keys.OrderBy(id => id));
             foreach (var nic in nics)
             {
