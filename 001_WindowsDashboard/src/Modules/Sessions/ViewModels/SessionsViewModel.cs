@@ -213,9 +213,17 @@ namespace WindowsDashboard.Modules.Sessions.ViewModels
 
         /// <summary>
         /// Disconnect and Logoff act on the machine in PreferredMachineIp, the same machine whose
-        /// sessions are listed.
+        /// sessions are listed. Disconnecting this machine's own session on a remote machine ends
+        /// the remote connection.
         /// </summary>
-        public void Disconnect(int sessionId) { SessionController.Disconnect(_globals.PreferredMachineIp, sessionId); }
+        public void Disconnect(int sessionId)
+        {
+            SessionController.Disconnect(_globals.PreferredMachineIp, sessionId);
+            var item = CurrentViewItem;
+            if (!_globals.IsLocalMachine && item?.SessionId == sessionId
+                && string.Equals(item.ClientName, Environment.MachineName, StringComparison.OrdinalIgnoreCase))
+                OnEndRemoteConnection(this, EventArgs.Empty);
+        }
 
         public void Logoff(int sessionId) { SessionController.Logoff(_globals.PreferredMachineIp, sessionId); }
 
