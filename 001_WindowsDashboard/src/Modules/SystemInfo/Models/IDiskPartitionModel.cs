@@ -1,7 +1,7 @@
 #region Using Directives
 
 using System.ComponentModel;
-using WindowsDashboard.Modules.SystemInfo.Enums;
+using static WindowsDashboard.Enums;
 using Prisarex.Extensions.MVVM.Interfaces;
 
 #endregion
