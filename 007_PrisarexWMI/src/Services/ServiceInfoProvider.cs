@@ -1,4 +1,4 @@
-using Prisarex.Models.Enums;
+using static Prisarex.Models.Enums;
 using Prisarex.Models.Services;
 using Prisarex.WMI.Framework;
 using System.Management;
@@ -19,7 +19,7 @@ namespace Prisarex.WMI.Services
         /// <param name="ms"></param>
         /// <param name="name"></param>
         /// <param name="grouping"></param>
-        public ServiceInfoProvider(ManagementScope ms, string name = "", ServiceGrouping grouping = ServiceGrouping.SelfOnly) : base(ms)
+        public ServiceInfoProvider(ManagementScope ms, string name = "", ServiceGrouping grouping = ServiceGrouping.All) : base(ms)
         {
             // For references, see:
             // https://wutils.com/wmi/root/cimv2/win32_service/properties/
@@ -38,30 +38,32 @@ namespace Prisarex.WMI.Services
             // a quote would itself be doubled. Example: O'Brien becomes O\'Brien.
             string escapedId = EscapeWql(Id);
 
+            var builder = new WmiQueryBuilder<IServiceInfo>(WmiClass)
+                .AddProperty(Item => Item.AcceptPause, "AcceptPause")
+                .AddProperty(Item => Item.AcceptStop, "AcceptStop")
+                .AddProperty(Item => Item.DisplayName, "DisplayName")
+                .AddProperty(Item => Item.Description, "Description")
+                .AddProperty(Item => Item.ProcessId, "ProcessId")
+                .AddProperty(Item => Item.StartMode, "StartMode")
+                .AddProperty(Item => Item.StartName, "StartName")
+                .AddProperty(Item => Item.State, "State")
+                .AddProperty(Item => Item.ServiceType, "ServiceType");
+
             switch (grouping)
             {
-                case ServiceGrouping.SelfOnly:
-                    QueryBuilder = new WmiQueryBuilder<IServiceInfo>(WmiClass)
-                    .AddProperty(Item => Item.AcceptPause, "AcceptPause")
-                    .AddProperty(Item => Item.AcceptStop, "AcceptStop")
-                    .AddProperty(Item => Item.DisplayName, "DisplayName")
-                    .AddProperty(Item => Item.Description, "Description")
-                    .AddProperty(Item => Item.ProcessId, "ProcessId")
-                    .AddProperty(Item => Item.StartMode, "StartMode")
-                    .AddProperty(Item => Item.StartName, "StartName")
-                    .AddProperty(Item => Item.State, "State")
-                    .AddProperty(Item => Item.ServiceType, "ServiceType");
-                    // This clause matches on DisplayName, so in SelfOnly mode the name argument
+                case ServiceGrouping.All:
+                    QueryBuilder = builder;
+                    // This clause matches on DisplayName, so in All mode the name argument
                     // must be the display name, not the short Win32_Service.Name.
                     QueryBuilder.AddClause($"DisplayName='{escapedId}'");
                     break;
-                case ServiceGrouping.Child:
+                case ServiceGrouping.Dependent:
                     // Role=Antecedent returns the services that depend on the named one. This form
                     // matches the key Name, so here the short name is needed, not the display
                     // name.
                     Query = $"Associators of {{{WmiClass}.Name='{escapedId}'}} WHERE AssocClass=Win32_DependentService Role=Antecedent";
                     break;
-                case ServiceGrouping.Parent:
+                case ServiceGrouping.Antecedent:
                     // Role=Dependent returns the services the named one depends on.
                     Query = $"Associators of {{{WmiClass}.Name='{escapedId}'}} WHERE AssocClass=Win32_DependentService Role=Dependent";
                     break;
@@ -70,6 +72,10 @@ namespace Prisarex.WMI.Services
             // Reached only when a name was given; a grouping outside the three cases reaches this
             // with no query set.
             Update(2);
+
+            // An ASSOCIATORS OF query takes no select list; the builder, set after Update has put
+            // that query in the searcher, then maps the properties of each returned service.
+            QueryBuilder = builder;
         }
 
         private static string EscapeWql(string value)
