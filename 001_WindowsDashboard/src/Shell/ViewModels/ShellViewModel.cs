@@ -21,6 +21,8 @@ using WindowsDashboard.Modules.Connections.ViewModels;
 using WindowsDashboard.Modules.Connections.Views;
 using WindowsDashboard.Modules.Events.ViewModels;
 using WindowsDashboard.Modules.Events.Views;
+using WindowsDashboard.Modules.InstalledApps.ViewModels;
+using WindowsDashboard.Modules.InstalledApps.Views;
 using WindowsDashboard.Modules.Networking.ViewModels;
 using WindowsDashboard.Modules.Networking.Views;
 using WindowsDashboard.Modules.Performance.ViewModels;
@@ -217,7 +219,9 @@ namespace WindowsDashboard.Shell.ViewModels
                 new ModuleItem(ModuleConstants.NetworkingName, ModuleConstants.NetworkingDisplay, ModuleConstants.NetworkingGroup, typeof(NetworkingView), "/Modules/Networking/Views/NetworkingView.xaml", typeof(INetworkingViewModel), true),
                 new ModuleItem(ModuleConstants.ConnectionsName, ModuleConstants.ConnectionsDisplay, ModuleConstants.NetworkingGroup, typeof(ConnectionsView), "/Modules/Connections/Views/ConnectionsView.xaml", typeof(IConnectionsViewModel), true),
                 new ModuleItem(ModuleConstants.SessionsName, ModuleConstants.SessionsDisplay, ModuleConstants.NetworkingGroup, typeof(SessionsView), "/Modules/Sessions/Views/SessionsView.xaml", typeof(ISessionsViewModel)),
-                new ModuleItem(ModuleConstants.StartUpName, ModuleConstants.StartUpDisplay, ModuleConstants.SoftwareGroup, typeof(StartUpView), "/Modules/StartUp/Views/StartUpView.xaml", typeof(IStartUpViewModel))
+                new ModuleItem(ModuleConstants.StartUpName, ModuleConstants.StartUpDisplay, ModuleConstants.SoftwareGroup, typeof(StartUpView), "/Modules/StartUp/Views/StartUpView.xaml", typeof(IStartUpViewModel)),
+                new ModuleItem(ModuleConstants.InstalledAppsName, ModuleConstants.InstalledAppsDisplay, ModuleConstants.SoftwareGroup, typeof(InstalledApplicationView), "/Modules/InstalledApps/Views/InstalledApplicationView.xaml", typeof(IInstalledApplicationViewModel)),
+                new ModuleItem(ModuleConstants.OptionalFeatureName, ModuleConstants.OptionalFeatureDisplay, ModuleConstants.SoftwareGroup, typeof(OptionalFeatureView), "/Modules/InstalledApps/Views/OptionalFeatureView.xaml", typeof(IOptionalFeatureViewModel))
             };
 
             // The tabs of the process properties dialog; each tab's view resolves its own view model.

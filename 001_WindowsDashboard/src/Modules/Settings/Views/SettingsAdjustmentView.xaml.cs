@@ -9,8 +9,8 @@ namespace WindowsDashboard.Modules.Settings.Views
     public SettingsAdjustmentView()
     {
       // The view model is created before InitializeComponent so bindings resolve against it on
-      // first load.
-      DataContext = new SettingsAdjustmentViewModel();
+      // first load. The container keeps one instance (Bootstrapper).
+      DataContext = App.GlobalMembers.Dispatcher.GetInstance<ISettingsAdjustmentViewModel>();
       InitializeComponent();      
     }
 

@@ -6,8 +6,10 @@ namespace WindowsDashboard.Modules.Settings.Views
   {
     public SettingsAppearanceView()
     {
-      // Set before InitializeComponent so the XAML bindings find their source at once.
-      DataContext = new SettingsAppearanceViewModel();
+      // Set before InitializeComponent so the XAML bindings find their source at once. The
+      // container keeps one instance (Bootstrapper), as the view model stays subscribed to the
+      // appearance manager.
+      DataContext = App.GlobalMembers.Dispatcher.GetInstance<ISettingsAppearanceViewModel>();
       InitializeComponent();
     }
   }
