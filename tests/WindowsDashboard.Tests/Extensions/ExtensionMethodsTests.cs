@@ -23,7 +23,7 @@ namespace WindowsDashboard.Tests.Extensions
         public void ToDescription_ReadsDescriptionThenDisplayThenFallsBackToTheName()
         {
             Assert.Equal("High (13)", Described.High.ToDescription());
-            Assert.Equal("Non-Interlaced", Enums.CurrentScanMode.Noninterlaced.ToDescription());
+            Assert.Equal("Non-Interlaced", Prisarex.Models.Enums.CurrentScanMode.Noninterlaced.ToDescription());
             Assert.Equal("Plain", Described.Plain.ToDescription());
         }
 
