@@ -53,7 +53,17 @@ namespace WindowsDashboard.Modules.InstalledApps.ViewModels
                     var row = PrimaryViewItems.FirstOrDefault(p => p.Path == info.RegistryHive + "\\" + info.Path);
                     if (row == null)
                     {
-                        row = CreateModel(info);
+                        // An entry whose EstimatedSize is no number makes the model throw: it
+                        // alone is left out.
+                        try
+                        {
+                            row = CreateModel(info);
+                        }
+                        catch (FormatException ex)
+                        {
+                            LoggingService.WriteException($"Error reading {info.Path}", ex);
+                            continue;
+                        }
                         PrimaryViewItems.Add(row);
                     }
                     row.IsActive = true;
