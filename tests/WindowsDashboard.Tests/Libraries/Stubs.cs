@@ -13,11 +13,15 @@ namespace WindowsDashboard.Tests.Libraries
         {
             var dir = new DirectoryInfo(Path.GetDirectoryName(new Uri(typeof(Stubs).Assembly.CodeBase).LocalPath));
             while (!File.Exists(Path.Combine(dir.FullName, "WindowsDashboard.sln"))) dir = dir.Parent;
+            Root = dir.FullName;
             var bin = Path.Combine(dir.FullName, "stubs", "bin");
             Environment.SetEnvironmentVariable("PATH", bin + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
             Environment.SetEnvironmentVariable("STUBS_STATE_DIR", TempFolder());
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", TempFolder());
         }
+
+        /// <summary>The repository's root folder.</summary>
+        public static string Root { get; }
 
         public static void OnPath() { }
 
