@@ -322,12 +322,13 @@ namespace WindowsDashboard.Modules.Base.ViewModels
         }
 
         /// <summary>
-        /// Runs on the UI thread after each pass; keeps the grid in its sort order while shown.
+        /// Runs on the UI thread after each pass; keeps the grid in its sort order while shown,
+        /// without the Sorting and Sorted events of a user's sort.
         /// </summary>
         public virtual void UpdateUI()
         {
             if (IsControlInFocus)
-                _ = UpdateSort();
+                ApplySort();
         }
 
         public virtual void UpdateFormattedTotals() { }
@@ -429,6 +430,14 @@ namespace WindowsDashboard.Modules.Base.ViewModels
             OnSorting(this, EventArgs.Empty);
             // Lets a busy overlay raised by Sorting render before the rows are re-sorted.
             await System.Windows.Threading.Dispatcher.Yield(DispatcherPriority.Background);
+            ApplySort();
+            OnSorted(this, EventArgs.Empty);
+        }
+
+        private void ApplySort()
+        {
+            if (SortColumn == null)
+                return;
 
             SortColumn.SortDirection = SortDirection;
             var sort = new SortDescription(SortColumn.SortMemberPath, SortDirection);
@@ -442,8 +451,6 @@ namespace WindowsDashboard.Modules.Base.ViewModels
                     view.SortDescriptions.Add(sort);
                 }
             }
-
-            OnSorted(this, EventArgs.Empty);
         }
 
         #endregion
