@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
-using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Prisarex.Extensions.Models;
@@ -156,16 +155,6 @@ namespace WindowsDashboard.Modules.InstalledApps.ViewModels
             var item = CurrentViewItem;
             if (item != null && !item.NoRemove && !string.IsNullOrEmpty(item.UninstallString))
                 InstalledApplicationController.Launch(item.UninstallString);
-        }
-
-        public override void BuildExportCSV(StringBuilder sb, char delim)
-        {
-            sb.Append("Name" + delim + "Publisher" + delim + "Version" + delim + "Size" + delim + "Installed On" + delim + "Location" + delim + "Platform" + delim + "\n");
-            foreach (var p in FilteredViewItems)
-                sb.Append(p.DisplayName + delim + p.Publisher + delim + p.DisplayVersion + delim + p.EstimatedSizeFormatted + delim +
-                          p.InstallDateFormatted + delim + p.InstallLocation + delim + p.Architecture + delim + "\n");
-
-            base.BuildExportCSV(sb, delim);
         }
 
         public override void SetToolBarAreas()

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
-using System.Text;
 using System.Threading.Tasks;
 using Prisarex.Extensions.Models;
 using Prisarex.WMI.InstalledApps;
@@ -70,15 +69,6 @@ namespace WindowsDashboard.Modules.InstalledApps.ViewModels
         public void OpenWindowsFeatures()
         {
             Process.Start("optionalfeatures.exe");
-        }
-
-        public override void BuildExportCSV(StringBuilder sb, char delim)
-        {
-            sb.Append("Name" + delim + "Package" + delim + "State" + delim + "\n");
-            foreach (var p in FilteredViewItems)
-                sb.Append(p.Name + delim + p.PackageName + delim + p.InstallStateText + delim + "\n");
-
-            base.BuildExportCSV(sb, delim);
         }
 
         public override void SetToolBarAreas()

@@ -197,11 +197,12 @@ namespace WindowsDashboard.Modules.SystemInfo.Models
             set => NotifyOfChange(() => DiskDrives, value, ref _diskDrives);
         }
 
-        /// <summary>
-        /// Plain auto-property with no change notification, so assigning it after the view has
-        /// bound is not pushed to the screen.
-        /// </summary>
-        public System.Collections.Generic.IList<IVideoDriverInfoModel> VideoDrivers { get; set; }
+        private System.Collections.Generic.IList<IVideoDriverInfoModel> _videoDrivers;
+        public System.Collections.Generic.IList<IVideoDriverInfoModel> VideoDrivers
+        {
+            get => _videoDrivers;
+            set => NotifyOfChange(() => VideoDrivers, value, ref _videoDrivers);
+        }
 
         /// <summary>
         /// Both lists start empty rather than null so bindings and loops work before the first
