@@ -499,7 +499,8 @@ namespace WindowsDashboard.Modules.Performance.ViewModels
             if (_resourceMonitorOpening)
                 return;
             _resourceMonitorOpening = true;
-            var proc = _globals.ProcessCollection;
+            // Until the Processes page has listed the processes, none is known to be running.
+            var proc = _globals.ProcessCollection ?? new IProcessModel[0];
             if (proc == null) {
                 _resourceMonitorOpening = false;
                 return;
