@@ -101,7 +101,10 @@ namespace WindowsDashboard.Shell.ViewModels
 
         public bool IsTaskManagerMode { get; private set; }
 
-        public bool IsAdminMode { get; private set; }
+        /// <summary>
+        /// Read when the shell is built, before the window binds to it.
+        /// </summary>
+        public bool IsAdminMode { get; } = new WindowsPrincipal(WindowsIdentity.GetCurrent()).IsInRole(WindowsBuiltInRole.Administrator);
 
         public double WindowTop
         {
@@ -200,7 +203,6 @@ namespace WindowsDashboard.Shell.ViewModels
         {
             IsTaskManagerMode = parameter == GeneralConstants.TaskManagerParameter;
             _isLocalOnlyMode = IsTaskManagerMode || parameter == GeneralConstants.LocalOnlyParameter;
-            IsAdminMode = new WindowsPrincipal(WindowsIdentity.GetCurrent()).IsInRole(WindowsBuiltInRole.Administrator);
             _globals.IsAdmin = IsAdminMode;
             // Dialogs open on top in task manager mode; the main window does the same.
             WindowIsTopMost = IsTaskManagerMode;

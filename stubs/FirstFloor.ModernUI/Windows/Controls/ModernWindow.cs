@@ -9,7 +9,7 @@ using FirstFloor.ModernUI.Presentation;
 namespace FirstFloor.ModernUI.Windows.Controls
 {
     /// <summary>
-    /// A window with a menu of link groups and title links above a frame that shows the page of
+    /// A window with a menu of link groups above a frame that shows the page of
     /// ContentSource; a link sets ContentSource to its Source. Its template is the style keyed by
     /// this type in Assets/ModernUI.xaml, where the window's own Content lies over menu and frame.
     /// </summary>
@@ -19,9 +19,6 @@ namespace FirstFloor.ModernUI.Windows.Controls
 
         public static readonly DependencyProperty MenuLinkGroupsProperty =
             DependencyProperty.Register(nameof(MenuLinkGroups), typeof(LinkGroupCollection), typeof(ModernWindow));
-
-        public static readonly DependencyProperty TitleLinksProperty =
-            DependencyProperty.Register(nameof(TitleLinks), typeof(LinkCollection), typeof(ModernWindow));
 
         public static readonly DependencyProperty ContentSourceProperty =
             DependencyProperty.Register(nameof(ContentSource), typeof(Uri), typeof(ModernWindow),
@@ -42,12 +39,6 @@ namespace FirstFloor.ModernUI.Windows.Controls
         {
             get => (LinkGroupCollection)GetValue(MenuLinkGroupsProperty);
             set => SetValue(MenuLinkGroupsProperty, value);
-        }
-
-        public LinkCollection TitleLinks
-        {
-            get => (LinkCollection)GetValue(TitleLinksProperty);
-            set => SetValue(TitleLinksProperty, value);
         }
 
         public Uri ContentSource

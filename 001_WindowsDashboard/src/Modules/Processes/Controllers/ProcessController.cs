@@ -530,10 +530,7 @@ namespace WindowsDashboard.Modules.Processes.Controllers
                 return;
 
             if (procPerfDataConfig.ElapsedTime)
-            {
-                process.ElapsedTime = procPerfData.ElapsedTime;
-                process.ElapsedTimeFormatted = DateTimeHelper.ConvertHmsFromTicks((long)process.ElapsedTime);
-            }
+                SetElapsedTime(procPerfData, process);
 
             if (procPerfDataConfig.PriorityBase)
             {

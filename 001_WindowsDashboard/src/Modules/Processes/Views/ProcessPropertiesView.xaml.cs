@@ -31,9 +31,12 @@ namespace WindowsDashboard.Modules.Processes.Views
 
 		private void SetEvents()
 		{
-			// On close, every module in the "Process Properties" group whose View is IDisposable
-			// is disposed, so their update loops stop with the window.
-			_vm.WindowClosed += (s, e) =>
+			_vm.WindowClosed += (s, e) => Close();
+
+			// However the window closes (Close button, Escape or the title bar), every module in
+			// the "Process Properties" group whose View is IDisposable is disposed, so their
+			// update loops stop with the window.
+			Closed += (s, e) =>
 			{
 				// Dispose of all of the Process modules
 				foreach (var dispose in
@@ -45,8 +48,6 @@ namespace WindowsDashboard.Modules.Processes.Views
 					// skipped.
 					dispose?.Dispose();
 				}
-
-				Close();
 			};
 		}
 	}
