@@ -303,6 +303,7 @@ namespace WindowsDashboard.Modules.Base.ViewModels
                 lock (_itemsLock)
                 {
                     ProcessData();
+                    LastUpdated = DateTime.Now;
                 }
             });
         }
@@ -310,15 +311,14 @@ namespace WindowsDashboard.Modules.Base.ViewModels
         public virtual Task InitializeBuildComponents() => Task.FromResult(false);
 
         /// <summary>
-        /// Runs off the UI thread. Overrides call it last: it builds the status texts, applies the
-        /// search to FilteredViewItems and stamps LastUpdated.
+        /// Runs off the UI thread. Overrides call it last: it builds the status texts and applies the
+        /// search to FilteredViewItems. ProcessDataAsync stamps LastUpdated after each pass.
         /// </summary>
         public virtual void ProcessData()
         {
             UpdateFormattedTotals();
             SearchProvider?.Update();
             SyncFilteredItems();
-            LastUpdated = DateTime.Now;
         }
 
         /// <summary>
