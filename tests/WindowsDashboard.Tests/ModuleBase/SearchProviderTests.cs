@@ -87,6 +87,30 @@ namespace WindowsDashboard.Tests.ModuleBase
         }
 
         [Fact]
+        public void PathAndQuoteAreFound_AndAFailedTermDoesNotStopTheNextOrARefresh()
+        {
+            var rows = new ObservableCollectionEx<IRow>
+            {
+                new Row { Name = @"C:\Windows\explorer.exe", ProcessId = 10 },
+                new Row { Name = "say \"hi\"", ProcessId = 20 }
+            };
+            var searchItems = new ObservableCollectionEx<ISearchItem>();
+            searchItems.AddRange(new ISearchItem[] { new SearchItem<IRow, string>(x => x.Name, "Name"),
+                                                     new SearchItem<IRow, int>(x => x.ProcessId, "PID") });
+            var provider = new SearchProvider<IRow>(rows, searchItems);
+
+            Assert.Equal(@"C:\Windows\explorer.exe", Search(provider, "Contains", @"c:\windows"));
+            Assert.Equal("say \"hi\"", Search(provider, "Contains", "\"hi\""));
+
+            provider.CurrentSearchItem = provider.SearchItems[1];
+            Assert.ThrowsAny<Exception>(() => Search(provider, "GreaterThan", "1-"));
+            Assert.Equal("say \"hi\"", Search(provider, "GreaterThan", "10"));
+            rows.Add(new Row { Name = "new", ProcessId = 30 });
+            provider.Update();
+            Assert.Equal("new", provider.FilteredItems.Last().Name);
+        }
+
+        [Fact]
         public void SearchItemThatTheRowTypeLacks_Throws()
         {
             var provider = Provider(new SearchItem("Missing", "Missing"));

@@ -118,20 +118,25 @@ namespace WindowsDashboard.Controls.Search.Providers
             // rebuild is in progress does nothing.
             if (!_canFilter) { return; }
             _canFilter = false;
-            // Default is everything; kept when there is no usable expression, e.g. an empty term.
-            FilteredItems = _unfilteredItems.ToArray();
-
-            if (IsSearchCapable())
+            try
             {
-                FilteredItems = _unfilteredItems
-                    .AsQueryable().Where(SearchString)
-                    .ToArray();
-            }
-            // True only when the filter dropped at least one item; a filter matching every item
-            // reads as unfiltered.
-            IsFiltered = FilteredItems.Count != _unfilteredItems.Count;
+                // Default is everything; kept when there is no usable expression, e.g. an empty term.
+                FilteredItems = _unfilteredItems.ToArray();
 
-            _canFilter = true;
+                if (IsSearchCapable())
+                {
+                    FilteredItems = _unfilteredItems
+                        .AsQueryable().Where(SearchString)
+                        .ToArray();
+                }
+                // True only when the filter dropped at least one item; a filter matching every item
+                // reads as unfiltered.
+                IsFiltered = FilteredItems.Count != _unfilteredItems.Count;
+            }
+            finally
+            {
+                _canFilter = true;
+            }
         }
 
         public void UpdateSearchTypes()
@@ -209,9 +214,9 @@ namespace WindowsDashboard.Controls.Search.Providers
 
             if (prop.PropertyType == typeof(string) && !string.IsNullOrEmpty(phrase))
             {
-                // Doubles embedded quotes before the phrase is placed inside a quoted literal in
-                // the expression.
-                phrase = phrase.Replace("\"", "\"\"");
+                // Escapes backslashes and quotes as System.Linq.Dynamic.Core reads them before the
+                // phrase is placed inside a quoted literal in the expression.
+                phrase = phrase.Replace("\\", "\\\\").Replace("\"", "\\\"");
                 switch (type.Text)
                 {
                     case "Equals":
@@ -280,37 +285,43 @@ namespace WindowsDashboard.Controls.Search.Providers
         {
             if (!_canFilter) { return; }
             _canFilter = false;
-            var searchString = "";
-
-            if (SearchItems != null && SearchItems.Any() && CurrentSearchItem != null)
+            try
             {
-                var propertyName = CurrentSearchItem.PropertyName;
-                var type = CurrentSearchType;
-                var phrase = SearchTerm;
+                var searchString = "";
 
-                var targetProperty = typeof(T).GetPropertyExtended(propertyName);
-
-                if (targetProperty != null)
+                if (SearchItems != null && SearchItems.Any() && CurrentSearchItem != null)
                 {
-                    // An empty term leaves the search string empty, which Update treats as no
-                    // filter.
-                    if (!string.IsNullOrEmpty(phrase))
+                    var propertyName = CurrentSearchItem.PropertyName;
+                    var type = CurrentSearchType;
+                    var phrase = SearchTerm;
+
+                    var targetProperty = typeof(T).GetPropertyExtended(propertyName);
+
+                    if (targetProperty != null)
                     {
-                        searchString = BuildSearchString(targetProperty, type, phrase);
+                        // An empty term leaves the search string empty, which Update treats as no
+                        // filter.
+                        if (!string.IsNullOrEmpty(phrase))
+                        {
+                            searchString = BuildSearchString(targetProperty, type, phrase);
+                        }
+                    }
+                    else
+                    {
+                        // A field name that does not resolve on T is treated as a setup error and
+                        // thrown rather than ignored.
+                        throw new Exception($"Property \"{propertyName}\" is not a member of " +
+                                            $"type \"{typeof(T).FullName}\"");
                     }
                 }
-                else
-                {
-                    // A field name that does not resolve on T is treated as a setup error and
-                    // thrown rather than ignored.
-                    throw new Exception($"Property \"{propertyName}\" is not a member of " +
-                                        $"type \"{typeof(T).FullName}\"");
-                }
+                SearchString = searchString;
+                // Raised even when the string is empty, so listeners also see a cleared filter.
+                OnSearchStringUpdated(this,null);
             }
-            SearchString = searchString;
-            // Raised even when the string is empty, so listeners also see a cleared filter.
-            OnSearchStringUpdated(this,null);
-            _canFilter = true;
+            finally
+            {
+                _canFilter = true;
+            }
         }
 
         public event EventHandler Searching;
