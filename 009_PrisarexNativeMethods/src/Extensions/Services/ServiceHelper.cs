@@ -351,7 +351,13 @@ namespace Prisarex.NativeMethods.Extensions.Services
         [StructLayout(LayoutKind.Sequential)]
         private struct ServiceStatus
         {
-            public int ServiceType, CurrentState, ControlsAccepted, Win32ExitCode, ServiceSpecificExitCode, CheckPoint, WaitHint;
+            public int ServiceType;
+            public int CurrentState;
+            public int ControlsAccepted;
+            public int Win32ExitCode;
+            public int ServiceSpecificExitCode;
+            public int CheckPoint;
+            public int WaitHint;
         }
 
         #endregion

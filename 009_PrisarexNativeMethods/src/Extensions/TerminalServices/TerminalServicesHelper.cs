@@ -1,14 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
+using System.Net;
+using System.Net.NetworkInformation;
 using System.Runtime.InteropServices;
 using Prisarex.Models.Sessions;
 
 namespace Prisarex.NativeMethods.Extensions.TerminalServices
 {
     /// <summary>
-    /// Lists and acts on the sessions of a terminal server (wtsapi32). An empty server name means
-    /// this machine. Failures throw a Win32Exception.
+    /// Lists and acts on the sessions of a terminal server (wtsapi32). An empty server name, this
+    /// machine's name or one of its addresses means this machine. Failures throw a Win32Exception.
     /// </summary>
     public static class TerminalServicesHelper
     {
@@ -19,7 +22,16 @@ namespace Prisarex.NativeMethods.Extensions.TerminalServices
         /// </summary>
         internal enum ConnectState
         {
-            Active, Connected, ConnectQuery, Shadow, Disconnected, Idle, Listen, Reset, Down, Init
+            Active,
+            Connected,
+            ConnectQuery,
+            Shadow,
+            Disconnected,
+            Idle,
+            Listen,
+            Reset,
+            Down,
+            Init
         }
 
         private const int ProtocolConsole = 0;
@@ -100,27 +112,47 @@ namespace Prisarex.NativeMethods.Extensions.TerminalServices
         /// </summary>
         public static void TransmitMessage(string server, int sessionId, string title, string message)
         {
-            WithServer(server, h => WTSSendMessage(h, sessionId, title, title.Length * 2, message, message.Length * 2,
-                0, 0, out _, false) ? true : throw new Win32Exception());
+            WithServer(server, h =>
+            {
+                if (!WTSSendMessage(h, sessionId, title, title.Length * 2, message, message.Length * 2, 0, 0, out _, false))
+                    throw new Win32Exception();
+                return true;
+            });
         }
 
         public static void Disconnect(string server, int sessionId)
         {
-            WithServer(server, h => WTSDisconnectSession(h, sessionId, false) ? true : throw new Win32Exception());
+            WithServer(server, h =>
+            {
+                if (!WTSDisconnectSession(h, sessionId, false))
+                    throw new Win32Exception();
+                return true;
+            });
         }
 
         public static void Logoff(string server, int sessionId)
         {
-            WithServer(server, h => WTSLogoffSession(h, sessionId, false) ? true : throw new Win32Exception());
+            WithServer(server, h =>
+            {
+                if (!WTSLogoffSession(h, sessionId, false))
+                    throw new Win32Exception();
+                return true;
+            });
         }
 
         #endregion
 
         #region Native calls
 
+        /// <summary>
+        /// This machine, by an empty name, its own name or one of its own addresses, is opened
+        /// through the current-server handle; any other name through WTSOpenServer.
+        /// </summary>
         private static T WithServer<T>(string server, Func<IntPtr, T> action)
         {
-            var local = string.IsNullOrEmpty(server);
+            var local = string.IsNullOrEmpty(server) || server.Equals(Environment.MachineName, StringComparison.OrdinalIgnoreCase) ||
+                        IPAddress.TryParse(server, out var address) && NetworkInterface.GetAllNetworkInterfaces()
+                            .Any(n => n.GetIPProperties().UnicastAddresses.Any(u => u.Address.Equals(address)));
             var h = local ? IntPtr.Zero : WTSOpenServer(server);
             try
             {
