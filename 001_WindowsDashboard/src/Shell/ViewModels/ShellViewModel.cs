@@ -314,6 +314,9 @@ namespace WindowsDashboard.Shell.ViewModels
             foreach (var module in Modules.Where(m => m.IsLocalOnly)) module.IsVisible = isLocal;
             Title = $"{VersionConstants.ApplicationTitle} - {name}";
             BuildMenu();
+            // Every page reads the process globals, so the Processes list is built from connect; in
+            // task manager mode its page, shown first, builds it.
+            if (!IsTaskManagerMode) ((IContentViewModelBase)GetViewModel(FindModule(ModuleConstants.ProcessesName).ViewType)).BuildUI();
             GoToModule(IsTaskManagerMode ? ModuleConstants.ProcessesName : ModuleConstants.SystemInfoName);
 
             LoggingService.Preset(LogEntryType.Connected, name);
@@ -348,6 +351,8 @@ namespace WindowsDashboard.Shell.ViewModels
             _globals.PreferredMachineName = "";
             _globals.PreferredMachineIp = null;
             _globals.OperatingSystemStaticInfo = null;
+            _globals.ProcessCollection = null;
+            _globals.SelectedProcess = null;
 
             Title = VersionConstants.ApplicationTitle;
             ActiveContent = null;
@@ -492,6 +497,7 @@ namespace WindowsDashboard.Shell.ViewModels
         public void OpenHelp()
         {
             var path = Path.Combine(_globals.ProfileTempPath, GeneralConstants.HelpFile);
+            Directory.CreateDirectory(_globals.ProfileTempPath);
 
             if (!File.Exists(path))
             {

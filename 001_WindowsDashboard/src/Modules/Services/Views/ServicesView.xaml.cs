@@ -31,8 +31,7 @@ namespace WindowsDashboard.Modules.Services.Views
       {
         vm.FirstSort(ContentGrid.Columns[1], ListSortDirection.Ascending);
       };
-      // A double-click opens the properties of the service's process, once the Processes page
-      // has listed it.
+      // A double-click opens the properties of the service's process.
       vm.OpenProperties += delegate
       {
         var globals = App.GlobalMembers;
