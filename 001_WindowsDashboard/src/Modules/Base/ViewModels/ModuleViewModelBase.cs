@@ -37,6 +37,7 @@ namespace WindowsDashboard.Modules.Base.ViewModels
     {
         private readonly object _itemsLock = new object();
         private bool _isUpdating;
+        private bool _isDisposed;
         private bool _isBusy;
         private string _busyMessage;
         private bool _showContent;
@@ -244,7 +245,8 @@ namespace WindowsDashboard.Modules.Base.ViewModels
             IsBusy = false;
             OnBuildCompleted(EventArgs.Empty);
             CountPass();
-            InvokeUpdateTimer(timeout);
+            // Disconnect may dispose the view model while its first build runs.
+            if (!_isDisposed) InvokeUpdateTimer(timeout);
         }
 
         public async void UpdateAsync(Action onCompleted = null)
@@ -505,7 +507,7 @@ namespace WindowsDashboard.Modules.Base.ViewModels
             {
                 File.WriteAllText(dialog.FileName, sb.ToString(), Encoding.UTF8);
             }
-            catch (IOException)
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
             {
                 ModernDialog.ShowMessage(DialogConstants.FileLocked, "Export", MessageBoxButton.OK);
             }
@@ -518,6 +520,7 @@ namespace WindowsDashboard.Modules.Base.ViewModels
         /// </summary>
         public void Dispose()
         {
+            _isDisposed = true;
             if (UITimer == null)
                 return;
 
