@@ -192,8 +192,12 @@ namespace WindowsDashboard
             // Only a single command line argument is used as the mode; anything else starts the
             // normal mode.
             var param = e.Args.Length == 1 ? e.Args[0] : null;
+            // Task manager starts share one named event: a later start sets it and the running
+            // instance shows its hidden window.
+            var showEvent = param == "taskmgr" ? new EventWaitHandle(false, EventResetMode.AutoReset, @"{AE525717-CF46-4DD2-9A86-7724FA681925}-Show") : null;
             if (StartInstance(param))
             {
+                showEvent?.Set();
                 //Kill app - we are already running
                 Current.Shutdown(1);
                 return;
@@ -202,6 +206,10 @@ namespace WindowsDashboard
             //Bootstrapper takes care for formatting our IoC container
             _bootstrapper = new Bootstrapper();
             _bootstrapper.Run(param);
+
+            // Show is called on the UI thread, once for each later task manager start.
+            if (showEvent == null) return;
+            new Thread(() => { while (showEvent.WaitOne()) Dispatcher.BeginInvoke(new Action(() => GlobalMembers.Dispatcher.Show())); }) { IsBackground = true }.Start();
         }
 
         /// <summary>
