@@ -209,7 +209,11 @@ namespace WindowsDashboard
 
             // Show is called on the UI thread, once for each later task manager start.
             if (showEvent == null) return;
-            new Thread(() => { while (showEvent.WaitOne()) Dispatcher.BeginInvoke(new Action(() => GlobalMembers.Dispatcher.Show())); }) { IsBackground = true }.Start();
+            new Thread(() =>
+            {
+                while (showEvent.WaitOne())
+                    Dispatcher.BeginInvoke(new Action(() => GlobalMembers.Dispatcher.Show()));
+            }) { IsBackground = true }.Start();
         }
 
         /// <summary>
