@@ -95,7 +95,9 @@ namespace WindowsDashboard.Tests.Libraries
         [Fact]
         public void NetworkController_ListsIPv4AddressesAndTestsAPort()
         {
-            Assert.All(NetworkController.GetIpAddresses(), ip => Assert.Equal(AddressFamily.InterNetwork, IPAddress.Parse(ip).AddressFamily));
+            var ips = NetworkController.GetIpAddresses();
+            Assert.NotEmpty(ips);
+            Assert.All(ips, ip => Assert.Equal(AddressFamily.InterNetwork, IPAddress.Parse(ip).AddressFamily));
 
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();

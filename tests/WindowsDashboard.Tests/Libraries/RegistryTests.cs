@@ -67,6 +67,12 @@ namespace WindowsDashboard.Tests.Libraries
                 x86.Refresh();
                 Assert.DoesNotContain(x86.Results, r => r.DisplayName == "h5.Machine32");
                 Assert.Equal(ApplicationRegLocation.x86, x86.Results.Single(r => r.DisplayName == "h5.Machine").AppType);
+
+                // One name in both hives stays two entries, toggled apart.
+                Write(hklm, Run, "h5.User", @"C:\Tools\chat.exe");
+                StartUpOperation.ChangeEnabledState(mine[2].StatusPath, "h5.User", false);
+                provider.Refresh();
+                Assert.Equal(new[] { false, true }, provider.Results.Where(r => r.DisplayName == "h5.User").OrderBy(r => r.RegistryHive).Select(r => r.IsEnabled));
             }
             finally
             {
@@ -74,6 +80,7 @@ namespace WindowsDashboard.Tests.Libraries
                 Delete(hklm, Run32, "h5.Machine32");
                 Delete(hklm, Approved + "Run32", "h5.Machine32");
                 Delete(hkcu, Run, "h5.User");
+                Delete(hklm, Run, "h5.User");
                 Delete(hkcu, Approved + "Run", "h5.User");
             }
         }

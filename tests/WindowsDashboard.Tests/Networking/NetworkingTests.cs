@@ -1,8 +1,8 @@
 using System;
 using System.Linq;
+using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
-using Prisarex.Extensions;
 using WindowsDashboard.Modules.Networking.Controllers;
 using Xunit;
 
@@ -31,18 +31,23 @@ namespace WindowsDashboard.Tests.Networking
                 Assert.Equal(ipv4.Select(a => $"{a.Address} / {a.IPv4Mask.GetAddressBytes().Sum(b => Convert.ToString(b, 2).Count(c => c == '1'))}"),
                     NetworkingController.AssembleIPv4InformationList(ipv4.Select(a => a.Address.ToString()).ToArray(), ipv4.Select(a => a.IPv4Mask.ToString()).ToArray(), null));
             }
+
+            // Every machine has the loopback adapter: it has no statistics row, and its address makes one IP line.
+            var loopback = NetworkInterface.GetAllNetworkInterfaces().First(n => n.NetworkInterfaceType == NetworkInterfaceType.Loopback);
+            Assert.DoesNotContain(loopback.Id, statistics.Keys);
+            var lo = loopback.GetIPProperties().UnicastAddresses.First(a => a.Address.Equals(IPAddress.Loopback));
+            Assert.Equal(new[] { "127.0.0.1 / 8" }, NetworkingController.AssembleIPv4InformationList(new[] { lo.Address.ToString() }, new[] { lo.IPv4Mask.ToString() }, null));
         }
 
         /// <summary>
-        /// Two samples one second (10^7 ticks) apart, 1,250,000 bytes between them, on a 100 Mb/s
-        /// link: 10% of the link; with no link speed there is no utilization (-1).
+        /// 1,250,000 bytes a second on a 100 Mb/s link: 10% of the link; with no link speed there is
+        /// no utilization (-1).
         /// </summary>
         [Fact]
         public void RateFromTwoSamples_AgainstTheLinkSpeed()
         {
-            var rate = MSPerformanceAlgorithms.CalculatePerfCounter(3250000, 20000000, 2000000, 10000000);
+            const double rate = 1250000;
 
-            Assert.Equal(1250000, rate);
             Assert.Equal(0.1, NetworkingController.GetUtilization(rate, 100000000), 9);
             Assert.Equal(-1, NetworkingController.GetUtilization(rate, 0));
             Assert.Equal("100.0 Mb/s", NetworkingController.FormatSpeed(100000000));

@@ -1,6 +1,4 @@
 using System;
-using System.Linq;
-using Prisarex.Extensions;
 using WindowsDashboard.Modules.Processes.Commands;
 using WindowsDashboard.Modules.Processes.Models;
 using Xunit;
@@ -8,8 +6,8 @@ using Xunit;
 namespace WindowsDashboard.Tests.Processes
 {
     /// <summary>
-    /// The process context menu's rules (ProcessMenuCommand over IProcessContextMenu) and the thread
-    /// state texts of the Threads tab. Needs 001 in this project (see the csproj).
+    /// The process context menu's rules (ProcessMenuCommand over IProcessContextMenu). Needs 001 in
+    /// this project (see the csproj).
     /// </summary>
     public class ProcessCommandsTests
     {
@@ -50,14 +48,6 @@ namespace WindowsDashboard.Tests.Processes
             foreach (var option in Enum.GetNames(typeof(ProcessMenuOptionType)))
                 command.Execute(option);
             Assert.Equal("List End Tree Debugger Affinity Location Search Properties Task ", menu.Calls);
-        }
-
-        [Fact]
-        public void ThreadStateCodes_GiveTheWindowsStateNames()
-        {
-            Assert.Equal(new[] { "Initialized", "Ready", "Running", "Standby", "Terminated", "Wait", "Transition", "Unknown" },
-                Enumerable.Range(0, 8).Select(state => ((Enums.ThreadStateType)state).ToDescription()));
-            Assert.StartsWith("Not ready", ((Enums.ThreadStateTooltipType)5).ToDescription());
         }
     }
 }

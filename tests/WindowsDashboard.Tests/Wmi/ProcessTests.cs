@@ -109,7 +109,7 @@ namespace WindowsDashboard.Tests.Wmi
         [Fact]
         public void PushProvider_RequiresAPollingInterval()
         {
-            Assert.ThrowsAny<System.Exception>(() => new ProcessDataPerfInfoPushProvider(Scope, new ProcessPerfDataConfig(), 0));
+            Assert.Contains("polling interval", Assert.Throws<System.Exception>(() => new ProcessDataPerfInfoPushProvider(Scope, new ProcessPerfDataConfig(), 0)).Message);
         }
 
         [Fact]
