@@ -227,12 +227,13 @@ namespace WindowsDashboard.Shell.ViewModels
             };
 
             // The tabs of the process properties dialog; each tab's view resolves its own view model.
+            // Modules (Toolhelp32) and Connections (netstat) read this machine: local-only, like the pages above.
             ProcessModules = new IModuleItem[]
             {
                 new ModuleItem(ModuleConstants.SingleProcessName, ModuleConstants.SingleProcessDisplay, ModuleConstants.ProcessPropertiesGroup, typeof(SingleProcessView), "/Modules/Processes/Views/SingleProcessView.xaml", typeof(ISingleProcessViewModel)),
                 new ModuleItem(ModuleConstants.ThreadName, ModuleConstants.ThreadDisplay, ModuleConstants.ProcessPropertiesGroup, typeof(ThreadView), "/Modules/Processes/Views/ThreadView.xaml", typeof(IThreadViewModel)),
-                new ModuleItem(ModuleConstants.ProcessModuleName, ModuleConstants.ProcessModuleDisplay, ModuleConstants.ProcessPropertiesGroup, typeof(ProcessModuleView), "/Modules/Processes/Views/processmoduleview.xaml", typeof(IProcessModuleViewModel)),
-                new ModuleItem(ModuleConstants.ProcessConnectionsName, ModuleConstants.ProcessConnectionsDisplay, ModuleConstants.ProcessPropertiesGroup, typeof(ProcessConnectionsView), "/Modules/Processes/Views/processconnectionsview.xaml", typeof(IProcessConnectionsViewModel))
+                new ModuleItem(ModuleConstants.ProcessModuleName, ModuleConstants.ProcessModuleDisplay, ModuleConstants.ProcessPropertiesGroup, typeof(ProcessModuleView), "/Modules/Processes/Views/processmoduleview.xaml", typeof(IProcessModuleViewModel), true),
+                new ModuleItem(ModuleConstants.ProcessConnectionsName, ModuleConstants.ProcessConnectionsDisplay, ModuleConstants.ProcessPropertiesGroup, typeof(ProcessConnectionsView), "/Modules/Processes/Views/processconnectionsview.xaml", typeof(IProcessConnectionsViewModel), true)
             };
 
             FindModule(ModuleConstants.ConnectivityName).IsVisible = !_isLocalOnlyMode;
@@ -311,7 +312,7 @@ namespace WindowsDashboard.Shell.ViewModels
             _globals.OperatingSystemStaticInfo = os;
             _globals.LogicalProcessorCount = processorCount;
 
-            foreach (var module in Modules.Where(m => m.IsLocalOnly)) module.IsVisible = isLocal;
+            foreach (var module in Modules.Concat(ProcessModules).Where(m => m.IsLocalOnly)) module.IsVisible = isLocal;
             Title = $"{VersionConstants.ApplicationTitle} - {name}";
             BuildMenu();
             GoToModule(IsTaskManagerMode ? ModuleConstants.ProcessesName : ModuleConstants.SystemInfoName);

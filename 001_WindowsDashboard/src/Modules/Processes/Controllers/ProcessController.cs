@@ -65,7 +65,11 @@ namespace WindowsDashboard.Modules.Processes.Controllers
                 // Only a system that does not report "32-bit" can run both kinds, so only then is
                 // the executable's own bitness checked.
                 if (architecture != "32-bit")
+                {
                     platforms = NetworkHelper.IsPath32Bit(exePath) ? "x86" : "x64";
+                    // Only a bitness read from the file gives the name its " *32" suffix.
+                    process.Name = GetProcessName("", platforms, procData);
+                }
             }
             else
             {
@@ -86,7 +90,6 @@ namespace WindowsDashboard.Modules.Processes.Controllers
             }
 
             process.Platform = platforms;
-            process.Name = GetProcessName("", process.Platform, procData);
 
             // The command line is filled only once. "(none)" marks an empty one, so it is not read
             // again.

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using FirstFloor.ModernUI.Windows.Controls;
@@ -50,6 +51,7 @@ namespace WindowsDashboard.Modules.Processes.ViewModels
         };
         private IProcessDataInfoProvider _processDataProvider;
         private IProcessPerfDataProvider _processPerfDataProvider;
+        private string[] _switchedOn = new string[0];
         private double _totalCpu;
         private long _totalMemory;
         private string _statusBarMemoryText;
@@ -145,6 +147,8 @@ namespace WindowsDashboard.Modules.Processes.ViewModels
         public override void ProcessData()
         {
             ResetStatusMarkers();
+            // Taken before the refresh, so a counter switched on during it is stored on the next pass.
+            var switchedOn = Interlocked.Exchange(ref _switchedOn, new string[0]);
             _processDataProvider.Refresh();
             _processPerfDataProvider.Refresh();
             var perfData = _processPerfDataProvider.Results;
@@ -173,7 +177,13 @@ namespace WindowsDashboard.Modules.Processes.ViewModels
                     // Process 0 has two counter instances, Idle and _Total.
                     var perf = Array.Find(perfData, p => p.IDProcess == id && p.Name != "_Total");
                     if (perf != null)
+                    {
+                        // The first pass after a counter is switched on takes this sample as the stored
+                        // one, so it only stores it instead of dividing the whole counter by one interval.
+                        foreach (var name in switchedOn)
+                            process.GetType().GetProperty(name + "Raw")?.SetValue(process, perf.GetType().GetProperty(name).GetValue(perf));
                         ProcessController.GetProcessPerformanceInfoWmi(id, perf, _processPerfConfig, ref process, ref totalCpu, ref totalPrivCpu, ref totalUserCpu);
+                    }
 
                     memory += process.WorkingSetPrivate;
                     handles += process.HandleCount;
@@ -356,6 +366,8 @@ namespace WindowsDashboard.Modules.Processes.ViewModels
             SetQueryFlags(item, isActive);
             _processDataProvider?.Update(_processConfig);
             _processPerfDataProvider?.Update(_processPerfConfig);
+            if (isActive)
+                _switchedOn = _switchedOn.Concat(item.DependentProperties).ToArray();
         }
 
         /// <summary>

@@ -3,6 +3,7 @@
 using System;
 using System.Linq;
 using System.Windows;
+using System.Windows.Controls;
 using FirstFloor.ModernUI.Windows.Controls;
 using WindowsDashboard.Modules.Base.Views;
 using WindowsDashboard.Modules.Processes.Models;
@@ -23,6 +24,9 @@ namespace WindowsDashboard.Modules.Processes.Views
 		public ProcessPropertiesView(bool isTopMost = false) : base(true, isTopMost)
 		{
 			InitializeComponent();
+			// ShellViewModel.Connect hides the local-only tabs (Modules, Connections) for a remote connection.
+			foreach (var module in App.GlobalMembers.Dispatcher.ProcessModules.Where(m => m.IsVisible))
+				Tabs.Items.Add(new TabItem { Header = module.DisplayName, Content = Activator.CreateInstance(module.ViewType) });
 			IProcessModel process = App.GlobalMembers.SelectedProcess;
 			_vm = new ProcessPropertiesViewModel(process);
 			DataContext = _vm;
