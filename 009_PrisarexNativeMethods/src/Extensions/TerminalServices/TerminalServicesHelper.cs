@@ -112,32 +112,17 @@ namespace Prisarex.NativeMethods.Extensions.TerminalServices
         /// </summary>
         public static void TransmitMessage(string server, int sessionId, string title, string message)
         {
-            WithServer(server, h =>
-            {
-                if (!WTSSendMessage(h, sessionId, title, title.Length * 2, message, message.Length * 2, 0, 0, out _, false))
-                    throw new Win32Exception();
-                return true;
-            });
+            WithServer(server, h => WTSSendMessage(h, sessionId, title, title.Length * 2, message, message.Length * 2, 0, 0, out _, false));
         }
 
         public static void Disconnect(string server, int sessionId)
         {
-            WithServer(server, h =>
-            {
-                if (!WTSDisconnectSession(h, sessionId, false))
-                    throw new Win32Exception();
-                return true;
-            });
+            WithServer(server, h => WTSDisconnectSession(h, sessionId, false));
         }
 
         public static void Logoff(string server, int sessionId)
         {
-            WithServer(server, h =>
-            {
-                if (!WTSLogoffSession(h, sessionId, false))
-                    throw new Win32Exception();
-                return true;
-            });
+            WithServer(server, h => WTSLogoffSession(h, sessionId, false));
         }
 
         #endregion
@@ -163,6 +148,15 @@ namespace Prisarex.NativeMethods.Extensions.TerminalServices
                 if (!local)
                     WTSCloseServer(h);
             }
+        }
+
+        /// <summary>
+        /// Runs a call that reports failure by returning false; a failure throws its Win32Exception.
+        /// </summary>
+        private static void WithServer(string server, Func<IntPtr, bool> action)
+        {
+            if (!WithServer<bool>(server, action))
+                throw new Win32Exception();
         }
 
         private static void Query(IntPtr server, int sessionId, int infoClass, Action<IntPtr> read)
