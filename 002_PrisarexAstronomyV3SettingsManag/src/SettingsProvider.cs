@@ -35,7 +35,7 @@ namespace Prisarex.AstronomyV3.SettingsManager
                 }
 
                 var dir = Path.GetDirectoryName(_settingsFile);
-                if (!Directory.Exists(dir) && dir != null)
+                if (!Directory.Exists(dir) && !string.IsNullOrEmpty(dir))
                 {
                     Directory.CreateDirectory(dir);
                 }

@@ -23,5 +23,16 @@ namespace WindowsDashboard.Tests.Libraries
             Assert.Equal(new[] { "Machine:PC-01", "FontSize:12" }, File.ReadAllLines(file));
             Directory.Delete(Path.GetDirectoryName(dir), true);
         }
+
+        [Fact]
+        public void SaveSettings_WritesABareFileNameInTheCurrentFolder()
+        {
+            var file = Path.GetRandomFileName();
+
+            new SettingsProvider(file).SaveSettings(new Settings());
+
+            Assert.Equal(new[] { "Machine:PC-01", "FontSize:12" }, File.ReadAllLines(file));
+            File.Delete(file);
+        }
     }
 }
