@@ -3,8 +3,8 @@ using System.Runtime.Serialization;
 namespace Prisarex.Models.Processes
 {
 	/// <summary>
-	/// The properties are getter-only and no parameterless constructor exists; DataContract
-	/// deserialization may not populate them as a settable type would.
+	/// The setters are private and no parameterless constructor exists; DataContract
+	/// deserialization fills both properties without calling a constructor.
 	/// </summary>
 	[DataContract]
 	public class ProcessConfig : IProcessConfig
@@ -18,9 +18,9 @@ namespace Prisarex.Models.Processes
 
 		// properties
 		[DataMember]
-		public ProcessDataConfig ProcessDataConfig { get; }
+		public ProcessDataConfig ProcessDataConfig { get; private set; }
 
 		[DataMember]
-		public ProcessPerfDataConfig ProcessPerfDataConfig { get; }
+		public ProcessPerfDataConfig ProcessPerfDataConfig { get; private set; }
 	}
 }

@@ -68,12 +68,8 @@ namespace Prisarex.Models.Processes
 		[DataMember]
 		public bool ReadTransferCount { get; set; }
 
-		/// <summary>
-		/// Unlike its neighbours this is an int, so it carries a session number rather than an
-		/// on/off choice.
-		/// </summary>
 		[DataMember]
-		public int SessionId { get; set; }
+		public bool SessionId { get; set; }
 
 		[DataMember]
 		public bool Status { get; set; }

@@ -91,11 +91,7 @@ namespace Prisarex.Models.Processes
         [DataMember(IsRequired = false, Order = 26)]
         public bool VirtualBytes { get; set; }
 
-        /// <summary>
-        /// This property has no DataMember attribute, so it is never serialized and always reads
-        /// back as false after a round trip, even though Order 27 sits unused between its
-        /// neighbours.
-        /// </summary>
+        [DataMember(IsRequired = false, Order = 27)]
         public bool VirtualBytesPeak { get; set; }
 
         [DataMember(IsRequired = false, Order = 28)]

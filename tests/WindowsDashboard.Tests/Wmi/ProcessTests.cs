@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Management;
+using System.Runtime.Serialization;
 using Prisarex.Models.Processes;
 using Prisarex.WMI.Processes;
 using Xunit;
@@ -58,6 +59,20 @@ namespace WindowsDashboard.Tests.Wmi
             Assert.Equal("b", perf.Name);
             Assert.Equal(200L, perf.WorkingSet);
             Assert.Equal(5, perf.ThreadCount);
+        }
+
+        [Fact]
+        public void ProcessConfig_KeepsItsFlagsThroughADataContractRoundTrip()
+        {
+            var serializer = new DataContractSerializer(typeof(ProcessConfig));
+            var stream = new MemoryStream();
+            serializer.WriteObject(stream, new ProcessConfig(new ProcessDataConfig { CommandLine = true }, new ProcessPerfDataConfig { VirtualBytesPeak = true }));
+            stream.Position = 0;
+
+            var config = (ProcessConfig)serializer.ReadObject(stream);
+
+            Assert.True(config.ProcessDataConfig.CommandLine);
+            Assert.True(config.ProcessPerfDataConfig.VirtualBytesPeak);
         }
 
         [Fact]
