@@ -29,7 +29,7 @@ namespace Prisarex.Controllers
             bool openInfo = false;
             try
             {
-                new TcpClient(machine, port);
+                new TcpClient(machine, port).Close();
 
                 openInfo = true;
             }

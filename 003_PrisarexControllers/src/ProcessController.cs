@@ -23,7 +23,7 @@ namespace Prisarex.Controllers
             string output = "";
             try
             {
-                System.Diagnostics.Process process = new System.Diagnostics.Process
+                using (System.Diagnostics.Process process = new System.Diagnostics.Process
                 {
                     StartInfo = new ProcessStartInfo
                     {
@@ -34,13 +34,15 @@ namespace Prisarex.Controllers
                         FileName = @file,
                         Arguments = arguments
                     }
-                };
-                process.Start();
+                })
+                {
+                    process.Start();
 
-                // The one-second wait does not cap the run time, because ReadToEnd returns only
-                // once the process closes its output stream.
-                process.WaitForExit(1000);
-                output = process.StandardOutput.ReadToEnd();
+                    // The one-second wait does not cap the run time, because ReadToEnd returns only
+                    // once the process closes its output stream.
+                    process.WaitForExit(1000);
+                    output = process.StandardOutput.ReadToEnd();
+                }
             }
             catch (Exception ex)
             {

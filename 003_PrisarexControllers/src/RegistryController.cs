@@ -105,8 +105,10 @@ namespace Prisarex.Controllers
         /// <param name="value">значения ключа</param>
         public static void SetRegistryValue(string registryPath, string key, object value, RegistryValueKind kind)
         {
-            var regAspNet = Registry.LocalMachine.OpenSubKey(registryPath, true);
-            regAspNet?.SetValue(key, value, kind);
+            using (var regAspNet = Registry.LocalMachine.OpenSubKey(registryPath, true))
+            {
+                regAspNet?.SetValue(key, value, kind);
+            }
         }
 
         /// <summary>

@@ -84,18 +84,22 @@ namespace Prisarex.Controllers
             // Service and instance key are fixed to the SQLEXPRESS instance; regPath only selects
             // the second key.
             ServiceController.StopService("MSSQL$SQLEXPRESS");
-            var reg = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server\MSSQL10_50.SQLEXPRESS\MSSQLServer\SuperSocketNetLib\Tcp\IPAll", true);
-            if (reg != null)
+            using (var reg = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server\MSSQL10_50.SQLEXPRESS\MSSQLServer\SuperSocketNetLib\Tcp\IPAll", true))
             {
-                // Clearing TcpDynamicPorts switches IPAll from a dynamic port to the fixed
-                // TcpPort.
-                reg.SetValue("TcpDynamicPorts", "", RegistryValueKind.String);
-                reg.SetValue("TcpPort", port, RegistryValueKind.String);
+                if (reg != null)
+                {
+                    // Clearing TcpDynamicPorts switches IPAll from a dynamic port to the fixed
+                    // TcpPort.
+                    reg.SetValue("TcpDynamicPorts", "", RegistryValueKind.String);
+                    reg.SetValue("TcpPort", port, RegistryValueKind.String);
+                }
             }
-            var reg2 = Registry.LocalMachine.OpenSubKey($@"{regPath}\SuperSocketNetLib\Tcp", true);
-            if (reg2 != null)
+            using (var reg2 = Registry.LocalMachine.OpenSubKey($@"{regPath}\SuperSocketNetLib\Tcp", true))
             {
-                reg2.SetValue("TcpPort", port, RegistryValueKind.String);
+                if (reg2 != null)
+                {
+                    reg2.SetValue("TcpPort", port, RegistryValueKind.String);
+                }
             }
             Thread.Sleep(2000);
             ServiceController.StartService("MSSQL$SQLEXPRESS");
