@@ -165,14 +165,14 @@ namespace WindowsDashboard.Modules.Services.ViewModels
                         PrimaryViewItems.Add(currentServiceView);
                     }
 
-                    UpdateServiceView(currentServiceView, serviceRef);
-
-                    // Set after the update so a service whose update throws stays unmarked and is
-                    // removed by DeleteInactiveItems.
+                    // Set before the update so a service whose update throws keeps its row.
                     currentServiceView.IsActive = true;
+
+                    UpdateServiceView(currentServiceView, serviceRef);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    LoggingService.WriteException("Error Updating Service View", ex);
                 }
             } // end load loop
 
@@ -374,74 +374,85 @@ namespace WindowsDashboard.Modules.Services.ViewModels
         {
             IsUpdatable = false;
 
-            var isAdmin = _globals.IsAdmin;
-            // The name is taken before any await so later steps act on this service even if the
-            // selection changes.
-            var serviceName = CurrentViewItem.ServiceName;
-
-            switch (action)
+            try
             {
-                case Enums.ServiceActions.Start:
+                var isAdmin = _globals.IsAdmin;
+                // The row and its name are taken before any await so later steps act on this
+                // service even if the selection changes.
+                var serviceView = CurrentViewItem;
+                var serviceName = serviceView.ServiceName;
 
-                    ServiceHelper.StartService(serviceName);
+                switch (action)
+                {
+                    case Enums.ServiceActions.Start:
 
-                    break;
+                        ServiceHelper.StartService(serviceName);
 
-                case Enums.ServiceActions.Stop:
+                        break;
 
-                    ServiceHelper.SetServiceState(serviceName, ServiceCommands.ServiceControlStop);
-
-                    break;
-
-                case Enums.ServiceActions.Pause:
-
-                    ServiceHelper.SetServiceState(serviceName, ServiceCommands.ServiceControlPause);
-
-                    break;
-
-                case Enums.ServiceActions.Resume:
-
-                    ServiceHelper.SetServiceState(serviceName, ServiceCommands.ServiceControlContinue);
-
-                    break;
-
-                case Enums.ServiceActions.Restart:
-
-                    // Restart stops the service and waits a second on a worker thread before
-                    // starting it again, without blocking the UI.
-                    await Task.Run(() =>
-                    {
-                        CurrentViewItem.State = Enums.ServiceStates.Stopped.ToString();
+                    case Enums.ServiceActions.Stop:
 
                         ServiceHelper.SetServiceState(serviceName, ServiceCommands.ServiceControlStop);
 
-                        Task.Delay(1000).Wait();
+                        break;
 
-                    });
+                    case Enums.ServiceActions.Pause:
 
-                    ServiceHelper.StartService(serviceName);
-                    break;
+                        ServiceHelper.SetServiceState(serviceName, ServiceCommands.ServiceControlPause);
 
+                        break;
+
+                    case Enums.ServiceActions.Resume:
+
+                        ServiceHelper.SetServiceState(serviceName, ServiceCommands.ServiceControlContinue);
+
+                        break;
+
+                    case Enums.ServiceActions.Restart:
+
+                        // Restart stops the service and waits a second on a worker thread before
+                        // starting it again, without blocking the UI.
+                        await Task.Run(() =>
+                        {
+                            serviceView.State = Enums.ServiceStates.Stopped.ToString();
+
+                            ServiceHelper.SetServiceState(serviceName, ServiceCommands.ServiceControlStop);
+
+                            Task.Delay(1000).Wait();
+
+                        });
+
+                        ServiceHelper.StartService(serviceName);
+                        break;
+
+                }
+
+
+
+                // Gives the service a second to change state before it is read back.
+                await Task.Delay(1000);
+
+                RefreshService(serviceView, isAdmin);
             }
-
-          
-
-            // Gives the service a second to change state before it is read back.
-            await Task.Delay(1000);
-
-            RefreshService(serviceName, isAdmin);
-
-            IsUpdatable = true;
+            catch (Exception ex)
+            {
+                LoggingService.WriteException("Error Changing Service State", ex);
+            }
+            finally
+            {
+                // Updates resume whether or not the action succeeded.
+                IsUpdatable = true;
+            }
         }
 
         /// <summary>
-        /// Updates CurrentViewItem, which may no longer be the row of serviceName if the selection
-        /// changed during the waits.
+        /// Updates the row the action was started on, which stays that service's row even if the
+        /// selection changed during the waits.
         /// </summary>
-        private void RefreshService(string serviceName, bool isAdmin = false)
+        private void RefreshService(IServiceModel serviceView, bool isAdmin = false)
         {
-            var currentService = ServiceHelper.GetServiceByName(serviceName, isAdmin);
-            UpdateServiceView(CurrentViewItem, currentService);
+            var currentService = ServiceHelper.GetServiceByName(serviceView.ServiceName, isAdmin);
+            UpdateServiceView(serviceView, currentService);
         }
 
         public override void DataGridRowDoubleClick(IServiceModel instance)

@@ -1,4 +1,6 @@
 using System;
+using System.Windows;
+using FirstFloor.ModernUI.Windows.Controls;
 using WindowsDashboard.Modules.Base.ViewModels;
 using WindowsDashboard.Modules.Sessions.Commands;
 using WindowsDashboard.Modules.Sessions.Controllers;
@@ -66,8 +68,7 @@ namespace WindowsDashboard.Modules.Sessions.ViewModels
                 // The client name falls back to the window station name when it is empty.
                 var rcpt = !string.IsNullOrEmpty(CurrentItem.ClientName) ? CurrentItem.ClientName : CurrentItem.WindowStationName;
 
-                // A null Message throws here; that is swallowed, nothing is sent and the window
-                // still closes.
+                // A null Message throws here; nothing is sent and the failure is shown below.
                 var fullMessage =
                     string.Format("   Message from {0} ({1})\n\n", CurrentItem.UserAccount, rcpt) +
                     string.Format("   {0}", Message.Trim());
@@ -75,8 +76,12 @@ namespace WindowsDashboard.Modules.Sessions.ViewModels
                 // The date is passed apart from the body, so the controller decides where it goes.
                 SessionController.TransmitMessage(_globals.PreferredMachineName, CurrentItem.SessionId, date, fullMessage);
             }
-            catch { }
-            // This runs after both success and failure, so a failed send gives the user no sign.
+            catch (Exception ex)
+            {
+                // The window stays open so the user can try again or close it.
+                ModernDialog.ShowMessage(ex.Message, "The message could not be sent.", MessageBoxButton.OK);
+                return;
+            }
             CloseWindow();
         }
         #endregion

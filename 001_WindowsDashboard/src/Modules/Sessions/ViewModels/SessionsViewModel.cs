@@ -67,14 +67,13 @@ namespace WindowsDashboard.Modules.Sessions.ViewModels
                 // the first load, which always fills the list.
                 if (!IsControlInFocus && !IsFirstLoad)
                 {
-                    base.ProcessData();
                     return;
                 }
 
                 var sessions = TerminalServicesHelper.GetSessions(_globals.PreferredMachineIp);
                 // An empty result returns before the markers are reset, so the rows already shown
                 // stay in place rather than all being swept away.
-                if (!sessions.Any()) { base.ProcessData(); return; }
+                if (!sessions.Any()) { return; }
 
                 // The markers are cleared before the loop, and each session found in this pass
                 // sets IsActive to true again. DeleteInactiveItems can then drop only the rows
@@ -84,15 +83,19 @@ namespace WindowsDashboard.Modules.Sessions.ViewModels
                 foreach (var session in sessions)
                 {
                     var sessionId = session.SessionId;
-                    // Rows are matched on SessionId, so a session that is still present keeps its
-                    // existing object from one refresh to the next.
-                    var viewItem = PrimaryViewItems.FirstOrDefault(s => s.SessionId == sessionId);
+                    var connectTime = session.ConnectTime != DateTime.MinValue 
+                                          ? session.ConnectTime.ToLocalTime()
+                                                   .ToString("MM/dd/yyyy hh:mm:ss tt zzz") 
+                                          : "(none)";
+                    // Rows are matched on SessionId and connect time, so a session that is still
+                    // present keeps its existing object from one refresh to the next, and a new
+                    // logon under a reused id gets a row of its own.
+                    var viewItem = PrimaryViewItems.FirstOrDefault(s => s.SessionId == sessionId && s.ConnectTime == connectTime);
 
                     if (viewItem == null)
                     {
-                        // These fields are filled only when the row is first created. Later
-                        // refreshes do not rewrite them, so a changed client name or connect time
-                        // for the same id does not reach the view.
+                        // These fields are filled only when the row is first created; a new
+                        // connection to the session changes its connect time and so gets a new row.
                         viewItem = new SessionModel
                         {
                             SessionId     = sessionId
@@ -109,10 +112,7 @@ namespace WindowsDashboard.Modules.Sessions.ViewModels
                                           : "(none)"
                           , UserName      = !string.IsNullOrEmpty(session.UserName) 
                                           ? session.UserName : "(none)"
-                          , ConnectTime   = session.ConnectTime != DateTime.MinValue 
-                                          ? session.ConnectTime.ToLocalTime()
-                                                   .ToString("MM/dd/yyyy hh:mm:ss tt zzz") 
-                                          : "(none)"
+                          , ConnectTime   = connectTime
                           , IsLocal       = session.IsLocal
                         };
                         PrimaryViewItems.Add(viewItem);
@@ -157,10 +157,13 @@ namespace WindowsDashboard.Modules.Sessions.ViewModels
 
                 DeleteInactiveItems();
             }
-            catch { return; }
+            catch (Exception ex)
+            {
+                LoggingService.WriteException("Error Getting Sessions", ex);
+            }
             finally
             {
-                // This runs on every path through the try block, including a swallowed exception.
+                // This runs once on every path through the try block, including a failed query.
                 base.ProcessData();
             }
         }
@@ -191,9 +194,9 @@ namespace WindowsDashboard.Modules.Sessions.ViewModels
                 sb.AppendLine("Input Bytes" + delim + item.InputBytes);
                 sb.AppendLine("Output Bytes" + delim + item.OutputBytes);
 
-                sb.AppendLine("Total Bytes" + delim + item.TotalCompressedBytes);
-                sb.AppendLine("Input Bytes" + delim + item.InputCompressedBytes);
-                sb.AppendLine("Output Bytes" + delim + item.OutputCompressedBytes);
+                sb.AppendLine("Total Compressed Bytes" + delim + item.TotalCompressedBytes);
+                sb.AppendLine("Input Compressed Bytes" + delim + item.InputCompressedBytes);
+                sb.AppendLine("Output Compressed Bytes" + delim + item.OutputCompressedBytes);
 
                 sb.AppendLine("Total Frames" + delim + item.TotalFrames);
                 sb.AppendLine("Input Frames" + delim + item.InputFrames);
