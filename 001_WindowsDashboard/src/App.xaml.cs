@@ -103,9 +103,8 @@ namespace WindowsDashboard
             }
             catch (AbandonedMutexException)
             {
-                // An abandoned mutex is acquired by this call, so it is released and closed and
-                // this instance continues.
-                KillInstance(0);
+                // An abandoned mutex is acquired by this call, so this instance keeps it and
+                // continues.
                 return false;
             }
             catch (Exception)
@@ -163,6 +162,8 @@ namespace WindowsDashboard
             catch (System.ComponentModel.Win32Exception ex)
             {
                 //If the user declines admin, catch the exception and move on!!
+                // The mutex released above is taken again, so this instance stays the only one.
+                StartInstance(GlobalMembers.Dispatcher.IsTaskManagerMode ? "taskmgr" : null);
                 if (ex.NativeErrorCode != ERROR_CANCELLED)
                 {
                     WriteLog("Unable to Run in Admin Mode", ex);

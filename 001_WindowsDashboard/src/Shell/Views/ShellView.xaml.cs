@@ -25,7 +25,9 @@ namespace WindowsDashboard.Shell.Views
                 try
                 {
                     Show();
-                    WindowState = WindowState.Normal;
+                    // Only a minimized (or hidden) window is restored, so a maximized one stays
+                    // maximized when the window is activated again.
+                    if (WindowState == WindowState.Minimized) WindowState = WindowState.Normal;
                     ShowInTaskbar = true;
                 }
                 catch { }

@@ -51,12 +51,11 @@ namespace WindowsDashboard.Modules.Networking.Views
 
             SetDataGridEvents(ContentGrid);
 
-            // This captures the item at wiring time, so the resize handler keeps hiding that
-            // item's graph even after the selection changes.
-            var current = vm.CurrentViewItem;
-
+            // The item is read at each resize, so the graph hidden is that of the item selected
+            // now.
             SizeChanged += (a, b) =>
             {
+                var current = vm.CurrentViewItem;
                 if (current?.Graph == null) return;
                 current.Graph.HideGraph("Rendering Graph...");
             };
@@ -117,13 +116,13 @@ namespace WindowsDashboard.Modules.Networking.Views
 
             foreach (var item in vm.PrimaryViewItems)
             {
-                // Graphs are created lazily, and an empty-GUID adapter gets null here, so the next
-                // line dereferences a null graph for that adapter.
+                // Graphs are created lazily, and an empty-GUID adapter gets null here, so it
+                // receives no points.
                 if (item.Graph == null) item.Graph = BuildNetworkGraph(item.AdapterId);
                 // Utilization of -1 marks an adapter with no reading; it keeps its graph but
                 // receives no points.
                 if (!item.Utilization.Equals(-1))
-                    item.Graph.AddDataPoint("Network Statistics", new DataPoint(
+                    item.Graph?.AddDataPoint("Network Statistics", new DataPoint(
                         timestamp.ToString("MM/dd/yyyy hh:mm:ss tt zzz"), item.BytesTotalPerSecCalculated,
                         item.UtilizationPercentage, timestamp));
             }
@@ -211,8 +210,8 @@ namespace WindowsDashboard.Modules.Networking.Views
             if (identifier == Guid.Empty.ToString()) return;
             if (!(ViewModel is NetworkingViewModel vm)) return;
 
-            // Graph.ID is read without a null check, so an item with no graph throws here.
-            var current = vm.PrimaryViewItems.FirstOrDefault(_ => _.Graph.ID == identifier);
+            // An item with no graph (empty-GUID adapter, or not yet built) never matches.
+            var current = vm.PrimaryViewItems.FirstOrDefault(_ => _.Graph?.ID == identifier);
             if (current == null) return;
 
             // The placeholder holds only one graph, and a control can have only one visual parent,

@@ -321,9 +321,9 @@ namespace WindowsDashboard.Modules.Performance.ViewModels
                 if (IsControlInFocus || IsFirstLoad) {
                   
 
-                    // Environment.TickCount is the milliseconds since the system started, held in
-                    // a signed 32-bit int, so it wraps after about 24.9 days of uptime.
-                    CurrentViewItem.LastBootTime = TimeSpan.FromMilliseconds(Environment.TickCount);
+                    // The uptime is the time since the boot time read from WMI; unlike
+                    // Environment.TickCount, a signed 32-bit int, it does not wrap after 24.9 days.
+                    CurrentViewItem.LastBootTime = DateTime.Now - OperatingSystemStaticInfo.LastBootTime;
                     CurrentViewItem.LastBootTimeFormatted = DateTimeHelper.ConvertHmsFromTicks(CurrentViewItem.LastBootTime.Ticks);
                     CurrentViewItem.NumberOfProcesses = _globals.NumberOfProcesses;
                     CurrentViewItem.NumberOfProcessesFormatted = _globals.NumberOfProcesses
@@ -439,7 +439,7 @@ namespace WindowsDashboard.Modules.Performance.ViewModels
         }
 
         /// <summary>
-        /// OneRow sets the row width from DefaultVerticalCellCountDefault, which is 12.
+        /// OneRow puts up to 8 graphs in a row, as its menu item and the constructor say.
         /// </summary>
         public void UpdateGraphProperties()
         {
@@ -451,7 +451,7 @@ namespace WindowsDashboard.Modules.Performance.ViewModels
                     break;
                 case PerformanceGraphSetting.OneRow:
                     ShowAllCPUs = true;
-                    MaxGraphsPerRow = DefaultVerticalCellCountDefault;
+                    MaxGraphsPerRow = 8;
                     break;
                 case PerformanceGraphSetting.OneCpu:
                     ShowAllCPUs = true;

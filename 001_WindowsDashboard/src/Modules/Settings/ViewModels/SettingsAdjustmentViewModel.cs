@@ -59,10 +59,10 @@ namespace WindowsDashboard.Modules.Settings.ViewModels
         NotifyOfChange(() => MaxBeforeDecimal, value, ref _maxBeforeDecimal,
           () =>
           {
-            // An emptied text box leaves the stored setting unchanged instead of failing the
-            // conversion.
+            // An emptied text box, or text that is no number, leaves the stored setting unchanged
+            // instead of failing the conversion.
             if (string.IsNullOrEmpty(_maxBeforeDecimal)) return;
-            _userSettings.MaxBeforeDecimal = Convert.ToDouble(maxBeforeDecimal);
+            if (double.TryParse(maxBeforeDecimal, out var max)) _userSettings.MaxBeforeDecimal = max;
           });
       }
     }

@@ -94,7 +94,7 @@ namespace WindowsDashboard.Modules.SystemInfo.ViewModels
 
         /// <summary>
         /// Any failure, such as First() on an empty result or an unconnected scope, leaves earlier
-        /// fields filled and later ones untouched, because the empty catch swallows it.
+        /// fields filled and later ones untouched; the catch writes it to the log.
         /// </summary>
         public override void ProcessData()
         {
@@ -143,9 +143,8 @@ namespace WindowsDashboard.Modules.SystemInfo.ViewModels
                 CurrentViewItem.Model = !string.IsNullOrEmpty(baseBoard.Product) ? baseBoard.Product : "{Unknown}";
                 CurrentViewItem.SerialNumber = !string.IsNullOrEmpty(baseBoard.SerialNumber) ? baseBoard.SerialNumber : "{Unknown}";
                 CurrentViewItem.Version = !string.IsNullOrEmpty(baseBoard.Version) ? baseBoard.Version : "{Unknown}";
-                // Trim is called without a null check, so a null Name throws and ends processing
-                // through the catch.
-                string procName = processor.Name.Trim();
+                // A null Name gives null here and so "{Unknown}" below.
+                string procName = processor.Name?.Trim();
                 CurrentViewItem.ProcessorDesc = !string.IsNullOrEmpty(procName) ? procName : "{Unknown}";
                 // ProcessorId and SocketDesignation are copied as they are, without the
                 // "{Unknown}" fallback.
@@ -179,7 +178,10 @@ namespace WindowsDashboard.Modules.SystemInfo.ViewModels
                 CurrentViewItem.DiskDrives = SystemInfoController.GetDiskDriveViews(_diskDriveInfoProvider, _diskPartitionInfoProvider,
                                                                                     _logicalDiskInfoProvider, _logicalDiskToPartitionInfoProvider);
             }
-            catch { }
+            catch (Exception ex)
+            {
+                LoggingService.WriteException("Error reading the system information", ex);
+            }
 
             // Runs even when gathering fails, so totals are always refreshed with whatever was
             // filled.
@@ -212,7 +214,8 @@ namespace WindowsDashboard.Modules.SystemInfo.ViewModels
             sb.AppendLine("Total" + delim + info.TotalMemory);
             sb.AppendLine("Max Allowed" + delim + info.MaxMemory);
 
-            foreach (IMemorySlotModel slot in info.MemSlots)
+            // The lists are null until a pass has filled them, which then export no rows.
+            foreach (IMemorySlotModel slot in info.MemSlots ?? Enumerable.Empty<IMemorySlotModel>())
             {
                 // Each slot row alternates label and value fields so a spreadsheet can read it
                 // without a header row.
@@ -220,7 +223,7 @@ namespace WindowsDashboard.Modules.SystemInfo.ViewModels
                             + delim + "Module Speed" + delim + slot.Speed);
             }
 
-            foreach (IDiskDriveModel disk in info.DiskDrives)
+            foreach (IDiskDriveModel disk in info.DiskDrives ?? Enumerable.Empty<IDiskDriveModel>())
             {
                 var driveNumber = disk.DriveNumber;
                 // Disk and partition rows both start with the drive number, so each partition can
@@ -235,7 +238,7 @@ namespace WindowsDashboard.Modules.SystemInfo.ViewModels
                 }
             }
 
-            foreach (IVideoDriverInfoModel video in info.VideoDrivers)
+            foreach (IVideoDriverInfoModel video in info.VideoDrivers ?? Enumerable.Empty<IVideoDriverInfoModel>())
             {
                 // The driver date is always formatted as MM/dd/yyyy, whatever the current culture
                 // is.
