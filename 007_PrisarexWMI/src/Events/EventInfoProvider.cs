@@ -40,14 +40,13 @@ namespace Prisarex.WMI.Events
 				//Adorn the base query with the most specific clause we have
 				//RecordNumber, otherwise LogFile and TimeGenerated
 				case "-1":
-					var tz = TimeZone.CurrentTimeZone;
-					// The offset is negated to turn local time into UTC; for UTC+2 it is -2, so
-					// 10:00 local becomes 08:00.
-					var utcOffset = -1 * tz.GetUtcOffset(DateTime.Now).TotalHours;
+					// Each bound is turned into UTC with the offset in force on its own date, so a
+					// range across a daylight-saving change keeps its edges; for UTC+2, 10:00 local
+					// becomes 08:00.
 					// WMI DMTF datetime format: 14 digits, six fractional digits, then a minute
 					// offset from UTC, here "-000" because the value is already UTC.
-					var sDate = startDate.AddHours(utcOffset).ToString("yyyyMMddHHmmss.ffffff") + "-000";
-					var eDate = endDate.AddHours(utcOffset).ToString("yyyyMMddHHmmss.ffffff") + "-000";
+					var sDate = startDate.ToUniversalTime().ToString("yyyyMMddHHmmss.ffffff") + "-000";
+					var eDate = endDate.ToUniversalTime().ToString("yyyyMMddHHmmss.ffffff") + "-000";
 
 					QueryBuilder.AddClause("(Logfile = 'Application' OR Logfile = 'Security' OR Logfile = 'System')")
 						.AddClause($"(TimeGenerated >= '{sDate}' AND TimeGenerated  <= '{eDate}')");

@@ -61,7 +61,8 @@ namespace Prisarex.WMI.Framework
             try
             {
                 //https://msdn.microsoft.com/en-us/library/aa392263(v=vs.85).aspx
-                foreach (var item in Searcher.Get())
+                using (var results = Searcher.Get())
+                foreach (var item in results)
                 {
                     var model = GetResult(item);
 

@@ -14,6 +14,9 @@ namespace Prisarex.WMI.Framework
     {
         private readonly ManagementScope _ms;
         private Func<TData, TData> _matchEvaluationFunc;
+        // The event handlers run on thread-pool threads; each change to Results is made under this
+        // lock so that one handler cannot overwrite another's.
+        private readonly object _resultsLock = new object();
 
         /// <summary>
         /// Get the WMI query for the model
@@ -91,9 +94,12 @@ namespace Prisarex.WMI.Framework
 
             if (resultsPosition == null) return;
 
-            var p = this.Results.ToList();
-            p.Add(resultsPosition);
-            this.Results = p.ToArray();
+            lock (_resultsLock)
+            {
+                var p = this.Results.ToList();
+                p.Add(resultsPosition);
+                this.Results = p.ToArray();
+            }
         }
 
         private void ModifyItem(ManagementBaseObject obj)
@@ -106,21 +112,24 @@ namespace Prisarex.WMI.Framework
 
             // The match function finds the stored item that corresponds to the incoming one. Null
             // means there is no such item, and the incoming one is added as new.
-            var match = _matchEvaluationFunc(resultsPosition);
-
-            if (match != null)
+            lock (_resultsLock)
             {
-                var p = this.Results.ToList();
-                int index = p.IndexOf(match);
+                var match = _matchEvaluationFunc(resultsPosition);
 
-                if (index == -1) return;
+                if (match != null)
+                {
+                    var p = this.Results.ToList();
+                    int index = p.IndexOf(match);
 
-                // The existing array is updated in place rather than replaced.
-                this.Results[index] = resultsPosition;
-            }
-            else
-            {
-                this.AddItem(obj);
+                    if (index == -1) return;
+
+                    // The existing array is updated in place rather than replaced.
+                    this.Results[index] = resultsPosition;
+                }
+                else
+                {
+                    this.AddItem(obj);
+                }
             }
         }
 
@@ -133,14 +142,17 @@ namespace Prisarex.WMI.Framework
 
             if (resultsPosition == null) return;
 
-            var match = _matchEvaluationFunc(resultsPosition);
+            lock (_resultsLock)
+            {
+                var match = _matchEvaluationFunc(resultsPosition);
 
-            if (match == null) return;
+                if (match == null) return;
 
-            var p = this.Results.ToList();
-            // Remove uses Equals, so only the first equal entry is taken out.
-            p.Remove(match);
-            this.Results = p.ToArray();
+                var p = this.Results.ToList();
+                // Remove uses Equals, so only the first equal entry is taken out.
+                p.Remove(match);
+                this.Results = p.ToArray();
+            }
         }
 
         private bool _disposed;

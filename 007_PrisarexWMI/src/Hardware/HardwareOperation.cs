@@ -239,9 +239,9 @@ namespace Prisarex.WMI.Hardware
             var ht = "HyperThreading";
 
             // check intel
-            var intelProc = proc.Manufacturer.ToLower().Contains("intel");
-            // A non-Intel manufacturer string gets the HyperTransport label; this assumes
-            // Manufacturer is not null.
+            var intelProc = proc.Manufacturer?.ToLower().Contains("intel") == true;
+            // A non-Intel manufacturer string gets the HyperTransport label; a Manufacturer that
+            // was not read counts as non-Intel.
             if (!intelProc) ht = "HyperTransport";
 
             // process string
@@ -258,8 +258,9 @@ namespace Prisarex.WMI.Hardware
             }
             else
             {
-                // intel HT technology = 2x core count
-                if (cores / count == 2 &
+                // intel HT technology = 2x core count; Count stays 0 when the cores could not be
+                // worked out, and then there is no ratio to check.
+                if (count > 0 && cores / count == 2 &
                     intelProc)
                     coreStr +=
                         $" (or {count} core(s) w/ {ht})";
@@ -303,7 +304,8 @@ namespace Prisarex.WMI.Hardware
             {
                 // get memory array object (returns obviously a single object)
                 // foreach slot returned in system
-                foreach (var item in searcherMemArray.Get())
+                using (var memArrays = searcherMemArray.Get())
+                foreach (var item in memArrays)
                 {
                     // If the array query returns several rows, the last one's values are kept.
                     PropertyOperation.ProcessWmiProperty(memInfo, item.GetPropertyValue("MaxCapacity"),
@@ -314,7 +316,8 @@ namespace Prisarex.WMI.Hardware
 
                 // get physical memory array object (returns for each stick in collection
                 // foreach memory item returned
-                foreach (var item in searcherPhyMemArray.Get())
+                using (var memSlots = searcherPhyMemArray.Get())
+                foreach (var item in memSlots)
                 {
                     // memory slot info
                     var memSlot = new MemorySlotInfo();
@@ -361,7 +364,8 @@ namespace Prisarex.WMI.Hardware
             try
             {
                 // foreach item
-                foreach (var managementBaseObject in searcher.Get())
+                using (var results = searcher.Get())
+                foreach (var managementBaseObject in results)
                 {
                     var item = managementBaseObject;
                     var proc = new LogicalDiskToPartitionInfo();

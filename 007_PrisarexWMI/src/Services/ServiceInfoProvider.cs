@@ -53,9 +53,9 @@ namespace Prisarex.WMI.Services
             {
                 case ServiceGrouping.All:
                     QueryBuilder = builder;
-                    // This clause matches on DisplayName, so in All mode the name argument
-                    // must be the display name, not the short Win32_Service.Name.
-                    QueryBuilder.AddClause($"DisplayName='{escapedId}'");
+                    // This clause matches the short Win32_Service.Name or the display name, as the
+                    // constructor allows either.
+                    QueryBuilder.AddClause($"Name='{escapedId}' OR DisplayName='{escapedId}'");
                     break;
                 case ServiceGrouping.Dependent:
                     // Role=Antecedent returns the services that depend on the named one. This form

@@ -1,4 +1,5 @@
 using static Prisarex.Models.Enums;
+using System;
 using System.Management;
 
 namespace Prisarex.WMI.Services
@@ -64,25 +65,17 @@ namespace Prisarex.WMI.Services
                 new WqlObjectQuery($@"SELECT * FROM Win32_Service Where Name='{EscapeWql(serviceName)}'");
 
             using (ManagementObjectSearcher managementObjectSearcher = new ManagementObjectSearcher(managementScope, queryString))
+            using (ManagementObjectCollection managementObjectCollection = managementObjectSearcher.Get())
             {
-                try
+                // If several rows came back, the last one's State would win.
+                foreach (var w in managementObjectCollection)
                 {
-                    // If several rows came back, the last one's State would win.
-                    foreach (var w in managementObjectSearcher.Get())
-                    {
-                        // A null State would throw here and be swallowed by the catch, leaving the
-                        // empty string.
-                        state = w.GetPropertyValue("State").ToString();
-                    }
-
-                }
-                catch
-                {
+                    state = w.GetPropertyValue("State").ToString();
                 }
             }
 
-            // An empty string means no matching service, a failed query or a failed read; callers
-            // cannot tell these apart.
+            // An empty string means no matching service; a failed query or read throws to the
+            // caller.
             return state;
         }
 
@@ -94,7 +87,7 @@ namespace Prisarex.WMI.Services
             using (ManagementObjectSearcher s = new ManagementObjectSearcher(managementScope, q))
             {
                 // An action outside the four cases leaves the method name empty, and the invoke
-                // below then fails inside the swallowed catch.
+                // below then throws.
                 string method = "";
                 switch (serviceAction)
                 {
@@ -116,21 +109,17 @@ namespace Prisarex.WMI.Services
                 // native handles get released.
                 using (ManagementObjectCollection managementObjectCollection = s.Get())
                 {
-                    try
+                    // An unknown service name yields no rows, so nothing is invoked and no
+                    // error is raised.
+                    foreach (var w in managementObjectCollection)
                     {
-                        // An unknown service name yields no rows, so nothing is invoked and no
-                        // error is raised.
-                        foreach (var w in managementObjectCollection)
-                        {
-                            ManagementObject service = (ManagementObject)w;
-                            // The return code from the service method is discarded, so a refused
-                            // start or stop is indistinguishable from success; any exception is
-                            // swallowed as well.
-                            service.InvokeMethod(method, null);
-                        }
-                    }
-                    catch
-                    {
+                        ManagementObject service = (ManagementObject)w;
+                        // A return code other than 0 means the service refused the action (for
+                        // example 10, already running); it throws to the caller, as a failed
+                        // query or invoke does.
+                        uint returnCode = Convert.ToUInt32(service.InvokeMethod(method, null));
+                        if (returnCode != 0)
+                            throw new ManagementException($"{method} failed with return code {returnCode}.");
                     }
                 }
             }

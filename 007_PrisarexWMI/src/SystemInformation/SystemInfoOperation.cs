@@ -15,7 +15,7 @@ namespace Prisarex.WMI.SystemInformation
 
             // Only products with an installed partial product key and this application id are
             // matched, which excludes unrelated licensing entries.
-            var query = new WqlObjectQuery("SELECT LicenseStatus, GracePeriodRemaining FROM SoftwareLicensingProduct WHERE (PartialProductKey <> NULL) AND (ApplicationId='55c92734-d682-4d71-983e-d6ec3f16059f')");
+            var query = new WqlObjectQuery("SELECT LicenseStatus, LicenseStatusReason, GracePeriodRemaining FROM SoftwareLicensingProduct WHERE (PartialProductKey <> NULL) AND (ApplicationId='55c92734-d682-4d71-983e-d6ec3f16059f')");
             using (var search = new ManagementObjectSearcher(managementScope, query))
             {
                 using (var coll = search.Get())
@@ -26,7 +26,7 @@ namespace Prisarex.WMI.SystemInformation
                     {
                         string message;
                         var licenseStatus = Convert.ToInt32(queryObj.GetPropertyValue("LicenseStatus"));
-                        var gracePeriodMinutes = Convert.ToInt32(queryObj.GetPropertyValue("GracePeriodRemaining"));
+                        var gracePeriodMinutes = Convert.ToUInt32(queryObj.GetPropertyValue("GracePeriodRemaining"));
                         // Integer division by minutes per day (1440), so 2000 minutes reports 1
                         // day and anything under 1440 reports 0.
                         var gracePeriodDays = gracePeriodMinutes / 1440;
@@ -66,9 +66,9 @@ namespace Prisarex.WMI.SystemInformation
                                 break;
                             case 5:
                                 licenseStatusMsg = "Notification";
-                                // Status 5 reuses GracePeriodRemaining as a reason code; if
+                                // Status 5 gives its reason code in LicenseStatusReason; if
                                 // parsing fails the code is 0 and falls to the default message.
-                                uint.TryParse(queryObj.GetPropertyValue("GracePeriodRemaining").ToString(), out var hexErrorCode);
+                                uint.TryParse(queryObj.GetPropertyValue("LicenseStatusReason").ToString(), out var hexErrorCode);
 
                                 switch (hexErrorCode)
                                 {

@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Management;
+using System.Threading.Tasks;
 using Prisarex.Models.Hardware.Network;
+using Prisarex.Models.Processes;
 using Prisarex.WMI.Events;
 using Prisarex.WMI.Framework;
 using Prisarex.WMI.Hardware.Network;
+using Prisarex.WMI.Processes;
 using Xunit;
 
 namespace WindowsDashboard.Tests.Wmi
@@ -40,6 +43,15 @@ namespace WindowsDashboard.Tests.Wmi
             Add("Win32_Service", new { Name = "late" });
 
             Assert.Equal(new[] { "added dns", "modified Running", "deleted dns" }, seen);
+        }
+
+        [Fact]
+        public void PushResults_KeepEveryItemOfEventsArrivingTogether()
+        {
+            var provider = new ProcessDataInfoPushProvider(Scope, new ProcessDataConfig { ProcessId = true }, 1);
+            Parallel.For(0, 2000, i => Add("Win32_Process", new { ProcessId = i }));
+
+            Assert.Equal(2000, provider.Results.Length);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Management;
 using Prisarex.WMI.Services;
 using Xunit;
 using static Prisarex.Models.Enums;
@@ -13,7 +14,7 @@ namespace WindowsDashboard.Tests.Wmi
         private static string Ref(string name) => $@"\\PC\root\cimv2:Win32_Service.Name=""{name}""";
 
         [Fact]
-        public void ServiceInfoProvider_FindsByDisplayNameAndFollowsDependencies()
+        public void ServiceInfoProvider_FindsByNameOrDisplayNameAndFollowsDependencies()
         {
             AddService("rpc");
             AddService("dns", "Running");
@@ -21,6 +22,7 @@ namespace WindowsDashboard.Tests.Wmi
             Add("Win32_DependentService", new { Antecedent = Ref("rpc"), Dependent = Ref("dns") });
 
             Assert.Equal("Running", Pull(new ServiceInfoProvider(Scope, "dns display", ServiceGrouping.All)).Single().State);
+            Assert.Equal("Running", Pull(new ServiceInfoProvider(Scope, "dns")).Single().State);
             Assert.Equal("o'brien display", Pull(new ServiceInfoProvider(Scope, "o'brien display")).Single().DisplayName);
             Assert.Equal("dns display", Pull(new ServiceInfoProvider(Scope, "rpc", ServiceGrouping.Dependent)).Single().DisplayName);
             Assert.Equal("rpc display", Pull(new ServiceInfoProvider(Scope, "dns", ServiceGrouping.Antecedent)).Single().DisplayName);
@@ -28,7 +30,7 @@ namespace WindowsDashboard.Tests.Wmi
         }
 
         [Fact]
-        public void ServiceOperation_StartsStopsPausesAndResumes()
+        public void ServiceOperation_StartsStopsPausesAndResumesOrThrowsWhenRefused()
         {
             AddService("spooler");
 
@@ -40,6 +42,7 @@ namespace WindowsDashboard.Tests.Wmi
             Assert.Equal("Running", ServiceOperation.GetServiceState(Scope, "spooler"));
             ServiceOperation.StopService(Scope, "spooler");
             Assert.Equal("Stopped", ServiceOperation.GetServiceState(Scope, "spooler"));
+            Assert.Contains("return code 6", Assert.Throws<ManagementException>(() => ServiceOperation.StopService(Scope, "spooler")).Message);
             Assert.Equal("", ServiceOperation.GetServiceState(Scope, "missing"));
         }
     }

@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Management;
 using Cassia;
 using Prisarex.WMI.Events;
+using Prisarex.WMI.Hardware;
 using Prisarex.WMI.Hardware.Disk;
 using Prisarex.WMI.Hardware.Memory;
 using Prisarex.WMI.Hardware.Network;
@@ -30,6 +32,15 @@ namespace WindowsDashboard.Tests.Wmi
             Add("Win32_Processor", new { Name = "Xeon", Manufacturer = "GenuineIntel", NumberOfCores = 8, NumberOfLogicalProcessors = 16, MaxClockSpeed = 2400, UniqueId = "u" });
             var cpu = Pull(new ProcessorInfoProvider(Scope, 10.0)).Single();
             Assert.Equal(("Xeon", 8, 16, 1, true, "u"), (cpu.Name, cpu.Cores, cpu.LogicalProcessors, cpu.Count, cpu.IsHyperThreaded, cpu.UniqueId));
+        }
+
+        [Fact]
+        public void ProcessorCount_OfALegacyProcessorWithoutCoresOrManufacturer()
+        {
+            Add("Win32_Processor", new { Name = "Old", ProcessorId = "0000000000000000" });
+            var cpu = Pull(new ProcessorInfoProvider(Scope, 5.1)).Single();
+
+            Assert.Equal("0 processor(s) (0 core(s))", HardwareOperation.GetProcessorCount(5.1, cpu));
         }
 
         [Fact]
@@ -104,13 +115,15 @@ namespace WindowsDashboard.Tests.Wmi
         public void LicensingUpdatesFeaturesAndSessionPerformance()
         {
             const string windows = "55c92734-d682-4d71-983e-d6ec3f16059f";
-            Add("SoftwareLicensingProduct", new { ApplicationId = windows, PartialProductKey = "ABCDE", LicenseStatus = 1u, GracePeriodRemaining = 2880u });
+            var product = Add("SoftwareLicensingProduct", new { ApplicationId = windows, PartialProductKey = "ABCDE", LicenseStatus = 1u, GracePeriodRemaining = 2880u });
             Add("SoftwareLicensingProduct", new { ApplicationId = windows, LicenseStatus = 0u, GracePeriodRemaining = 0u });
             Add("Win32_QuickFixEngineering", new { HotFixID = "KB1", InstalledOn = "1/2/2024" });
             Add("Win32_OptionalFeature", new { Caption = "Telnet Client", Name = "TelnetClient", InstallState = 2u });
             Add("Win32_PerfRawData_TermService_TerminalServicesSession", new { Name = "RDP-Tcp#1", TotalBytes = 9L });
 
             Assert.Equal("Licensed\nActivation expiration: 2880 minute(s) (2 day(s))", SystemInfoOperation.GetLicensingInfo(Scope));
+            WmiRepository.Change(product, new { LicenseStatus = 5u, LicenseStatusReason = 0xC004F009u, GracePeriodRemaining = 0u });
+            Assert.Equal("Notification\nNotification Reason: 0xC004F009 (grace time expired).", SystemInfoOperation.GetLicensingInfo(Scope));
             Assert.Equal("KB1", Pull(new UpdateInfoProvider(Scope)).Single().HotFixId);
             var feature = Pull(new OptionalFeatureInfoProvider(Scope)).Single();
             Assert.Equal(("Telnet Client", "TelnetClient", 2), (feature.Name, feature.PackageName, feature.InstallState));

@@ -35,5 +35,16 @@ namespace Prisarex.WMI.Hardware.Memory
 
             this.Results = new IMemoryInfo[] { result };
         }
+
+        public override void Dispose(bool disposing)
+        {
+            // The module searcher is the provider's own; the base releases the array searcher.
+            if (disposing)
+            {
+                _searcherPhyMemArray?.Dispose();
+            }
+
+            base.Dispose(disposing);
+        }
     }
 }
