@@ -154,8 +154,8 @@ namespace Prisarex.WMI.Processes
         }
 
         /// <summary>
-        /// Terminates the processes the clause selects and returns their ids; as in ServiceOperation,
-        /// return codes and failures are ignored.
+        /// Terminates the processes the clause selects and returns their ids; return codes and
+        /// failures are ignored.
         /// </summary>
         private static List<int> Terminate(ManagementScope managementScope, string clause)
         {
