@@ -55,13 +55,13 @@ namespace Prisarex.Helpers
 
                 try
                 {
-                    // Only List<T> properties whose element type is itself generic are converted
-                    // element by element; every other value, lists included, is assigned by
-                    // reference.
+                    // Only List<T> properties that cannot be assigned to the destination property
+                    // as they are (List<A> to List<B>) are converted element by element; every
+                    // other value, lists included, is assigned by reference.
                     if (IsList(prop))
                     {
                         var genericType = prop.PropertyType.GetGenericArguments()[0];
-                        if (genericType.IsGenericType)
+                        if (!resInfo.PropertyType.IsAssignableFrom(prop.PropertyType))
                         {
                             // The destination property must also be a generic type, or
                             // GetGenericArguments()[0] throws; the empty catch below then leaves

@@ -39,14 +39,15 @@ namespace Prisarex.Helpers
                     // Collect all properties of the child object
                     var valueProperties = value.GetType().GetProperties();
 
-                    // If the number of properties found on the child object is greater than 0
-                    // We have a complex POCO object on our hands.
-                    if (valueProperties.Length > 0)
+                    // If the child object has properties and a parameterless constructor, and is no
+                    // collection, we have a complex POCO object on our hands: the destination gets a
+                    // new child with the source child's properties copied into it. Other values
+                    // (strings, structs, lists) stay assigned as they are.
+                    if (valueProperties.Length > 0 && value.GetType().GetConstructor(Type.EmptyTypes) != null && !(value is System.Collections.IEnumerable))
                     {
-                        // This passes the PropertyInfo objects, not the property values; both are
-                        // of the same runtime type, so the recursion copies the writable
-                        // properties of one PropertyInfo onto the other.
-                        DeepCopy(source.GetType().GetProperty(prop.Name), destination.GetType().GetProperty(prop.Name));
+                        var child = Activator.CreateInstance(value.GetType());
+                        DeepCopy(value, child);
+                        prop.SetValue(destination, child, null);
                     }
                 }
             }

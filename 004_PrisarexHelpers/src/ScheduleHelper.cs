@@ -11,8 +11,8 @@ namespace Prisarex.Helpers
         /// <summary>
         /// The start date and every numberOfDays-th day after it are added. Either the end date or
         /// numberOfOccurrences stops the loop, and startDate plus maximumYearsAllowed always bounds
-        /// it. A numberOfDays of 0 or less only stops at that year bound or at the occurrence
-        /// count.
+        /// it. A numberOfDays of 0 or less gives no dates for a date range, and with occurrences
+        /// only stops at the occurrence count.
         /// </summary>
         public static List<DateTime> GetValidDatesByDays(DateTime startDate, DateTime? endDate, int numberOfDays, int numberOfOccurrences, int maximumYearsAllowed, Enums.ScheduleType type = Enums.ScheduleType.ByScheduledDate)
         {
@@ -31,7 +31,7 @@ namespace Prisarex.Helpers
             if (type == Enums.ScheduleType.ByScheduledDate)
             {
                 // Analyze the scheduled date
-                if (startDate != new DateTime() && endDate != null && endDate != new DateTime() && endDate >= startDate)
+                if (startDate != new DateTime() && endDate != null && endDate != new DateTime() && endDate >= startDate && numberOfDays > 0)
                 {
                     var end = Convert.ToDateTime(endDate);
 
@@ -155,26 +155,28 @@ namespace Prisarex.Helpers
             // Method to execute for next date
             Func<DateTime, DateTime> executeNextMonthsInterval = date =>
             {
-                result.Add(date);
-                // AddMonths clamps to the month's last day, and later steps start from that
-                // clamped day: from 31 Jan, adding one month gives 28 or 29 Feb, then 28 or 29
-                // Mar.
-                return date.AddMonths(numberOfMonths);
+                // A day of the start month before the start date is no occurrence.
+                if (date >= startDate.Date)
+                    result.Add(date);
+                // Each step goes back to dayOfMonth, or the month's last day when the month is
+                // shorter: from 31 Jan, one month at a time gives 28 or 29 Feb, then 31 Mar.
+                var next = date.AddMonths(numberOfMonths);
+                return new DateTime(next.Year, next.Month, Math.Min(dayOfMonth, DateTime.DaysInMonth(next.Year, next.Month)));
             };
 
             // This will find the first date matching the day of the month in the start date
-            var currentDate = new DateTime(startDate.Year, startDate.Month, dayOfMonth);
+            // (the month's last day when the month is shorter)
+            var currentDate = new DateTime(startDate.Year, startDate.Month, Math.Min(dayOfMonth, DateTime.DaysInMonth(startDate.Year, startDate.Month)));
 
             // Use Scheduled Date Range for determining the occurrences
             if (type == Enums.ScheduleType.ByScheduledDate)
             {
                 // Analyze the scheduled date
-                if (startDate == new DateTime() || endDate == null || endDate == new DateTime() || endDate < startDate)
+                if (startDate == new DateTime() || endDate == null || endDate == new DateTime() || endDate < startDate || numberOfMonths < 1)
                     return result;
 
                 var end = Convert.ToDateTime(endDate);
 
-                // The first occurrence can be before startDate and is still added.
                 while (end.Subtract(currentDate).TotalDays >= 0 && startDate.AddYears(maximumYearsAllowed) >= currentDate)
                 {
                     currentDate = executeNextMonthsInterval(currentDate);
@@ -183,7 +185,7 @@ namespace Prisarex.Helpers
             else
             {
                 // Use number of occurrences for determining the occurrences
-                if (startDate == new DateTime() || result.Count >= numberOfOccurrences)
+                if (startDate == new DateTime() || result.Count >= numberOfOccurrences || numberOfMonths < 1)
                     return result;
 
                 while (result.Count < numberOfOccurrences && startDate.AddYears(maximumYearsAllowed) >= currentDate)
@@ -213,20 +215,23 @@ namespace Prisarex.Helpers
 
             Func<DateTime, DateTime> executeNextYearsInterval = date =>
             {
-                result.Add(date);
-                // AddYears moves 29 Feb to 28 Feb in non-leap years, and later steps stay on the
-                // 28th.
-                return date.AddYears(numberOfYears);
+                // A date of the start year before the start date is no occurrence.
+                if (date >= startDate.Date)
+                    result.Add(date);
+                // 29 Feb falls on 28 Feb in non-leap years, and on 29 Feb again in leap years.
+                var next = date.AddYears(numberOfYears);
+                return new DateTime(next.Year, monthValue, Math.Min(dayValue, DateTime.DaysInMonth(next.Year, monthValue)));
             };
 
             // This will find the first date matching the day of the month in the start date
-            var currentDate = new DateTime(startDate.Year, monthValue, dayValue);
+            // (28 Feb for 29 Feb in a non-leap year)
+            var currentDate = new DateTime(startDate.Year, monthValue, Math.Min(dayValue, DateTime.DaysInMonth(startDate.Year, monthValue)));
 
             // Use Scheduled Date Range for determining the occurrences
             if (type == Enums.ScheduleType.ByScheduledDate)
             {
                 // Analyze the scheduled date
-                if (startDate == new DateTime() || endDate == null || endDate == new DateTime() || endDate < startDate)
+                if (startDate == new DateTime() || endDate == null || endDate == new DateTime() || endDate < startDate || numberOfYears < 1)
                 return result;
 
                 var end = Convert.ToDateTime(endDate);
@@ -239,7 +244,7 @@ namespace Prisarex.Helpers
             else
             {
                 // Use number of occurrences for determining the occurrences
-                if (startDate == new DateTime() || result.Count >= numberOfOccurrences)
+                if (startDate == new DateTime() || result.Count >= numberOfOccurrences || numberOfYears < 1)
                     return result;
 
                 while (result.Count < numberOfOccurrences && startDate.AddYears(maximumYearsAllowed) >= currentDate)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security;
+using System.Threading.Tasks;
 using Prisarex.Helpers;
 using Xunit;
 using static Prisarex.Helpers.Enums;
@@ -44,9 +45,18 @@ namespace WindowsDashboard.Tests.Libraries
             Assert.Equal(new[] { 1, 3, 15, 17, 29, 31 }, ScheduleHelper.GetValidDatesByWeeks(D(2024, 1, 1), D(2024, 1, 31), 2, monWed, 0, 1).Select(d => d.Day));
             Assert.Empty(ScheduleHelper.GetValidDatesByWeeks(D(2024, 1, 1), D(2024, 1, 31), 1, new List<bool> { false }, 0, 1));
 
-            // Month and year steps keep the day they were clamped to.
-            Assert.Equal(new[] { D(2024, 1, 31), D(2024, 2, 29), D(2024, 3, 29) }, ScheduleHelper.GetValidDatesByMonths(D(2024, 1, 31), null, 1, 31, 3, 5, ScheduleType.ByOccurrences));
-            Assert.Equal(new[] { D(2024, 2, 29), D(2025, 2, 28), D(2026, 2, 28) }, ScheduleHelper.GetValidDatesByYears(D(2024, 3, 1), D(2026, 12, 31), 1, 2, 29, 0, 5));
+            // A day a month lacks falls on its last day, and later steps go back to the day asked for;
+            // a day before the start date is no occurrence.
+            Assert.Equal(new[] { D(2024, 2, 29), D(2024, 3, 31), D(2024, 4, 30) }, ScheduleHelper.GetValidDatesByMonths(D(2024, 2, 1), null, 1, 31, 3, 5, ScheduleType.ByOccurrences));
+            Assert.Equal(new[] { D(2024, 2, 5), D(2024, 3, 5) }, ScheduleHelper.GetValidDatesByMonths(D(2024, 1, 10), D(2024, 3, 31), 1, 5, 0, 1));
+            Assert.Equal(new[] { D(2026, 2, 28), D(2027, 2, 28), D(2028, 2, 29) }, ScheduleHelper.GetValidDatesByYears(D(2025, 3, 1), D(2028, 12, 31), 1, 2, 29, 0, 5));
+
+            // A step of 0 over a date range gives no dates.
+            var zeroSteps = Task.Run(() => ScheduleHelper.GetValidDatesByDays(D(2024, 1, 1), D(2024, 1, 7), 0, 0, 1).Count
+                + ScheduleHelper.GetValidDatesByMonths(D(2024, 1, 1), D(2024, 3, 1), 0, 1, 0, 1).Count
+                + ScheduleHelper.GetValidDatesByYears(D(2024, 1, 1), D(2026, 1, 1), 0, 1, 1, 0, 5).Count);
+            Assert.True(zeroSteps.Wait(10000));
+            Assert.Equal(0, zeroSteps.Result);
 
             var now = DateTime.Now;
             Assert.Equal(now.Month >= 10 ? now.Year + 1 : now.Year, ScheduleHelper.GetFiscalYear());
@@ -74,6 +84,8 @@ namespace WindowsDashboard.Tests.Libraries
             public int Count { get; set; }
             public string Extra { get; set; }
             public List<string> Tags { get; set; }
+            public List<Source> Items { get; set; }
+            public Source Child { get; set; }
         }
 
         private class Target
@@ -81,6 +93,7 @@ namespace WindowsDashboard.Tests.Libraries
             public string Name { get; set; }
             public string Count { get; set; }
             public List<string> Tags { get; set; }
+            public List<Target> Items { get; set; }
         }
 
         [Fact]
@@ -94,15 +107,17 @@ namespace WindowsDashboard.Tests.Libraries
             Assert.Equal("a", target.Name);
             Assert.Null(target.Count); // an int does not go into a string: skipped
             Assert.Same(tags, target.Tags);
+            Assert.Equal("b", CollectionHelper.ConvertItem<Source, Target>(new Source { Items = new List<Source> { new Source { Name = "b" } } }).Items.Single().Name);
         }
 
         [Fact]
         public void ObjectHelper_CopiesAndReadsPropertiesAndAssignsGuids()
         {
-            var source = new Source { Name = "a", Count = 3, Tags = new List<string>() };
+            var source = new Source { Name = "a", Count = 3, Tags = new List<string>(), Child = new Source { Name = "c" } };
             var copy = new Source();
             ObjectHelper.DeepCopy(source, copy);
-            Assert.Equal(("a", 3), (copy.Name, copy.Count));
+            Assert.Equal(("a", 3, "c"), (copy.Name, copy.Count, copy.Child.Name));
+            Assert.NotSame(source.Child, copy.Child);
             Assert.Throws<Exception>(() => ObjectHelper.DeepCopy(source, new Target()));
             Assert.Throws<Exception>(() => ObjectHelper.DeepCopy(null, copy));
 
