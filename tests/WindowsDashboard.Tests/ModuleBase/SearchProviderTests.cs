@@ -15,21 +15,23 @@ namespace WindowsDashboard.Tests.ModuleBase
         public interface IRow : IHasProcessId
         {
             string Name { get; set; }
+            float Cpu { get; set; }
         }
 
         private class Row : IRow
         {
             public string Name { get; set; }
             public int ProcessId { get; set; }
+            public float Cpu { get; set; }
         }
 
         private static SearchProvider<IRow> Provider(params ISearchItem[] items)
         {
             var rows = new ObservableCollectionEx<IRow>
             {
-                new Row { Name = "Chrome", ProcessId = 10 },
-                new Row { Name = "svchost", ProcessId = 20 },
-                new Row { Name = "chromedriver", ProcessId = 30 }
+                new Row { Name = "Chrome", ProcessId = 10, Cpu = 1.5f },
+                new Row { Name = "svchost", ProcessId = 20, Cpu = 20f },
+                new Row { Name = "chromedriver", ProcessId = 30, Cpu = 0.25f }
             };
             var searchItems = new ObservableCollectionEx<ISearchItem>();
             searchItems.AddRange(items);
@@ -74,6 +76,18 @@ namespace WindowsDashboard.Tests.ModuleBase
 
             Assert.All(provider.SearchTypes, x => Assert.True(x.IsNumericOnly));
             Assert.Equal(expected, Search(provider, type, type == "Equals" || type == "DoesNotEqual" ? "10" : "20"));
+        }
+
+        [Fact]
+        public void TextSearch_ComparesAFloatByItsText_AndAMissingTextAsEmpty()
+        {
+            var provider = Provider(new SearchItem<IRow, float>(x => x.Cpu, "CPU"),
+                                    new SearchItem<IRow, string>(x => x.Name, "Name"));
+            Assert.Equal("Chrome,chromedriver", Search(provider, "Contains", "5"));
+
+            provider.CurrentSearchItem = provider.SearchItems[1];
+            provider.FilteredItems[0].Name = null;
+            Assert.Equal("svchost", Search(provider, "Contains", "svc"));
         }
 
         [Fact]

@@ -212,8 +212,11 @@ namespace WindowsDashboard.Controls.Search.Providers
         {
             var propertyName = prop.Name.Trim();
 
-            if (prop.PropertyType == typeof(string) && !string.IsNullOrEmpty(phrase))
+            if (type.FilterType == typeof(string) && !string.IsNullOrEmpty(phrase))
             {
+                // A missing text reads as empty, and a field of any other type that is offered the
+                // text comparisons is compared by its text, e.g. a date or a float.
+                propertyName = prop.PropertyType == typeof(string) ? $"({propertyName} ?? \"\")" : $"Convert.ToString({propertyName})";
                 // Escapes backslashes and quotes as System.Linq.Dynamic.Core reads them before the
                 // phrase is placed inside a quoted literal in the expression.
                 phrase = phrase.Replace("\\", "\\\\").Replace("\"", "\\\"");
@@ -222,7 +225,7 @@ namespace WindowsDashboard.Controls.Search.Providers
                     case "Equals":
                         // Both sides are lower-cased, making text comparisons case-insensitive:
                         // "Chrome" with "like" and term "CHR" gives
-                        // Name.ToLower().Contains("chr").
+                        // (Name ?? "").ToLower().Contains("chr").
                         propertyName += $".ToLower().Equals(\"{phrase.ToLower()}\")";
                         break;
 
