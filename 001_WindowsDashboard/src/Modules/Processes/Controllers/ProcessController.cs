@@ -309,10 +309,10 @@ namespace WindowsDashboard.Modules.Processes.Controllers
 
         private static int[] GetProcessorAffinityArray(int processAffinity)
         {
-            // Only the low byte of the mask is used, so the array always has exactly eight
-            // entries, least significant bit first. For example, 5 gives [1,0,1,0,0,0,0,0].
-            var bits = new BitArray(new[] { (byte)processAffinity });
-            return bits.Cast<bool>().Select(bit => bit ? 1 : 0).ToArray();
+            // One entry per logical processor, least significant bit first. For example, 5 on a
+            // four-processor machine gives [1,0,1,0].
+            var bits = new BitArray(new[] { processAffinity });
+            return bits.Cast<bool>().Take(Globals.LogicalProcessorCount).Select(bit => bit ? 1 : 0).ToArray();
         }
 
         /// <summary>
@@ -643,13 +643,13 @@ namespace WindowsDashboard.Modules.Processes.Controllers
         /// </summary>
         public static void SetProcessorAffinity(IReadOnlyList<int> processAffinity, int pid)
         {
-            var affinityOrdinal = 0;
+            var affinityOrdinal = 0L;
             for (var i = 0; i < processAffinity.Count; i++)
             {
                 if (processAffinity[i] == 0)
                     continue;
 
-                affinityOrdinal += (int)Math.Pow(2, i);
+                affinityOrdinal += (long)Math.Pow(2, i);
             }
 
             ProcessHelper.SetProcessorAffinity(new IntPtr(affinityOrdinal), pid);

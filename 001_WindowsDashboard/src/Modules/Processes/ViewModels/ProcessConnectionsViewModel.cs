@@ -85,16 +85,9 @@ namespace WindowsDashboard.Modules.Processes.ViewModels
 			try
 			{
 				IConnectionModel[] connections = ConnectionController.GetNetworkConnections(_pid);
-				// When there are no connections the old rows and totals stay unchanged, because
-				// this returns before the reset and the inactive-item cleanup.
-				if (!connections.Any())
-				{
-					base.ProcessData();
-					return;
-				}
 
 				// Clears the active markers so rows that no longer appear are removed by
-				// DeleteInactiveItems.
+				// DeleteInactiveItems; with no connections left every row goes and the totals are 0.
 				ResetStatusMarkers();
 
 				_totalEstablished = 0L;

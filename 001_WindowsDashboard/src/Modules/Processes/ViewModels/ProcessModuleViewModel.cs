@@ -151,9 +151,9 @@ namespace WindowsDashboard.Modules.Processes.ViewModels
 
 		public void OpenFileLocation()
 		{
-			// This throws when no row is selected, because CurrentViewItem is read without a null
-			// check, unlike the two methods below.
-			string path = CurrentViewItem.Path;
+			// With no row selected there is no path, so nothing is opened, as in the two methods
+			// below.
+			string path = CurrentViewItem?.Path;
 			if (string.IsNullOrEmpty(path))
 				return;
 

@@ -45,8 +45,8 @@ namespace WindowsDashboard.Modules.Processes.Views
                 return;
             }
 
-            // Pressing Return with no task text does nothing.
-            if (string.IsNullOrEmpty(_vm.CurrentTask))
+            // Pressing Return with no task text, or only spaces, does nothing.
+            if (string.IsNullOrWhiteSpace(_vm.CurrentTask))
             {
                 return;
             }

@@ -139,9 +139,9 @@ namespace WindowsDashboard.Modules.Processes.Views
 
         public override void DataGridPreviewKeyDown(object sender, KeyEventArgs e)
         {
-            // The key is marked handled before anything else, so the grid's default key handling
-            // never runs for it.
-            e.Handled = true;
+            // Only Delete is marked handled, so the grid's own delete does not run for it; every
+            // other key keeps the grid's default handling.
+            e.Handled = e.Key == Key.Delete;
             var vm = ViewModel as IProcessesViewModel;
             if (vm == null)
             {
