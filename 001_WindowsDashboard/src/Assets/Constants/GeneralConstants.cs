@@ -33,8 +33,8 @@ namespace WindowsDashboard.Assets.Constants
         public const double DefaultRowHeight = 32;
         public const double DoubleRowHeight = 56;
         /// <summary>
-        /// Exported fields are separated by a pipe, so field text containing a pipe would split
-        /// into extra columns.
+        /// Exported fields are separated by a pipe; free text that may hold one is put in quotes
+        /// (ModuleViewModelBase.ExportField), so it stays one column.
         /// </summary>
         public const char ExportDelimiter = '|';
         public const string AdminMode = "\"Run in Admin Mode\" for advanced control and visibility of processes and services.\n\nNote: This will require Administrative permissions.";

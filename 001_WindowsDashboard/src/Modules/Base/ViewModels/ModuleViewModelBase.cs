@@ -484,6 +484,16 @@ namespace WindowsDashboard.Modules.Base.ViewModels
         }
 
         /// <summary>
+        /// One exported text field: text holding the delimiter, a quote or a line break is put in
+        /// quotes, its quotes doubled, so it stays one column; other text is written as it is.
+        /// </summary>
+        protected static string ExportField(object value, char delim)
+        {
+            var text = value?.ToString() ?? "";
+            return text.IndexOfAny(new[] { delim, '"', '\r', '\n' }) < 0 ? text : "\"" + text.Replace("\"", "\"\"") + "\"";
+        }
+
+        /// <summary>
         /// Writes BuildExportCSV's text, separated by GeneralConstants.ExportDelimiter, to a file
         /// the user picks.
         /// </summary>

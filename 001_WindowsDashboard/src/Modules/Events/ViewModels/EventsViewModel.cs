@@ -183,7 +183,7 @@ namespace WindowsDashboard.Modules.Events.ViewModels
             foreach (var item in FilteredViewItems)
             {
                 sb.AppendLine(string.Join(delim.ToString(), item.RecordNumber, item.LogFile, item.TypeName, item.TimeGenerated,
-                                          item.EventCode, item.SourceName, item.Message));
+                                          item.EventCode, item.SourceName, ExportField(item.Message, delim)));
             }
 
             base.BuildExportCSV(sb, delim);

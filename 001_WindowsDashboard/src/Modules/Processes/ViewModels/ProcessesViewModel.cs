@@ -228,7 +228,7 @@ namespace WindowsDashboard.Modules.Processes.ViewModels
             var columns = ColumnItems.Where(c => c.IsVisible).ToArray();
             sb.AppendLine(string.Join(delim.ToString(), columns.Select(c => c.Title)));
             foreach (var item in FilteredViewItems)
-                sb.AppendLine(string.Join(delim.ToString(), columns.Select(c => item.GetType().GetProperty(c.PropertyName)?.GetValue(item))));
+                sb.AppendLine(string.Join(delim.ToString(), columns.Select(c => ExportField(item.GetType().GetProperty(c.PropertyName)?.GetValue(item), delim))));
             base.BuildExportCSV(sb, delim);
         }
 

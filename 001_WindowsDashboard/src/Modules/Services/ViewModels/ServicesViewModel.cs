@@ -204,13 +204,13 @@ namespace WindowsDashboard.Modules.Services.ViewModels
             foreach (var item in FilteredViewItems)
             {
                 sb.Append(item.StateTooltip + delim);
-                sb.Append(item.DisplayName + delim);
+                sb.Append(ExportField(item.DisplayName, delim) + delim);
                 sb.Append(item.ServiceName + delim);
                 sb.Append(item.StartMode + delim);
                 sb.Append(item.Account + delim);
                 sb.Append(item.ProcName + delim);
                 // Description line breaks are flattened so each service stays on one CSV line.
-                sb.Append(item.Description.Replace("\r", "").Replace("\n", " ") + delim.ToString());
+                sb.Append(ExportField(item.Description.Replace("\r", "").Replace("\n", " "), delim) + delim.ToString());
                 sb.Append(item.ProcessId.ToString() + delim);
                 sb.Append("\n");
             }

@@ -156,10 +156,10 @@ namespace WindowsDashboard.Modules.StartUp.ViewModels
 
 			foreach (var p in FilteredViewItems)
 			{
-				sb.Append(p.DisplayName + delim);
+				sb.Append(ExportField(p.DisplayName, delim) + delim);
                 sb.Append(p.Architecture + delim);
-                sb.Append(p.Publisher + delim);
-                sb.Append(p.ExePath + delim);
+                sb.Append(ExportField(p.Publisher, delim) + delim);
+                sb.Append(ExportField(p.ExePath, delim) + delim);
                 sb.Append(p.IsEnabledFormatted + delim);
 				sb.Append("\n");
 			}
