@@ -17,7 +17,7 @@ namespace WindowsDashboard.Tests.Build
     /// </summary>
     public class ResourcesTests
     {
-        private static readonly string Source = Path.Combine(Stubs.Root, "001_WindowsDashboard", "src");
+        private static readonly string Source = Path.Combine(Stubs.Root, "WindowsDashboard", "src");
 
         private static Dictionary<string, byte[]> Baml(string assembly)
         {
