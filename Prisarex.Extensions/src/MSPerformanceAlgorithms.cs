@@ -15,10 +15,10 @@ namespace Prisarex.Extensions
                 // With no earlier sample (d1 is 0) there is no interval yet, so the result is 0.
                 if (d1 > 0)
                 {
-                    double nl = n2 - n1;
-                    double dl = d2 - d1;
+                    double deltaN = n2 - n1;
+                    double deltaD = d2 - d1;
 
-                    perfValue = nl * 100 / dl / processorCount;
+                    perfValue = deltaN * 100 / deltaD / processorCount;
 
                     perfValue = perfValue >= 0 ? perfValue : 0;
                 }
@@ -44,10 +44,10 @@ namespace Prisarex.Extensions
             {
                 if (d1 > 0)
                 {
-                    double nl = n2 - n1;
-                    double dl = d2 - d1;
+                    double deltaN = n2 - n1;
+                    double deltaD = d2 - d1;
 
-                    perfValue = (1.0D - nl / dl) * 100.0;
+                    perfValue = (1.0D - deltaN / deltaD) * 100.0;
 
                     perfValue = perfValue >= 0 ? perfValue : 0;
                 }
@@ -74,10 +74,10 @@ namespace Prisarex.Extensions
             {
                 if (d1 > 0)
                 {
-                    double nl = n2 - n1;
-                    double dl = d2 - d1;
+                    double deltaN = n2 - n1;
+                    double deltaD = d2 - d1;
 
-                    perfValue = nl / (dl / freq);
+                    perfValue = deltaN / (deltaD / freq);
 
                     perfValue = perfValue >= 0 ? perfValue : 0;
                 }

@@ -18,7 +18,7 @@ namespace WindowsDashboard.Assets.Constants
 
         public const string TestFailed = "Test \"{0}\" has failed!";
 
-        public const string Diconnect = "Are you sure you want to disconnect from \"{0}\"?";
+        public const string Disconnect = "Are you sure you want to disconnect from \"{0}\"?";
 
         /// <summary>
         /// The first argument is the action verb and the second the machine name.

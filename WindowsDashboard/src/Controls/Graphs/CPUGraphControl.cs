@@ -172,7 +172,7 @@ namespace WindowsDashboard.Controls.Graphs
 
         for (var i = 0; i < _graphGridCPUList.Count; i++)
         {
-          ICPUGraphModel cpus = _graphGridCPUList[i];
+          ICPUGraphModel cpu = _graphGridCPUList[i];
 
           if (logicalProcessors.Any())
           {
@@ -181,7 +181,7 @@ namespace WindowsDashboard.Controls.Graphs
             int numOfRows = (int)Math.Ceiling((double)_graphGridCPUList.Count / MaxGraphsPerRow);
             int graphsPerRow = _graphGridCPUList.Count > MaxGraphsPerRow ? MaxGraphsPerRow : _graphGridCPUList.Count;
 
-            UpdateGraph(logicalProcessors[i], cpus.Graph, $"CPU {i}", shortTimeStamp, longTimeStamp, redrawGraph, numOfRows, graphsPerRow);
+            UpdateGraph(logicalProcessors[i], cpu.Graph, $"CPU {i}", shortTimeStamp, longTimeStamp, redrawGraph, numOfRows, graphsPerRow);
           }
         }
 

@@ -25,7 +25,7 @@ namespace WindowsDashboard.Shell.Views
             var globals = App.GlobalMembers;
             if (!globals.IsConnected) return;
 
-            var question = string.Format(DialogConstants.Diconnect, globals.PreferredMachineName);
+            var question = string.Format(DialogConstants.Disconnect, globals.PreferredMachineName);
             if (ModernDialog.ShowMessage(question, VersionConstants.ApplicationTitle, MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 globals.Dispatcher.Disconnect();
         }

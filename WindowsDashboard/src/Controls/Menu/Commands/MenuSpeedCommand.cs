@@ -20,9 +20,9 @@ namespace WindowsDashboard.Controls.Menu.Commands
         {
             // Parameters are millisecond values cast straight to the speed enum; negative values
             // are ignored.
-            var x = Convert.ToInt32(parameter);
-            if (x < 0) { return; }
-            _vm.CurrentSpeed = (Enums.UpdateSpeedType)x;
+            var milliseconds = Convert.ToInt32(parameter);
+            if (milliseconds < 0) { return; }
+            _vm.CurrentSpeed = (Enums.UpdateSpeedType)milliseconds;
         }
     }
 }
