@@ -98,8 +98,7 @@ namespace WindowsDashboard
             try
             {
                 // Returns true when another instance already holds the mutex.
-                var bAnotherInstanceExists = !_instanceMutex.WaitOne(TimeSpan.Zero, true);
-                return bAnotherInstanceExists;
+                return !_instanceMutex.WaitOne(TimeSpan.Zero, true);
             }
             catch (AbandonedMutexException)
             {

@@ -50,7 +50,7 @@ namespace WindowsDashboard.Controls.Search.UI
 
         private void OnKeyUp(object sender, KeyEventArgs e)
         {
-            if (e.Key == Key.Return || e.Key == Key.Return)
+            if (e.Key == Key.Return || e.Key == Key.Enter)
             {
                 // Enter is the only trigger for a search; typing alone does not filter.
                 OnSearchAction?.Invoke();
