@@ -95,9 +95,9 @@ namespace Prisarex.AstronomyV3.SettingsManager
             {
                 return; // property does not exist
             }
-            var enttyType = info.PropertyType;
+            var entityType = info.PropertyType;
 
-            if (enttyType == typeof(string))
+            if (entityType == typeof(string))
             {
                 info.SetValue(settings, val);
                 return;
@@ -105,26 +105,26 @@ namespace Prisarex.AstronomyV3.SettingsManager
 
 
             // Check for ENUM type
-            if (enttyType.IsEnum)
+            if (entityType.IsEnum)
             {
                 // Enum.Parse throws on an unknown name, and that exception is not caught, so it
                 // stops the whole load.
-                var res = Enum.Parse(enttyType, val);
+                var res = Enum.Parse(entityType, val);
                 info.SetValue(settings, res);
                 return;
             }
 
-            if (enttyType == typeof(Color))
+            if (entityType == typeof(Color))
             {
                 var res = ColorConverter.ConvertFromString(val);
                 if (res != null)
                 {
-                    info.SetValue(settings, (Color)res);
+                    info.SetValue(settings, res);
                     return;
                 }
                 return;
             }
-            else if (enttyType == typeof(Uri))
+            else if (entityType == typeof(Uri))
             {
                 var res = new Uri(val,UriKind.Relative);
                 info.SetValue(settings, res);
@@ -137,11 +137,10 @@ namespace Prisarex.AstronomyV3.SettingsManager
                 // Looks for a public static TryParse(string, out T); the out slot is filled in
                 // parameters[1] even when parsing fails, so a bad value sets the type's default
                 // rather than being skipped.
-                var mi = enttyType.GetMethod("TryParse", BindingFlags.Static | BindingFlags.Public, Type.DefaultBinder, new[] { typeof(string), enttyType.MakeByRefType() }, null);
+                var mi = entityType.GetMethod("TryParse", BindingFlags.Static | BindingFlags.Public, Type.DefaultBinder, new[] { typeof(string), entityType.MakeByRefType() }, null);
                 var parameters = new object[] { val, null };
                 mi.Invoke(null, parameters);
-                object result = parameters[1];
-                info.SetValue(settings, result);
+                info.SetValue(settings, parameters[1]);
             }
             catch
             {
