@@ -16,8 +16,7 @@ namespace Prisarex.Controllers
         public static List<string> GetIpAddresses()
         {
             IPHostEntry host = Dns.GetHostEntry(Dns.GetHostName());
-            List<string> ipAddresses = host.AddressList.Where(ip => ip.AddressFamily == AddressFamily.InterNetwork).Select(ip => ip.ToString()).ToList();
-            return ipAddresses;
+            return host.AddressList.Where(ip => ip.AddressFamily == AddressFamily.InterNetwork).Select(ip => ip.ToString()).ToList();
         }
 
         /// <summary>
@@ -26,18 +25,18 @@ namespace Prisarex.Controllers
         /// </summary>
         public static bool TestPort(string machine, int port)
         {
-            bool openInfo = false;
+            bool isOpen = false;
             try
             {
                 new TcpClient(machine, port).Close();
 
-                openInfo = true;
+                isOpen = true;
             }
             catch (SocketException)
             {
             }
 
-            return openInfo;
+            return isOpen;
         }
     }
 }
