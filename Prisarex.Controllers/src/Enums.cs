@@ -1,7 +1,7 @@
 namespace Prisarex.Controllers
 {
     /// <summary>
-    /// Status values are compared by their numbers; service methods cast 0 and 1 directly.
+    /// Status values are compared by their numbers.
     /// </summary>
     public static class Enums
     {

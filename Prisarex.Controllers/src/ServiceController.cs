@@ -15,16 +15,14 @@ namespace Prisarex.Controllers
         {
             var result = ProcessController.ExecuteProcess("sc", $"start {QuoteArgument(serviceName)}");
             // sc prints the service TYPE line, which contains WIN32_OWN_PROCESS, only when the
-            // request was accepted. Zero casts to Success.
-            var status = (ServiceStateChangeStatus) (result.ToUpper().IndexOf("WIN32_OWN_PROCESS", System.StringComparison.Ordinal) != -1 ? 0 : 1);
-            return status;
+            // request was accepted.
+            return result.ToUpper().IndexOf("WIN32_OWN_PROCESS", System.StringComparison.Ordinal) != -1 ? ServiceStateChangeStatus.Success : ServiceStateChangeStatus.Failure;
         }
 
         public static ServiceStateChangeStatus StopService(string serviceName)
         {
             var result = ProcessController.ExecuteProcess("sc", $"stop {QuoteArgument(serviceName)}");
-            var status = (ServiceStateChangeStatus) (result.ToUpper().IndexOf("WIN32_OWN_PROCESS", System.StringComparison.Ordinal) != -1 ? 0 : 1);
-            return status;
+            return result.ToUpper().IndexOf("WIN32_OWN_PROCESS", System.StringComparison.Ordinal) != -1 ? ServiceStateChangeStatus.Success : ServiceStateChangeStatus.Failure;
         }
 
         public static ServiceCreationStatus CreateService(string serviceName, string description, string fullFilePath, string name, bool isAuto = true, string user = "", SecureString password = null)
@@ -62,8 +60,7 @@ namespace Prisarex.Controllers
             var result = ProcessController.ExecuteProcess("sc", $"delete {QuoteArgument(serviceName)}");
             // A service that does not exist counts as removed, so repeated removal still reports
             // Success.
-            var status = (ServiceStateChangeStatus) (result.ToUpper().IndexOf("SUCCESS", System.StringComparison.Ordinal) != -1 || result.ToUpper().IndexOf("DOES NOT EXIST", System.StringComparison.Ordinal) != -1 ? 0 : 1);
-            return status;
+            return result.ToUpper().IndexOf("SUCCESS", System.StringComparison.Ordinal) != -1 || result.ToUpper().IndexOf("DOES NOT EXIST", System.StringComparison.Ordinal) != -1 ? ServiceStateChangeStatus.Success : ServiceStateChangeStatus.Failure;
         }
 
         public static bool IsServiceRunning(string serviceName)

@@ -18,8 +18,7 @@ namespace Prisarex.Controllers
             var processStr = $"-S {QuoteArgument(database)} -U {QuoteArgument(user)} -P {QuoteArgument(pass)} -Q {QuoteArgument(query)}";
             // Uses a fixed sqlcmd path; the other methods rely on sqlcmd.exe being on PATH.
             var result = ProcessController.ExecuteProcess(@"c:\Program Files\Microsoft SQL Server\100\Tools\Binn\sqlcmd.exe", processStr);
-            var status = result.ToUpper().IndexOf("CHANGED DATABASE CONTEXT", System.StringComparison.Ordinal) != -1;
-            return status;
+            return result.ToUpper().IndexOf("CHANGED DATABASE CONTEXT", System.StringComparison.Ordinal) != -1;
         }
 
         public static AttachDatabaseStatus AttachDatabase(string database, string user, string pass, string attachDbName, string attachDbFileName, string attachDbLogFileName)
