@@ -31,7 +31,7 @@ namespace Prisarex.Controllers
                         CreateNoWindow = !newWindow,
                         WorkingDirectory = directory,
                         RedirectStandardOutput = true,
-                        FileName = @file,
+                        FileName = file,
                         Arguments = arguments
                     }
                 })

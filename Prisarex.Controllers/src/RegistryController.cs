@@ -105,9 +105,9 @@ namespace Prisarex.Controllers
         /// <param name="value">значения ключа</param>
         public static void SetRegistryValue(string registryPath, string key, object value, RegistryValueKind kind)
         {
-            using (var regAspNet = Registry.LocalMachine.OpenSubKey(registryPath, true))
+            using (var registryKey = Registry.LocalMachine.OpenSubKey(registryPath, true))
             {
-                regAspNet?.SetValue(key, value, kind);
+                registryKey?.SetValue(key, value, kind);
             }
         }
 

@@ -59,16 +59,16 @@ namespace Prisarex.Controllers.WMI
 
                 case RegType.RegDword:
                     // Execute the method to get the RegDWORD value
-                    ManagementBaseObject outparams3 = managementClass.InvokeMethod("GetDWORDValue", methodParams, null);
-                    return outparams3 != null && Convert.ToUInt32(outparams3["ReturnValue"]) == 0 ? outparams3["uValue"].ToString() : "";
+                    ManagementBaseObject dwordValue = managementClass.InvokeMethod("GetDWORDValue", methodParams, null);
+                    return dwordValue != null && Convert.ToUInt32(dwordValue["ReturnValue"]) == 0 ? dwordValue["uValue"].ToString() : "";
 
                 case RegType.RegBinary:
                     // Execute the method to get the RegBinary value
-                    ManagementBaseObject outparams4 = managementClass.InvokeMethod("GetBinaryValue", methodParams, null);
-                    if (outparams4 != null && (uint)outparams4["ReturnValue"] == 0)
+                    ManagementBaseObject binaryValue = managementClass.InvokeMethod("GetBinaryValue", methodParams, null);
+                    if (binaryValue != null && (uint)binaryValue["ReturnValue"] == 0)
                     {
                         // Bytes are read as ASCII, so values above 0x7F become '?'.
-                        if (outparams4["uValue"] is byte[] retbytes)
+                        if (binaryValue["uValue"] is byte[] retbytes)
                             return new ASCIIEncoding().GetString(retbytes);
                     }
                     else
@@ -99,7 +99,7 @@ namespace Prisarex.Controllers.WMI
 
                 if (enumerator == null || Convert.ToUInt32(enumerator["ReturnValue"]) != 0) return null;
                 string[] sNames = enumerator["sNames"] as string[];
-                if (!(enumerator["Types"] is int[] valueTypes) || !(sNames != null)) return null;
+                if (!(enumerator["Types"] is int[] valueTypes) || sNames == null) return null;
                 if (sNames.Length != valueTypes.Length) return null;
                 for (int index = 0; index < sNames.Length; ++index)
                 {
@@ -126,7 +126,7 @@ namespace Prisarex.Controllers.WMI
             ManagementScope tempManagementScope = new ManagementScope($@"\\{computername}\root\default", managementScope.Options);
             ManagementPath managementPath = new ManagementPath("StdRegProv");
             ManagementClass managementClass = new ManagementClass(tempManagementScope, managementPath, null);
-            string[] sNames1 = null;
+            string[] sNames = null;
             try
             {
                 ManagementBaseObject methodParams = managementClass.GetMethodParameters("GetStringValue");
@@ -137,17 +137,17 @@ namespace Prisarex.Controllers.WMI
 
                 if (enumerator != null && Convert.ToUInt32(enumerator["ReturnValue"]) == 0)
                 {
-                    sNames1 = enumerator["sNames"] as string[];
+                    sNames = enumerator["sNames"] as string[];
                 }
             }
             catch (Exception ex)
             {
                 // After an exception, if names were already read, the first name is replaced with
                 // the exception text; otherwise null is returned.
-                if (sNames1 == null) return null;
-                sNames1[0] = ex.ToString();
+                if (sNames == null) return null;
+                sNames[0] = ex.ToString();
             }
-            return sNames1;
+            return sNames;
         }
 
         /// <summary>
