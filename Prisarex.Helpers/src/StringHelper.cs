@@ -52,8 +52,7 @@ namespace Prisarex.Helpers
             var d = Math.Round(number, precision, MidpointRounding.ToEven);
             // The "n" format adds group separators in the current culture, so 1234.5 with
             // precision 2 gives "1,234.50" under en-US.
-            var result = string.Format("{0:n" + precision + "}", d);
-            return result;
+            return string.Format("{0:n" + precision + "}", d);
         }
 
         /// <summary>
@@ -71,9 +70,7 @@ namespace Prisarex.Helpers
             var networkPath = "\\\\" + machinename + "\\" + path.Replace(":", "$");
 
             // Both arguments are the same single backslash, so this returns the string unchanged.
-            var workString = networkPath.Replace("\\", @"\");
-
-            return workString;
+            return networkPath.Replace("\\", @"\");
         }
 
         /// <summary>
