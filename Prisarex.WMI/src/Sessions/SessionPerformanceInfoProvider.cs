@@ -1,7 +1,6 @@
 using System;
 using System.Management;
 using Prisarex.Extensions;
-using Prisarex.Models.Internal;
 using Prisarex.Models.Sessions;
 using Prisarex.WMI.Framework;
 
@@ -27,7 +26,7 @@ namespace Prisarex.WMI.Sessions
             Id = name;
             // Every right-hand name must match a property of the raw TermService session class
             // exactly; a misspelling leaves that counter unset.
-            QueryBuilder = new WmiQueryBuilder<ISessionPerformanceInfo>(WmiClass, false, (int)EntityExtensionKind.None)
+            QueryBuilder = new WmiQueryBuilder<ISessionPerformanceInfo>(WmiClass, false, 0)
                     .AddProperty(x => x.HandleCount, "HandleCount")
                     .AddProperty(x => x.InputAsyncFrameError, "InputAsyncFrameError")
                     .AddProperty(x => x.InputAsyncOverflow, "InputAsyncOverflow")

@@ -1,6 +1,5 @@
 using System.Management;
 using Prisarex.Extensions;
-using Prisarex.Models.Internal;
 using Prisarex.Models.SystemInformation;
 using Prisarex.WMI.Framework;
 
@@ -22,7 +21,7 @@ namespace Prisarex.WMI.SystemInformation
             WmiClass = "Win32_BaseBoard";
             // Property names on the right must match the WMI class exactly; a mismatch leaves that
             // model property empty.
-            QueryBuilder = new WmiQueryBuilder<IBaseBoardInfo>(WmiClass, false, (int)EntityExtensionKind.None)
+            QueryBuilder = new WmiQueryBuilder<IBaseBoardInfo>(WmiClass, false, 0)
                     .AddProperty(x => x.Manufacturer, "Manufacturer")
                     .AddProperty(x => x.Product, "Product")
                     .AddProperty(x => x.SerialNumber, "SerialNumber")

@@ -1,6 +1,5 @@
 using System.Management;
 using Prisarex.Extensions;
-using Prisarex.Models.Internal;
 using Prisarex.Models.SystemInformation;
 using Prisarex.WMI.Framework;
 
@@ -22,7 +21,7 @@ namespace Prisarex.WMI.SystemInformation
             WmiClass = "Win32_ComputerSystem";
             // The right-hand strings are WMI property names and must match the schema; DNSHostName
             // differs in casing from the model property.
-            QueryBuilder = new WmiQueryBuilder<ISystemInfo>(WmiClass, false, (int)EntityExtensionKind.None)
+            QueryBuilder = new WmiQueryBuilder<ISystemInfo>(WmiClass, false, 0)
                     .AddProperty(x => x.DnsHostName, "DNSHostName")
                     .AddProperty(x => x.Domain, "Domain")
                     .AddProperty(x => x.DomainRole, "DomainRole")

@@ -1,6 +1,5 @@
 using System.Management;
 using Prisarex.Extensions;
-using Prisarex.Models.Internal;
 using Prisarex.Models.Updates;
 using Prisarex.WMI.Framework;
 
@@ -26,7 +25,7 @@ namespace Prisarex.WMI.Updates
             QueryBuilder = new WmiQueryBuilder<IUpdateInfo>(
                 WmiClass,
                 false,
-                (int) EntityExtensionKind.None)
+                0)
                 .AddProperty(x => x.HotFixId, "HotFixID")
                 .AddProperty(x => x.ServicePackInEffect, "ServicePackInEffect")
                 .AddProperty(x => x.InstalledOn, "InstalledOn")
