@@ -26,11 +26,9 @@ namespace Prisarex.WMI.Hardware
             double version)
         {
             // get processor based on version
-            var proc = version >= 6.0
+            return version >= 6.0
                 ? GetProcessorInfoModern(searcher)
                 : GetProcessorInfoLegacy(searcher);
-
-            return proc;
         }
 
         /// <summary>
@@ -87,8 +85,8 @@ namespace Prisarex.WMI.Hardware
                         // Integer division, so only an exact logical-to-core ratio of 2 sets the
                         // flag; 16 logical on 8 cores gives 2, but 12 on 8 truncates to 1 and a
                         // ratio of 4 is not flagged.
-                        int hyperThreading = proc.LogicalProcessors / proc.Cores;
-                        if (hyperThreading == 2) proc.IsHyperThreaded = true;
+                        int threadsPerCore = proc.LogicalProcessors / proc.Cores;
+                        if (threadsPerCore == 2) proc.IsHyperThreaded = true;
                     }
                 }
                 catch
@@ -147,8 +145,7 @@ namespace Prisarex.WMI.Hardware
 
                     // On this path each result row is one logical processor, so the row count is
                     // the logical total.
-                    var logicalProcessors = results.Count;
-                    proc.LogicalProcessors = logicalProcessors;
+                    proc.LogicalProcessors = results.Count;
 
                     // Passed by ref because the method writes Cores back into the model.
                     GetLegacyCoreCount(sockets, processorIds, uniqueIds, ref proc);
@@ -184,7 +181,7 @@ namespace Prisarex.WMI.Hardware
 
             // Counts rows judged to be distinct physical processors; becomes the divisor for
             // cores.
-            var results = 0;
+            var physicalProcessors = 0;
 
             for (var i = 0; i < socket.Count; i++)
             {
@@ -214,13 +211,13 @@ namespace Prisarex.WMI.Hardware
                 if (procId[i].Trim().Equals("0000000000000000"))
                     increment = false;
 
-                // If every row was excluded, results stays 0 and the division below throws; the
+                // If every row was excluded, the count stays 0 and the division below throws; the
                 // caller's catch hides it and Cores is left unset.
-                if (increment) results++;
+                if (increment) physicalProcessors++;
             }
 
             // logical cores/proc = Same as modern
-            processor.Cores = processor.LogicalProcessors / results;
+            processor.Cores = processor.LogicalProcessors / physicalProcessors;
         }
 
         /// <summary>
@@ -266,8 +263,7 @@ namespace Prisarex.WMI.Hardware
                         $" (or {count} core(s) w/ {ht})";
             }
 
-            var strRet = countStr + " (" + coreStr + ")";
-            return strRet;
+            return countStr + " (" + coreStr + ")";
         }
 
         /// <summary>
@@ -365,10 +361,9 @@ namespace Prisarex.WMI.Hardware
             {
                 // foreach item
                 using (var results = searcher.Get())
-                foreach (var managementBaseObject in results)
+                foreach (var item in results)
                 {
-                    var item = managementBaseObject;
-                    var proc = new LogicalDiskToPartitionInfo();
+                    var mapping = new LogicalDiskToPartitionInfo();
                     var antecedentObject = item.GetPropertyValue("Antecedent");
                     if (antecedentObject != null)
                     {
@@ -376,7 +371,7 @@ namespace Prisarex.WMI.Hardware
                         // Takes the text after the first "DeviceID=" and strips quotes; a
                         // reference without that marker throws on [1] and the catch ends the loop,
                         // so only the rows before it are returned.
-                        proc.DeviceId = antecedent.Split(new[] {"DeviceID="}, StringSplitOptions.None)[1]
+                        mapping.DeviceId = antecedent.Split(new[] {"DeviceID="}, StringSplitOptions.None)[1]
                             .Replace("\"", "");
                     }
 
@@ -384,11 +379,11 @@ namespace Prisarex.WMI.Hardware
                     if (dependentObject != null)
                     {
                         var dependent = dependentObject.ToString();
-                        proc.Drive = dependent.Split(new[] {"DeviceID="}, StringSplitOptions.None)[1]
+                        mapping.Drive = dependent.Split(new[] {"DeviceID="}, StringSplitOptions.None)[1]
                             .Replace("\"", "");
                     }
 
-                    ldpList.Add(proc);
+                    ldpList.Add(mapping);
                 }
             }
 
@@ -420,17 +415,16 @@ namespace Prisarex.WMI.Hardware
             {
                 try
                 {
-                    foreach (var managementBaseObject in searcher.Get())
+                    foreach (var item in searcher.Get())
                     {
-                        var mo = managementBaseObject;
-                        var obj = mo.GetPropertyValue("NdisLinkSpeed");
+                        var obj = item.GetPropertyValue("NdisLinkSpeed");
                         if (obj == null)
                             continue;
                         // A failed parse leaves zero. NdisLinkSpeed is in 100 bps units, so
                         // 10000000 gives 1,000,000,000 (1 Gbps).
-                        long.TryParse(obj.ToString(), out var linkSpeedKb);
+                        long.TryParse(obj.ToString(), out var ndisLinkSpeed);
                         // When several instances match, the last one's speed is returned.
-                        linkSpeed = linkSpeedKb * 100;
+                        linkSpeed = ndisLinkSpeed * 100;
                     }
                 }
 
