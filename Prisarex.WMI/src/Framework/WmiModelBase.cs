@@ -65,8 +65,7 @@ namespace Prisarex.WMI.Framework
         /// <param name="obj">The ManagementObject to process.</param>
         public virtual TData Get(ManagementBaseObject obj)
         {
-            // This cast always succeeds because TDataModel is constrained to TData.
-            return (TData)GetResult(obj);
+            return GetResult(obj);
         }
         /// <summary>
         /// Returns the <see cref="TDataModel"/> from provided Object

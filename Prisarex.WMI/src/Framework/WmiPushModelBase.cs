@@ -90,15 +90,15 @@ namespace Prisarex.WMI.Framework
             if (obj == null) return;
 
             // The event object is converted into the model; a null result drops the event.
-            TData resultsPosition = this.Get(obj);
+            TData item = this.Get(obj);
 
-            if (resultsPosition == null) return;
+            if (item == null) return;
 
             lock (_resultsLock)
             {
-                var p = this.Results.ToList();
-                p.Add(resultsPosition);
-                this.Results = p.ToArray();
+                var list = this.Results.ToList();
+                list.Add(item);
+                this.Results = list.ToArray();
             }
         }
 
@@ -107,24 +107,24 @@ namespace Prisarex.WMI.Framework
             if (obj == null) return;
             if (_matchEvaluationFunc == null) return;
 
-            TData resultsPosition = this.Get(obj);
-            if (resultsPosition == null) return;
+            TData item = this.Get(obj);
+            if (item == null) return;
 
             // The match function finds the stored item that corresponds to the incoming one. Null
             // means there is no such item, and the incoming one is added as new.
             lock (_resultsLock)
             {
-                var match = _matchEvaluationFunc(resultsPosition);
+                var match = _matchEvaluationFunc(item);
 
                 if (match != null)
                 {
-                    var p = this.Results.ToList();
-                    int index = p.IndexOf(match);
+                    var list = this.Results.ToList();
+                    int index = list.IndexOf(match);
 
                     if (index == -1) return;
 
                     // The existing array is updated in place rather than replaced.
-                    this.Results[index] = resultsPosition;
+                    this.Results[index] = item;
                 }
                 else
                 {
@@ -138,20 +138,20 @@ namespace Prisarex.WMI.Framework
             if (obj == null) return;
             if (_matchEvaluationFunc == null) return;
 
-            TData resultsPosition = this.Get(obj);
+            TData item = this.Get(obj);
 
-            if (resultsPosition == null) return;
+            if (item == null) return;
 
             lock (_resultsLock)
             {
-                var match = _matchEvaluationFunc(resultsPosition);
+                var match = _matchEvaluationFunc(item);
 
                 if (match == null) return;
 
-                var p = this.Results.ToList();
+                var list = this.Results.ToList();
                 // Remove uses Equals, so only the first equal entry is taken out.
-                p.Remove(match);
-                this.Results = p.ToArray();
+                list.Remove(match);
+                this.Results = list.ToArray();
             }
         }
 

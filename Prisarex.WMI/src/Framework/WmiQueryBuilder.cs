@@ -147,9 +147,7 @@ namespace Prisarex.WMI.Framework
 
             // Example: interval 5 and class Win32_Process give "... WITHIN 5 WHERE TargetInstance
             // ISA 'Win32_Process'".
-            var query = $"SELECT * FROM __InstanceOperationEvent WITHIN {_pollingInterval} WHERE TargetInstance ISA '{_wmiClass}'";
-
-            return query;
+            return $"SELECT * FROM __InstanceOperationEvent WITHIN {_pollingInterval} WHERE TargetInstance ISA '{_wmiClass}'";
 		}
 
 		#endregion
