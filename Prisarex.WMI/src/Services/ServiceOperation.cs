@@ -61,16 +61,16 @@ namespace Prisarex.WMI.Services
 
             // Name is the key property, so at most one service is expected; the name is escaped
             // the same way as in ServiceInfoProvider.
-            WqlObjectQuery queryString =
+            WqlObjectQuery query =
                 new WqlObjectQuery($@"SELECT * FROM Win32_Service Where Name='{EscapeWql(serviceName)}'");
 
-            using (ManagementObjectSearcher managementObjectSearcher = new ManagementObjectSearcher(managementScope, queryString))
+            using (ManagementObjectSearcher managementObjectSearcher = new ManagementObjectSearcher(managementScope, query))
             using (ManagementObjectCollection managementObjectCollection = managementObjectSearcher.Get())
             {
                 // If several rows came back, the last one's State would win.
-                foreach (var w in managementObjectCollection)
+                foreach (var item in managementObjectCollection)
                 {
-                    state = w.GetPropertyValue("State").ToString();
+                    state = item.GetPropertyValue("State").ToString();
                 }
             }
 
@@ -81,10 +81,10 @@ namespace Prisarex.WMI.Services
 
         private static void ServiceAction(ManagementScope managementScope, string serviceName, ServiceActions serviceAction)
         {
-            WqlObjectQuery q =
+            WqlObjectQuery query =
                 new WqlObjectQuery($"SELECT * FROM Win32_Service Where Name='{EscapeWql(serviceName)}'");
 
-            using (ManagementObjectSearcher s = new ManagementObjectSearcher(managementScope, q))
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(managementScope, query))
             {
                 // An action outside the four cases leaves the method name empty, and the invoke
                 // below then throws.
@@ -107,13 +107,13 @@ namespace Prisarex.WMI.Services
 
                 // The collection is disposed here while the searcher outlives it, so both sets of
                 // native handles get released.
-                using (ManagementObjectCollection managementObjectCollection = s.Get())
+                using (ManagementObjectCollection managementObjectCollection = searcher.Get())
                 {
                     // An unknown service name yields no rows, so nothing is invoked and no
                     // error is raised.
-                    foreach (var w in managementObjectCollection)
+                    foreach (var item in managementObjectCollection)
                     {
-                        ManagementObject service = (ManagementObject)w;
+                        ManagementObject service = (ManagementObject)item;
                         // A return code other than 0 means the service refused the action (for
                         // example 10, already running); it throws to the caller, as a failed
                         // query or invoke does.
