@@ -24,8 +24,7 @@ namespace Prisarex.WMI.Hardware.Disk
         /// </summary>
         public override void Refresh()
         {
-            var result = HardwareOperation.GetLogicalDiskToPartition(this.Searcher);
-            this.Results = result.ToArray();
+            this.Results = HardwareOperation.GetLogicalDiskToPartition(this.Searcher).ToArray();
         }
     }
 }
