@@ -232,8 +232,8 @@ namespace WindowsDashboard.Shell.ViewModels
             {
                 new ModuleItem(ModuleConstants.SingleProcessName, ModuleConstants.SingleProcessDisplay, ModuleConstants.ProcessPropertiesGroup, typeof(SingleProcessView), "/Modules/Processes/Views/SingleProcessView.xaml", typeof(ISingleProcessViewModel)),
                 new ModuleItem(ModuleConstants.ThreadName, ModuleConstants.ThreadDisplay, ModuleConstants.ProcessPropertiesGroup, typeof(ThreadView), "/Modules/Processes/Views/ThreadView.xaml", typeof(IThreadViewModel)),
-                new ModuleItem(ModuleConstants.ProcessModuleName, ModuleConstants.ProcessModuleDisplay, ModuleConstants.ProcessPropertiesGroup, typeof(ProcessModuleView), "/Modules/Processes/Views/processmoduleview.xaml", typeof(IProcessModuleViewModel), true),
-                new ModuleItem(ModuleConstants.ProcessConnectionsName, ModuleConstants.ProcessConnectionsDisplay, ModuleConstants.ProcessPropertiesGroup, typeof(ProcessConnectionsView), "/Modules/Processes/Views/processconnectionsview.xaml", typeof(IProcessConnectionsViewModel), true)
+                new ModuleItem(ModuleConstants.ProcessModuleName, ModuleConstants.ProcessModuleDisplay, ModuleConstants.ProcessPropertiesGroup, typeof(ProcessModuleView), "/Modules/Processes/Views/ProcessModuleView.xaml", typeof(IProcessModuleViewModel), true),
+                new ModuleItem(ModuleConstants.ProcessConnectionsName, ModuleConstants.ProcessConnectionsDisplay, ModuleConstants.ProcessPropertiesGroup, typeof(ProcessConnectionsView), "/Modules/Processes/Views/ProcessConnectionsView.xaml", typeof(IProcessConnectionsViewModel), true)
             };
 
             FindModule(ModuleConstants.ConnectivityName).IsVisible = !_isLocalOnlyMode;
