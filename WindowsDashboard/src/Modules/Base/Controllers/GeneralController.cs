@@ -24,51 +24,51 @@ namespace WindowsDashboard.Modules.Base.Controllers
 
             // Lower-casing happens before the forbidden prefixes are removed, because the prefixes
             // are stored in lower case; the returned path is therefore lower case too.
-            string str     = path.ToLower().Trim();
-            string buffStr = ForbiddenPaths.Aggregate(str, (a,  b) => a.Replace(b, ""));
+            string command  = path.ToLower().Trim();
+            string filePath = ForbiddenPaths.Aggregate(command, (a,  b) => a.Replace(b, ""));
             // Cuts at a closing quote followed by a space, e.g. "\"c:\\a b\\x.exe\" -run" gives
             // "\"c:\\a b\\x.exe", whose remaining quote is stripped below.
-            buffStr = buffStr.Split(new[] { "\" " }, System.StringSplitOptions.None).First().Trim();
-            buffStr = buffStr.Split(new[] { ',' }).First().Trim();
+            filePath = filePath.Split(new[] { "\" " }, System.StringSplitOptions.None).First().Trim();
+            filePath = filePath.Split(new[] { ',' }).First().Trim();
             // Any slash ends the path, so paths written with forward slashes are cut at the first
             // one.
-            buffStr = buffStr.Split(new[] { '/' }).First().Trim();
-            buffStr = buffStr.Split(new[] { ';' }).First().Trim();
-            buffStr = buffStr.Replace("\"", "");
+            filePath = filePath.Split(new[] { '/' }).First().Trim();
+            filePath = filePath.Split(new[] { ';' }).First().Trim();
+            filePath = filePath.Replace("\"", "");
 
-            return buffStr;
+            return filePath;
         }
 
         public static string GetFileDescription(string path)
         {
             // "N/A" is returned only when the file is missing; other exceptions propagate, and a
             // file without version data can yield null.
-            string buff = "N/A";
+            string description = "N/A";
 
             try
             {
-                buff = FileVersionInfo.GetVersionInfo(path).FileDescription;
+                description = FileVersionInfo.GetVersionInfo(path).FileDescription;
             }
             catch (System.IO.FileNotFoundException)
             {
             }            
 
-            return buff;
+            return description;
         }
 
         public static string GetFilePublisher(string path)
         {
-            string buff = "N/A";
+            string publisher = "N/A";
 
             try
             {
-                buff = FileVersionInfo.GetVersionInfo(path).CompanyName;
+                publisher = FileVersionInfo.GetVersionInfo(path).CompanyName;
             }
             catch (System.IO.FileNotFoundException)
             {
             }
 
-            return buff;
+            return publisher;
         }
 
         #endregion
