@@ -45,7 +45,7 @@ namespace WindowsDashboard.Modules.Processes.Controllers
 
             // The default is x86. It is kept when the path is missing or the architecture reads
             // "32-bit", because on a 32-bit system every process is x86.
-            var platforms = "x86";
+            var platform = "x86";
             process.Name = GetProcessName("", process.Platform, procData);
             process.DisplayIconPath = IconHelper.GetIcon(tempImagePath, exePath);
 
@@ -57,18 +57,18 @@ namespace WindowsDashboard.Modules.Processes.Controllers
 
                 // A ref parameter cannot be captured by a lambda, so the task works on this local
                 // copy of the reference.
-                var processDelegate = process;
+                var processCopy = process;
                 // The description is read from the file on a background task so the first listing
                 // does not wait for file reads.
-                taskFactory.StartNew(() => { processDelegate.Description = GetProcessDescription(machineName, exePath, processDelegate.Name); });
+                taskFactory.StartNew(() => { processCopy.Description = GetProcessDescription(machineName, exePath, processCopy.Name); });
 
                 // Only a system that does not report "32-bit" can run both kinds, so only then is
                 // the executable's own bitness checked.
                 if (architecture != "32-bit")
                 {
-                    platforms = NetworkHelper.IsPath32Bit(exePath) ? "x86" : "x64";
+                    platform = NetworkHelper.IsPath32Bit(exePath) ? "x86" : "x64";
                     // Only a bitness read from the file gives the name its " *32" suffix.
-                    process.Name = GetProcessName("", platforms, procData);
+                    process.Name = GetProcessName("", platform, procData);
                 }
             }
             else
@@ -89,7 +89,7 @@ namespace WindowsDashboard.Modules.Processes.Controllers
                 }
             }
 
-            process.Platform = platforms;
+            process.Platform = platform;
 
             // The command line is filled only once. "(none)" marks an empty one, so it is not read
             // again.
@@ -218,7 +218,7 @@ namespace WindowsDashboard.Modules.Processes.Controllers
         {
             // Copies the id and name of pid onto the node it was given. If pid is not in the
             // array, the node is left unchanged, but its children are still searched.
-            Action move = () =>
+            Action fillNode = () =>
             {
                 var proc = Array.Find(processes, p => p.IDProcess == pid);
                 if (proc == null)
@@ -230,7 +230,7 @@ namespace WindowsDashboard.Modules.Processes.Controllers
 
             if (type == ProcessGrouping.WithChildren)
             {
-                move();
+                fillNode();
 
                 var children = processes.Where(p => p.ParentProcessId == pid).ToArray();
                 // A process with no children ends the recursion.
@@ -254,7 +254,7 @@ namespace WindowsDashboard.Modules.Processes.Controllers
             }
             else
             {
-                move();
+                fillNode();
             }
         }
 
@@ -412,11 +412,11 @@ namespace WindowsDashboard.Modules.Processes.Controllers
             {
                 // CPU time is the sum of kernel and user time. It is built only when both are
                 // enabled, because it needs both values.
-                var userModeTime = procData.UserModeTime + procData.KernelModeTime;
-                if (process.CPUTime != userModeTime)
+                var cpuTime = procData.UserModeTime + procData.KernelModeTime;
+                if (process.CPUTime != cpuTime)
                 {
-                    process.CPUTimeFormatted = DateTimeHelper.ConvertHmsFromSeconds((long)(userModeTime * Math.Pow(10, -7)));
-                    process.CPUTime = userModeTime;
+                    process.CPUTimeFormatted = DateTimeHelper.ConvertHmsFromSeconds((long)(cpuTime * Math.Pow(10, -7)));
+                    process.CPUTime = cpuTime;
                 }
             }
 
@@ -596,7 +596,7 @@ namespace WindowsDashboard.Modules.Processes.Controllers
                 if (process.PoolNonpagedBytes < 0)
                     process.PoolNonpagedBytes = 0;
 
-                process.PoolNonpagedBytesFormatted = StringHelper.FormatUnitValue((long)procPerfData.PoolNonpagedBytes, UserSettings.MemUnits, UserSettings.FloatingPoint, UserSettings.MaxBeforeDecimal);
+                process.PoolNonpagedBytesFormatted = StringHelper.FormatUnitValue(procPerfData.PoolNonpagedBytes, UserSettings.MemUnits, UserSettings.FloatingPoint, UserSettings.MaxBeforeDecimal);
             }
 
             if (procPerfDataConfig.PoolPagedBytes)
@@ -605,7 +605,7 @@ namespace WindowsDashboard.Modules.Processes.Controllers
                 if (process.PoolPagedBytes < 0)
                     process.PoolPagedBytes = 0;
 
-                process.PoolPagedBytesFormatted = StringHelper.FormatUnitValue((long)procPerfData.PoolPagedBytes, UserSettings.MemUnits, UserSettings.FloatingPoint, UserSettings.MaxBeforeDecimal);
+                process.PoolPagedBytesFormatted = StringHelper.FormatUnitValue(procPerfData.PoolPagedBytes, UserSettings.MemUnits, UserSettings.FloatingPoint, UserSettings.MaxBeforeDecimal);
             }
 
             if (procPerfDataConfig.PrivateBytes)
@@ -688,11 +688,11 @@ namespace WindowsDashboard.Modules.Processes.Controllers
 
             if (procDataConfig.KernelModeTime && procDataConfig.UserModeTime)
             {
-                var userModeTime = procData.UserModeTime + procData.KernelModeTime;
-                if (process.CPUTime != userModeTime)
+                var cpuTime = procData.UserModeTime + procData.KernelModeTime;
+                if (process.CPUTime != cpuTime)
                 {
-                    process.CPUTimeFormatted = DateTimeHelper.ConvertHmsFromSeconds(userModeTime * Math.Pow(10, -7));
-                    process.CPUTime = userModeTime;
+                    process.CPUTimeFormatted = DateTimeHelper.ConvertHmsFromSeconds(cpuTime * Math.Pow(10, -7));
+                    process.CPUTime = cpuTime;
                 }
             }
 
@@ -983,7 +983,7 @@ namespace WindowsDashboard.Modules.Processes.Controllers
                 if (process.PoolNonpagedBytes < 0)
                     process.PoolNonpagedBytes = 0;
 
-                process.PoolNonpagedBytesFormatted = StringHelper.FormatUnitValue((long)procPerfData.PoolNonpagedBytes, UserSettings.MemUnits, UserSettings.FloatingPoint, UserSettings.MaxBeforeDecimal);
+                process.PoolNonpagedBytesFormatted = StringHelper.FormatUnitValue(procPerfData.PoolNonpagedBytes, UserSettings.MemUnits, UserSettings.FloatingPoint, UserSettings.MaxBeforeDecimal);
             }
 
             if (procPerfDataConfig.PoolPagedBytes)
@@ -992,7 +992,7 @@ namespace WindowsDashboard.Modules.Processes.Controllers
                 if (process.PoolPagedBytes < 0)
                     process.PoolPagedBytes = 0;
 
-                process.PoolPagedBytesFormatted = StringHelper.FormatUnitValue((long)procPerfData.PoolPagedBytes, UserSettings.MemUnits, UserSettings.FloatingPoint, UserSettings.MaxBeforeDecimal);
+                process.PoolPagedBytesFormatted = StringHelper.FormatUnitValue(procPerfData.PoolPagedBytes, UserSettings.MemUnits, UserSettings.FloatingPoint, UserSettings.MaxBeforeDecimal);
             }
 
             if (procPerfDataConfig.PrivateBytes)
