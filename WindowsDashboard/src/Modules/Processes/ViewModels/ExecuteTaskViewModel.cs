@@ -70,10 +70,10 @@ namespace WindowsDashboard.Modules.Processes.ViewModels
             // Surrounding whitespace is trimmed so the stored history entry matches what was
             // actually run.
             var exePath = CurrentTask.Trim();
-            var pExecute = ProcessOperation.ExecuteProcess(_ms, exePath, true);
+            var result = ProcessOperation.ExecuteProcess(_ms, exePath, true);
             // ExecuteProcess reports success only with the exact string "ok"; any other text is
             // shown to the user as the error message.
-            if (pExecute.Equals("ok"))
+            if (result.Equals("ok"))
             {
                 // The path is added only once, so repeated runs of the same task do not duplicate
                 // it in the list.
@@ -85,7 +85,7 @@ namespace WindowsDashboard.Modules.Processes.ViewModels
             }
             else
             {
-                ModernDialog.ShowMessage(pExecute, "The task could not be executed.", MessageBoxButton.OK);
+                ModernDialog.ShowMessage(result, "The task could not be executed.", MessageBoxButton.OK);
             }
         }
         public override void Okay()

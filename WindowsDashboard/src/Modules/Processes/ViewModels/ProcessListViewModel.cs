@@ -95,14 +95,14 @@ namespace WindowsDashboard.Modules.Processes.ViewModels
         {
             // The tree has a single root node that ListProcesses fills with the selected process
             // and its descendants.
-            var childRoot = new ProcessHierarchicalModel();
-            ProcessHierarchicalView.Add(childRoot);
+            var root = new ProcessHierarchicalModel();
+            ProcessHierarchicalView.Add(root);
             // ListProcesses counts the children it adds through this ref counter.
-            int isChild = 0;
-            ProcessController.ListProcesses(CurrentItem.IDProcess, _procGrouping, _processes, childRoot, ref isChild);
+            int childCount = 0;
+            ProcessController.ListProcesses(CurrentItem.IDProcess, _procGrouping, _processes, root, ref childCount);
             // The count excludes the root process itself, so one is added; for example, two
             // children give "Total Processes: 3".
-            ProcCountMessage = String.Format("Total Processes: {0}", (isChild + 1));
+            ProcCountMessage = String.Format("Total Processes: {0}", (childCount + 1));
         }
         #endregion
         #region Public METHODS

@@ -90,10 +90,10 @@ namespace WindowsDashboard.Modules.Processes.ViewModels
             }
             ProcessController.GetProcessDataInfo(dataInfo, _processConfig, tf, ref currentItem);
             // These percentages are filled by the call below but are not used afterwards.
-            double percentPrivilegedTime = 0;
-            double percentUserTime = 0;
-            double percentProcessorTime = 0;
-            ProcessController.GetProcessPerformanceInfoWmi(processId, perfInfo, _processPerfConfig, ref currentItem, ref percentPrivilegedTime, ref percentUserTime, ref percentProcessorTime);
+            double totalCpu = 0;
+            double totalPrivCpu = 0;
+            double totalUserCpu = 0;
+            ProcessController.GetProcessPerformanceInfoWmi(processId, perfInfo, _processPerfConfig, ref currentItem, ref totalCpu, ref totalPrivCpu, ref totalUserCpu);
         }
         #endregion
         #region Private Methods

@@ -60,11 +60,11 @@ namespace WindowsDashboard.Modules.Processes.ViewModels
             // before one exists.
             if (proc == null)
                 return Task.FromResult(false);
-            var lp = proc.IDProcess.ToString();
+            var processId = proc.IDProcess.ToString();
             _threadInfoProvider = new ThreadInfoProvider(
                 CurrentManagementScope,
                 "",
-                lp);
+                processId);
 
             return Task.FromResult(false);
         }
@@ -129,7 +129,7 @@ namespace WindowsDashboard.Modules.Processes.ViewModels
                     viewItem.ThreadWaitReason = thread.ThreadWaitReason;
                     // Only state 5 is given a wait reason description; every other state shows an
                     // empty one.
-                    viewItem.ThreadWaitReasonDescription = thread.ThreadState == 5 ? GetThreadWaitReason(thread.ThreadWaitReason).ToString() : "";
+                    viewItem.ThreadWaitReasonDescription = thread.ThreadState == (int)ThreadState.Wait ? GetThreadWaitReason(thread.ThreadWaitReason).ToString() : "";
                     ProcessController.SetElapsedTime(thread, viewItem);
                     // Each percentage is scaled by the logical processor count, and the per-thread
                     // values are summed into the totals.
