@@ -19,25 +19,25 @@ namespace WindowsDashboard.Modules.Processes.Commands
 
         public override bool CanExecute(object parameter)
         {
-            var vm = parameter as ProcessColumnModel;
-            if (vm == null)
+            var column = parameter as ProcessColumnModel;
+            if (column == null)
             {
                 return false;
             }
 
             // Columns marked always visible cannot be toggled, so their menu entry is disabled.
-            return !vm.IsAlwaysVisible;
+            return !column.IsAlwaysVisible;
         }
 
         public override void Execute(object parameter)
         {
-            var vm = parameter as ProcessColumnModel;
-            if (vm == null)
+            var column = parameter as ProcessColumnModel;
+            if (column == null)
             {
                 return;
             }
 
-            _vm.SetMenuSelectCategoryItem(vm);
+            _vm.SetMenuSelectCategoryItem(column);
         }
     }
 }

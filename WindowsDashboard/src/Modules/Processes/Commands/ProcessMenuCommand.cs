@@ -44,21 +44,21 @@ namespace WindowsDashboard.Modules.Processes.Commands
                 return true;
             }
 
-            bool b = false;
+            bool canExecute = false;
 
             switch (type)
             {
                 case ProcessMenuOptionType.ListProcesses:
-                    b = _vm.CanListProcesses();
+                    canExecute = _vm.CanListProcesses();
                     break;
 
                 case ProcessMenuOptionType.EndProcess:
                 case ProcessMenuOptionType.EndProcessTree:
-                    b = _vm.CanKillProcesses();
+                    canExecute = _vm.CanKillProcesses();
                     break;
 
                 case ProcessMenuOptionType.ProcessorAffinity:
-                    b = _vm.CanShowProcessorAffinity();
+                    canExecute = _vm.CanShowProcessorAffinity();
                     break;
 
                 // These four entries share one switch so they are enabled or disabled together.
@@ -66,11 +66,11 @@ namespace WindowsDashboard.Modules.Processes.Commands
                 case ProcessMenuOptionType.OpenFileLocation:
                 case ProcessMenuOptionType.SearchOnline:
                 case ProcessMenuOptionType.OpenFileProperties:
-                    b = _vm.AllowAdvancedMenuOptions();
+                    canExecute = _vm.AllowAdvancedMenuOptions();
                     break;
             }
 
-            return b;
+            return canExecute;
         }
 
         public override void Execute(object parameter)
