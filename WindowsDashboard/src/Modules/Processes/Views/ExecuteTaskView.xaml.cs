@@ -40,7 +40,7 @@ namespace WindowsDashboard.Modules.Processes.Views
 
         private void TasksPreviewKeyUp(object sender, KeyEventArgs e)
         {
-            if (e.Key != Key.Return && e.Key != Key.Return)
+            if (e.Key != Key.Return && e.Key != Key.Enter)
             {
                 return;
             }

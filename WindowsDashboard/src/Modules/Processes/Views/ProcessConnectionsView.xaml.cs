@@ -32,14 +32,14 @@ namespace WindowsDashboard.Modules.Processes.Views
 
             // Only when this view type is registered in ProcessModules is a view model resolved
             // and attached; otherwise ViewModel stays unset and SetEvents returns early.
-            IModuleItem m = Array.Find(_dispatcher.ProcessModules, x => x.ViewType == GetType());
-            if (m != null)
+            var module = Array.Find(_dispatcher.ProcessModules, x => x.ViewType == GetType());
+            if (module != null)
             {
-                var v = _dispatcher.GetInstance<IProcessConnectionsViewModel>() as IProcessConnectionsViewModel;
-                m.ViewModel = v;
-                ViewModel = v;
-                m.View = this;
-                m.ViewModel = v;
+                var model = _dispatcher.GetInstance<IProcessConnectionsViewModel>() as IProcessConnectionsViewModel;
+                module.ViewModel = model;
+                ViewModel = model;
+                module.View = this;
+                module.ViewModel = model;
             }
 
             // InitializeComponent must run before SetEvents, which uses ContentGrid.

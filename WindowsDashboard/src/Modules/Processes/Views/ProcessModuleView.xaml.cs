@@ -23,14 +23,14 @@ namespace WindowsDashboard.Modules.Processes.Views
 
             // The view model is attached only when this view type appears in ProcessModules;
             // without it SetEvents returns and nothing is built.
-            IModuleItem m = Array.Find(dispatcher.ProcessModules, x => x.ViewType == GetType());
-            if (m != null)
+            var module = Array.Find(dispatcher.ProcessModules, x => x.ViewType == GetType());
+            if (module != null)
             {
-                var v = dispatcher.GetInstance<IProcessModuleViewModel>() as IProcessModuleViewModel;
-                m.ViewModel = v;
-                ViewModel = v;
-                m.View = this;
-                m.ViewModel = v;
+                var model = dispatcher.GetInstance<IProcessModuleViewModel>() as IProcessModuleViewModel;
+                module.ViewModel = model;
+                ViewModel = model;
+                module.View = this;
+                module.ViewModel = model;
             }
 
             // ContentGrid exists only after InitializeComponent, which SetEvents depends on.

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using FirstFloor.ModernUI.Windows.Controls;
+using WindowsDashboard.Assets.Constants;
 using WindowsDashboard.Modules.Base.Views;
 using WindowsDashboard.Modules.Processes.Models;
 using WindowsDashboard.Modules.Processes.ViewModels;
@@ -43,14 +44,14 @@ namespace WindowsDashboard.Modules.Processes.Views
 			Closed += (s, e) =>
 			{
 				// Dispose of all of the Process modules
-				foreach (var dispose in
-					App.GlobalMembers.Dispatcher.ProcessModules.Where(x => x.GroupName == "Process Properties")
+				foreach (var disposable in
+					App.GlobalMembers.Dispatcher.ProcessModules.Where(x => x.GroupName == ModuleConstants.ProcessPropertiesGroup)
 						.ToArray()
 						.Select(module => module.View as IDisposable))
 				{
 					// Views that are not IDisposable become null from the "as" cast and are
 					// skipped.
-					dispose?.Dispose();
+					disposable?.Dispose();
 				}
 			};
 		}

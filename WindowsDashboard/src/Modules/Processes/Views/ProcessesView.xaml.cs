@@ -176,24 +176,24 @@ namespace WindowsDashboard.Modules.Processes.Views
                 return;
             }
 
-            Application a = Application.Current;
+            Application app = Application.Current;
             // FindResource throws if a key is missing, so these style names must exist in the
             // application resources.
-            var leftStyle = a.FindResource("LeftAlignTextStyle") as Style;
-            var centeredStyle = a.FindResource("CenterAlignTextStyle") as Style;
-            var rightStyle = a.FindResource("RightAlignTextStyle") as Style;
-            var cellStyle = a.FindResource("CellHeaderStyle") as Style;
-            var headerCenteredStyle = a.FindResource("CellHeaderCenterStyle") as Style;
-            var headerRightStyle = a.FindResource("CellHeaderRightStyle") as Style;
+            var leftStyle = app.FindResource("LeftAlignTextStyle") as Style;
+            var centeredStyle = app.FindResource("CenterAlignTextStyle") as Style;
+            var rightStyle = app.FindResource("RightAlignTextStyle") as Style;
+            var cellStyle = app.FindResource("CellHeaderStyle") as Style;
+            var headerCenteredStyle = app.FindResource("CellHeaderCenterStyle") as Style;
+            var headerRightStyle = app.FindResource("CellHeaderRightStyle") as Style;
 
             foreach (IProcessColumnModel c in vm.ColumnItems)
             {
-                var b = new Binding(c.PropertyName) { Mode = BindingMode.OneWay };
+                var binding = new Binding(c.PropertyName) { Mode = BindingMode.OneWay };
                 var visibilityConverter = Application.Current.FindResource("BooleanToVisibilityConverter") as IValueConverter;
 
                 var column = new DataGridTextColumnWithTag
                 {
-                    Binding = b,
+                    Binding = binding,
                     SortMemberPath = c.SortMemberPath,
                     Width = c.Width,
                     Header = c.Title

@@ -105,14 +105,14 @@ namespace WindowsDashboard.Modules.Processes.Views
 				// seconds and anything under 1000 shows as 0.
 				historicGraph.HeaderTitle = $"CPU Usage History (Refresh interval: {_globals.ProcessUpdateSpeed / 1000} second(s))";
 
-				var sb2 = new System.Text.StringBuilder();
-				sb2.Append($"Current Reading:\n");
-				sb2.AppendFormat("({0})\n\n", nowLong);
-				sb2.AppendFormat("Percent {0}:  {1}%\n", "Processor Time", cpuProcessorTime);
-				sb2.AppendFormat("Percent {0}:  {1}%", "Privileged Time", cpuPrivilegedTime);
+				var sb = new System.Text.StringBuilder();
+				sb.Append($"Current Reading:\n");
+				sb.AppendFormat("({0})\n\n", nowLong);
+				sb.AppendFormat("Percent {0}:  {1}%\n", "Processor Time", cpuProcessorTime);
+				sb.AppendFormat("Percent {0}:  {1}%", "Privileged Time", cpuPrivilegedTime);
 
-				historicGraph.ToolTipText = sb2.ToString();
-				graph.ToolTipText = sb2.ToString();
+				historicGraph.ToolTipText = sb.ToString();
+				graph.ToolTipText = sb.ToString();
 
 				historicGraph.ShowGraph();
 			});
