@@ -215,14 +215,14 @@ namespace WindowsDashboard.Modules.Performance.ViewModels
             if (CurrentViewItem == null)
                 return;
 
-            var cpuFormattedTotal = CurrentViewItem.AllProcessors.PercentProcessorTime;
-            StatusBarCPUText = $"{StringHelper.FormatPrecision(cpuFormattedTotal, _userSettings.FloatingPoint)}%";
+            var cpuTotal = CurrentViewItem.AllProcessors.PercentProcessorTime;
+            StatusBarCPUText = $"{StringHelper.FormatPrecision(cpuTotal, _userSettings.FloatingPoint)}%";
             var commitChargeText = CurrentViewItem.CommittedBytesFormatted;
             var commitChargePercent = Math.Ceiling(CurrentViewItem.CommittedBytesUsedPercent);
             StatusBarCommitChargeText = $"{commitChargeText} ({commitChargePercent}%)";
-            var rm = CurrentViewItem.PhysicalMemoryFormatted;
-            var rmp = Math.Ceiling(CurrentViewItem.PhysicalMemoryUsedPercent);
-            StatusBarPhysicalMemoryText = $"{rm} ({rmp}%)";
+            var physicalMemoryText = CurrentViewItem.PhysicalMemoryFormatted;
+            var physicalMemoryPercent = Math.Ceiling(CurrentViewItem.PhysicalMemoryUsedPercent);
+            StatusBarPhysicalMemoryText = $"{physicalMemoryText} ({physicalMemoryPercent}%)";
         }
         
         public override void ProcessData()
@@ -295,25 +295,25 @@ namespace WindowsDashboard.Modules.Performance.ViewModels
 
                 // A commit limit of zero or less gives "(none)" and 0% instead of dividing by
                 // zero.
-                var cl = memoryData.CommitLimit;
-                CurrentViewItem.CommittedBytesFormatted = cl > 0
-                    ? StringHelper.ConvertToFriendlyRatioView(Convert.ToDouble(memoryData.CommittedBytes), cl, _userSettings.MemUnits, _userSettings.FloatingPoint, _userSettings.MaxBeforeDecimal)
+                var commitLimit = memoryData.CommitLimit;
+                CurrentViewItem.CommittedBytesFormatted = commitLimit > 0
+                    ? StringHelper.ConvertToFriendlyRatioView(Convert.ToDouble(memoryData.CommittedBytes), commitLimit, _userSettings.MemUnits, _userSettings.FloatingPoint, _userSettings.MaxBeforeDecimal)
                     : "(none)";
                 CurrentViewItem.CommittedBytesUsed = StringHelper.FormatUnitValue(memoryData.CommittedBytes, Units.InGb, 2, 1000000000000, true);
-                CurrentViewItem.CommittedBytesUsedPercent = cl > 0 ? (100.0 * memoryData.CommittedBytes) / cl : 0;
+                CurrentViewItem.CommittedBytesUsedPercent = commitLimit > 0 ? (100.0 * memoryData.CommittedBytes) / commitLimit : 0;
                 CurrentViewItem.CommittedBytes = memoryData.CommittedBytes;
                 // Total physical memory is scaled by 1024 to give bytes; for example 16,777,216
                 // times 1024 is 17,179,869,184 bytes, that is 16 GiB. Used memory is this total
                 // minus available bytes.
-                var pm = OperatingSystemStaticInfo.TotalPhysicalMemory * 1024L;
-                var am = memoryData.AvailableBytes;
-                var rm = pm - am;
-                CurrentViewItem.PhysicalMemoryFormatted = StringHelper.ConvertToFriendlyRatioView(Convert.ToDouble(rm), pm, _userSettings.MemUnits, _userSettings.FloatingPoint, _userSettings.MaxBeforeDecimal);
-                CurrentViewItem.PhysicalMemoryUsed = StringHelper.FormatUnitValue(rm, Units.InGb, 2, 1000000000000, true);
+                var totalMemory = OperatingSystemStaticInfo.TotalPhysicalMemory * 1024L;
+                var availableMemory = memoryData.AvailableBytes;
+                var usedMemory = totalMemory - availableMemory;
+                CurrentViewItem.PhysicalMemoryFormatted = StringHelper.ConvertToFriendlyRatioView(Convert.ToDouble(usedMemory), totalMemory, _userSettings.MemUnits, _userSettings.FloatingPoint, _userSettings.MaxBeforeDecimal);
+                CurrentViewItem.PhysicalMemoryUsed = StringHelper.FormatUnitValue(usedMemory, Units.InGb, 2, 1000000000000, true);
                 // Unlike the commit figures, this percentage has no guard for a zero total.
-                CurrentViewItem.PhysicalMemoryUsedPercent = (100.0 * rm) / pm;
-                CurrentViewItem.PhysicalMemoryUsedPercentOfCommit = cl > 0 ? (100.0 * rm) / cl : 0;
-                CurrentViewItem.PhysicalMemory = rm;
+                CurrentViewItem.PhysicalMemoryUsedPercent = (100.0 * usedMemory) / totalMemory;
+                CurrentViewItem.PhysicalMemoryUsedPercentOfCommit = commitLimit > 0 ? (100.0 * usedMemory) / commitLimit : 0;
+                CurrentViewItem.PhysicalMemory = usedMemory;
                 
 
                 // Uptime, counts, pools and cache are refreshed only while the page has focus or
@@ -394,42 +394,42 @@ namespace WindowsDashboard.Modules.Performance.ViewModels
                 new MenuItemModel {
                     Header = "All CPU's in 1 Graph",
                     Command = MenuLayoutCommand,
-                    CommandParameter = 0,
+                    CommandParameter = (int)PerformanceGraphSetting.AllCpus,
                     IsCheckable = true,
                     IsEnabled = true 
                 },
                 new MenuItemModel {
                     Header = "All CPU's in 1 Row (Max of 8)",
                     Command = MenuLayoutCommand,
-                    CommandParameter = 1,
+                    CommandParameter = (int)PerformanceGraphSetting.OneRow,
                     IsCheckable = true,
                     IsEnabled = true 
                 },
                 new MenuItemModel {
                     Header = "1 CPU Per Row",
                     Command = MenuLayoutCommand,
-                    CommandParameter = 2,
+                    CommandParameter = (int)PerformanceGraphSetting.OneCpu,
                     IsCheckable = true,
                     IsEnabled = true
                 },
                 new MenuItemModel {
                     Header = "2 CPU's Per Row",
                     Command = MenuLayoutCommand,
-                    CommandParameter = 3,
+                    CommandParameter = (int)PerformanceGraphSetting.TwoCpus,
                     IsCheckable = true,
                     IsEnabled = _globals.LogicalProcessorCount >= 2
                 },
                 new MenuItemModel {
                     Header = "4 CPU's Per Row",
                     Command = MenuLayoutCommand,
-                    CommandParameter = 4,
+                    CommandParameter = (int)PerformanceGraphSetting.FourCpus,
                     IsCheckable = true,
                     IsEnabled = _globals.LogicalProcessorCount >= 4
                 },
                 new MenuItemModel {
                     Header = "8 CPU's Per Row",
                     Command = MenuLayoutCommand,
-                    CommandParameter = 5,
+                    CommandParameter = (int)PerformanceGraphSetting.EightCpus,
                     IsCheckable = true,
                     IsEnabled = _globals.LogicalProcessorCount >= 8
                 }
@@ -481,9 +481,9 @@ namespace WindowsDashboard.Modules.Performance.ViewModels
         /// </summary>
         public void UpdateCPULayoutMenu()
         {
-            int s = (int) CurrentGraphSetting;
+            int setting = (int) CurrentGraphSetting;
             CpuLayoutMenuItems.Apply(x => x.IsChecked = false);
-            var item =  CpuLayoutMenuItems.FirstOrDefault(x => (int)x.CommandParameter == s);
+            var item =  CpuLayoutMenuItems.FirstOrDefault(x => (int)x.CommandParameter == setting);
             if (item == null)
                 return;
             item.IsChecked = true;
@@ -500,27 +500,27 @@ namespace WindowsDashboard.Modules.Performance.ViewModels
                 return;
             _resourceMonitorOpening = true;
             // Until the Processes page has listed the processes, none is known to be running.
-            var proc = _globals.ProcessCollection ?? new IProcessModel[0];
-            if (proc == null) {
+            var processes = _globals.ProcessCollection ?? new IProcessModel[0];
+            if (processes == null) {
                 _resourceMonitorOpening = false;
                 return;
             }
-            if (Array.Exists(proc, x => x.ExecutablePath.Contains("resmon.exe"))) {
+            if (Array.Exists(processes, x => x.ExecutablePath.Contains("resmon.exe"))) {
                 _resourceMonitorOpening = false;
                 return;
             }
-            if (Array.Exists(proc, x => x.ExecutablePath.Contains("perfmon.exe"))) {
-                _resourceMonitorOpening = false;
-                return;
-            }
-
-            string exp = $@"{Environment.SystemDirectory}\{"resmon.exe"}";
-            if (!File.Exists(exp)) {
+            if (Array.Exists(processes, x => x.ExecutablePath.Contains("perfmon.exe"))) {
                 _resourceMonitorOpening = false;
                 return;
             }
 
-            ProcessOperation.ExecuteProcess(CurrentManagementScope, exp, true);
+            string path = $@"{Environment.SystemDirectory}\{"resmon.exe"}";
+            if (!File.Exists(path)) {
+                _resourceMonitorOpening = false;
+                return;
+            }
+
+            ProcessOperation.ExecuteProcess(CurrentManagementScope, path, true);
 
 
             _resourceMonitorOpening = false;
@@ -538,11 +538,11 @@ namespace WindowsDashboard.Modules.Performance.ViewModels
         /// </summary>
         private void SetResourceMonitor()
         {
-            const string rm = "resmon.exe";
-            var exp = $@"{Environment.SystemDirectory}\{rm}";
-            var m = _globals.PreferredMachineName.ToLower();
-            var l = new[] { "localhost", ".", Environment.MachineName.ToLower() };
-            ShowResourceMonitor = l.Contains(m) && File.Exists(exp);
+            const string exeName = "resmon.exe";
+            var path = $@"{Environment.SystemDirectory}\{exeName}";
+            var machineName = _globals.PreferredMachineName.ToLower();
+            var localNames = new[] { "localhost", ".", Environment.MachineName.ToLower() };
+            ShowResourceMonitor = localNames.Contains(machineName) && File.Exists(path);
         }
 
         public void OnCpuLayoutMenuUpdated(object sender, EventArgs e)

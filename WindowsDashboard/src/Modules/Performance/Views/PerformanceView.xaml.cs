@@ -124,7 +124,7 @@ namespace WindowsDashboard.Modules.Performance.Views
             };
 
             // Build
-            ((IContentViewModelBase)ViewModel).BuildUI(2000, false);
+            ViewModel.BuildUI(2000, false);
 
         }
 
