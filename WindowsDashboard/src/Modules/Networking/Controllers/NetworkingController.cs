@@ -177,7 +177,7 @@ namespace WindowsDashboard.Modules.Networking.Controllers
                     // remove ipv6 clutter...
                     var line = string.Format("{0} / {1}",
                         ip[loop],
-                        GetBytesFromSubnetMask(subnet[loop]));
+                        GetBitsFromSubnetMask(subnet[loop]));
 
                     if (gateway != null && gateway.Length > loop && !string.IsNullOrEmpty(gateway[loop]))
                         line += string.Format(" / {0}", gateway[loop]);
@@ -286,12 +286,12 @@ namespace WindowsDashboard.Modules.Networking.Controllers
             return store;
         }
 
-        /// <summary>Calculates the number of bytes in a network subnet mask.</summary>
+        /// <summary>Calculates the number of bits set in a network subnet mask.</summary>
         /// <param name="mask">The subnet mask, formatted 0.0.0.0.</param>
-        /// <returns>An integer representing hte number of bytes in the provided subnet mask..</returns>
-        public static int GetBytesFromSubnetMask(string mask)
+        /// <returns>An integer representing the number of bits set in the provided subnet mask.</returns>
+        public static int GetBitsFromSubnetMask(string mask)
         {
-            int bytes = 0;
+            int bits = 0;
 
             // Each octet must parse as a byte, so an empty, non-numeric or over-255 octet throws
             // FormatException or OverflowException.
@@ -302,11 +302,11 @@ namespace WindowsDashboard.Modules.Networking.Controllers
                 // count the set bits of the octet...
                 while (value != 0)
                 {
-                    bytes += value & 1;
+                    bits += value & 1;
                     value >>= 1;
                 }
             }
-            return bytes;
+            return bits;
         }
 
         #region Mappers

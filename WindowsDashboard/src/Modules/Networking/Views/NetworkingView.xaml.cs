@@ -216,9 +216,9 @@ namespace WindowsDashboard.Modules.Networking.Views
 
             // The placeholder holds only one graph, and a control can have only one visual parent,
             // so it is cleared before the add.
-            MemoryHistGraphPlaceHolder.Children.Clear();
+            NetworkHistGraphPlaceHolder.Children.Clear();
             HistoricGraphControl netGraph = current.Graph;
-            MemoryHistGraphPlaceHolder.Children.Add(netGraph);
+            NetworkHistGraphPlaceHolder.Children.Add(netGraph);
             UpdateCurrentGraphFromModel(current);
         }
     }
