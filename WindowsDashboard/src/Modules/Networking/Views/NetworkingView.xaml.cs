@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using WindowsDashboard.Modules.Base.ViewModels;
 using WindowsDashboard.Modules.Networking.ViewModels;
 
 namespace WindowsDashboard.Modules.Networking.Views
@@ -87,10 +86,9 @@ namespace WindowsDashboard.Modules.Networking.Views
                 UpdateCurrentGraphFromModel(vm.CurrentViewItem);
             };
 
-            var baseViewModel = (IContentViewModelBase)ViewModel;
-            // Starts the build with 2000 as the first argument; it runs only after all handlers
+            // Starts the build with a two-second refresh; it runs only after all handlers
             // above are attached, so BuildCompleted is not missed.
-            baseViewModel.BuildUI(2000, false);
+            ViewModel.BuildUI((long)Enums.UpdateSpeedType.TwoSeconds, false);
         }
 
         /// <inheritdoc />
@@ -136,11 +134,11 @@ namespace WindowsDashboard.Modules.Networking.Views
             var netGraph = current.Graph;
             if (netGraph == null) return;
 
-            // && binds tighter than ||, so this is "(none)" speed OR (status not 2, not 9, and
-            // empty adapter id).
+            // && binds tighter than ||, so this is "(none)" speed OR (status neither Connected nor
+            // AuthenticationSucceeded, and empty adapter id).
             if (string.Equals(current.SpeedFormatted, "(none)") ||
-                current.NetConnectionStatus != 2 &&
-                current.NetConnectionStatus != 9 &&
+                current.NetConnectionStatus != (int)Enums.NetworkStatus.Connected &&
+                current.NetConnectionStatus != (int)Enums.NetworkStatus.AuthenticationSucceeded &&
                 current.AdapterId == Guid.Empty.ToString())
             {
                 netGraph.HideGraph("Graph data not available");
@@ -217,8 +215,7 @@ namespace WindowsDashboard.Modules.Networking.Views
             // The placeholder holds only one graph, and a control can have only one visual parent,
             // so it is cleared before the add.
             NetworkHistGraphPlaceHolder.Children.Clear();
-            HistoricGraphControl netGraph = current.Graph;
-            NetworkHistGraphPlaceHolder.Children.Add(netGraph);
+            NetworkHistGraphPlaceHolder.Children.Add(current.Graph);
             UpdateCurrentGraphFromModel(current);
         }
     }
