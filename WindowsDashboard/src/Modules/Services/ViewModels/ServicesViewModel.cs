@@ -41,7 +41,7 @@ namespace WindowsDashboard.Modules.Services.ViewModels
         /// </summary>
         long _totalRunningServices;
         long _totalStoppedServices;
-        long _totalInactiveServices;
+        long _totalDisabledServices;
 
         string _statusBarRunningServicesText;
         public MenuStateCommand MenuStateCommand { get; }
@@ -99,11 +99,11 @@ namespace WindowsDashboard.Modules.Services.ViewModels
             // Paused services count toward the running total; a disabled service only as disabled.
             _totalRunningServices = PrimaryViewItems.Count(x => x.State == "Running" || x.State == "Paused");
             _totalStoppedServices = PrimaryViewItems.Count(x => x.State == "Stopped");
-            _totalInactiveServices = PrimaryViewItems.Count(x => x.StartMode == "Disabled");
+            _totalDisabledServices = PrimaryViewItems.Count(x => x.StartMode == "Disabled");
 
             StatusBarRunningServicesText = _totalRunningServices.ToString("#,##0");
             StatusBarStoppedServicesText = _totalStoppedServices.ToString("#,##0");
-            StatusBarDisabledServicesText = _totalInactiveServices.ToString("#,##0");
+            StatusBarDisabledServicesText = _totalDisabledServices.ToString("#,##0");
         }
 
         public override void ProcessData()

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using WindowsDashboard.Modules.Base.ViewModels;
 using WindowsDashboard.Modules.Base.Views;
 using WindowsDashboard.Modules.Processes.Views;
 using Prisarex.Extensions;
@@ -39,7 +38,7 @@ namespace WindowsDashboard.Modules.Services.Views
         if (globals.SelectedProcess != null)
           new ProcessPropertiesView(globals.Dispatcher.IsTaskManagerMode).ShowDialog();
       };
-      ((IContentViewModelBase)ViewModel).BuildUI(5000, false);
+      ViewModel.BuildUI((long)Enums.UpdateSpeedType.FiveSeconds, false);
     }
 
     protected override void SetDataGridEvents(DataGrid grid)
