@@ -313,14 +313,14 @@ namespace WindowsDashboard.Modules.InstalledApps.Models
                 else // format = M/d/yyyy
                 {
                     var strDateParts    = value.Split('/');
-                    var strYear         = Convert.ToInt32(strDateParts[2]);
+                    var year            = Convert.ToInt32(strDateParts[2]);
                     // Padding has no effect on the parsed number; it only matters for the ordinal
                     // string built below.
-                    var strMonth        = Convert.ToInt32(strDateParts[0].PadLeft(2, '0'));
-                    var strDay          = Convert.ToInt32(strDateParts[1].PadLeft(2, '0'));
+                    var month           = Convert.ToInt32(strDateParts[0].PadLeft(2, '0'));
+                    var day             = Convert.ToInt32(strDateParts[1].PadLeft(2, '0'));
                     try
                     {
-                        InstallDate        = new DateTime(strYear, strMonth, strDay);
+                        InstallDate        = new DateTime(year, month, day);
                         // Builds yyyymmdd so the ordinal sorts the same as the yyyymmdd branch,
                         // e.g. "12/1/2019" gives 20191201.
                         InstallDateOrdinal = Convert.ToInt64(strDateParts[2] + strDateParts[0].PadLeft(2, '0') + strDateParts[1].PadLeft(2, '0'));
