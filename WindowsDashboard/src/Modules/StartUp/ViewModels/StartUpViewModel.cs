@@ -85,13 +85,13 @@ namespace WindowsDashboard.Modules.StartUp.ViewModels
                         currentView.RegistryHive = info.RegistryHive;
                         currentView.AppType = info.AppType;
 
-                        var arched = "x86";
+                        var architecture = "x86";
                         // On a 32-bit system every entry is x86; otherwise the registry location
                         // decides.
                         if (OperatingSystemStaticInfo.Architecture != "32-bit")
-                            arched = info.AppType == Prisarex.Models.Enums.ApplicationRegLocation.x86 ? "x86" : "x64";
+                            architecture = info.AppType == Prisarex.Models.Enums.ApplicationRegLocation.x86 ? "x86" : "x64";
 
-                        currentView.Architecture = arched;
+                        currentView.Architecture = architecture;
                         currentView.ExePath = info.ExePath;
                         currentView.FilePath = GeneralController.GetFilePathFromExecutionString(currentView.ExePath);
                         currentView.DisplayIconPath = IconHelper.GetIcon(tempImagePath, currentView.FilePath);
@@ -103,14 +103,13 @@ namespace WindowsDashboard.Modules.StartUp.ViewModels
 
                         // The task writes to the model from a worker thread; the row is added to
                         // the list before those values arrive.
-                        var startupDelegate = currentView;
                         taskFactory.StartNew(() =>
                         {
-                            startupDelegate.Publisher = GeneralController.GetFilePublisher(currentView.FilePath);
+                            currentView.Publisher = GeneralController.GetFilePublisher(currentView.FilePath);
                             var desc = GeneralController.GetFileDescription(currentView.FilePath);
                             // Falls back to the registry name when the file has no description or
                             // it is "N/A".
-                            startupDelegate.DisplayName = (!string.IsNullOrEmpty(desc) && desc != "N/A") ? desc : info.DisplayName;
+                            currentView.DisplayName = (!string.IsNullOrEmpty(desc) && desc != "N/A") ? desc : info.DisplayName;
                         });
 
                         PrimaryViewItems.Add(currentView);
@@ -208,13 +207,11 @@ namespace WindowsDashboard.Modules.StartUp.ViewModels
 			if (item == null)
 				return;
 
-			var newState = (!string.IsNullOrEmpty(item.StatusPath))
+			var statusPath = (!string.IsNullOrEmpty(item.StatusPath))
 				? item.StatusPath
 				: "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Explorer\\StartupApproved\\Run";
 
-			var isEnabled = item.IsEnabled;
-
-            StartUpOperation.ChangeEnabledState(newState, item.DisplayKey, !isEnabled);
+            StartUpOperation.ChangeEnabledState(statusPath, item.DisplayKey, !item.IsEnabled);
 
 			// The displayed state is not changed here; it updates on the next refresh, and command
 			// states are re-queried.
