@@ -71,7 +71,7 @@ namespace WindowsDashboard.Modules.Connections.ViewModels
         /// </summary>
         private async void SetConnectionDetails()
         {
-            string list;
+            string specifics;
             // Wildcard and loopback foreign addresses have no remote host to resolve, so only the
             // local end is described.
             if (!new[] { "0.0.0.0", "[::]", "[::1]" }.Any(x => CurrentItem.Foreign.Contains(x)))
@@ -86,14 +86,14 @@ namespace WindowsDashboard.Modules.Connections.ViewModels
                     catch { /* ignored */ }
                 }
                 if (dnslookup != null) hostname = dnslookup.HostName;
-                list =  $"Local Connection \"{CurrentItem.Local}\" and " +
+                specifics = $"Local Connection \"{CurrentItem.Local}\" and " +
                         $"Remote Connection \"{CurrentItem.Foreign}\" ({hostname}) " +
                         $"are currently in a(n) {CurrentItem.StateFormatted} state.";
             }
             else
-                list = $"Local Connection \"{CurrentItem.Local}\" is currently in " +
+                specifics = $"Local Connection \"{CurrentItem.Local}\" is currently in " +
                        $"a(n) {CurrentItem.StateFormatted} state.";
-            TcpSpecifics       = list;
+            TcpSpecifics       = specifics;
             DescriptionHeader  = CurrentItem.State != TcpState.Unknown ? $"What does {CurrentItem.StateFormatted} mean?" : "Description";
             TcpDescription     =  CurrentItem.State != TcpState.Unknown ? ConnectionController.GetTcpStateDescription(CurrentItem.State) : "Connection does not have a valid TCP state.";
         }
