@@ -127,7 +127,7 @@ namespace WindowsDashboard.Modules.Sessions.ViewModels
                     // that connected 3725 seconds ago passes 3725 to ConvertHmsFromSeconds.
                     viewItem.TimeAlive =
                         session.ConnectTime == DateTime.MinValue ? "(none)" : 
-                        DateTimeHelper.ConvertHmsFromSeconds((DateTime.UtcNow - Convert.ToDateTime(session.ConnectTime)).TotalSeconds);
+                        DateTimeHelper.ConvertHmsFromSeconds((DateTime.UtcNow - session.ConnectTime).TotalSeconds);
                     
                     // A zero idle span is shown as "(none)" rather than as a zero duration.
                     viewItem.IdleTime =
