@@ -178,7 +178,7 @@ namespace WindowsDashboard.Modules.Connections.ViewModels
 
         public override IObservableCollectionEx<ISearchItem> BuildSearchItems()
         {
-            var list = new ObservableCollectionEx<ISearchItem>
+            return new ObservableCollectionEx<ISearchItem>
             {
                 new SearchItem<IConnectionModel, string>(x => x.Protocol,           "Protocol"),
                 new SearchItem<IConnectionModel, string>(x => x.Local,              "Local Address"),
@@ -187,7 +187,6 @@ namespace WindowsDashboard.Modules.Connections.ViewModels
                 new SearchItem<IConnectionModel, string>(x => x.ProcName,           "Process Name"),
                 new SearchItem<IConnectionModel, int>   (x => x.ProcessId,          "PID"),
             };
-            return list;
         }
 
         public override void GoToRelatedProcess()
