@@ -124,7 +124,7 @@ namespace WindowsDashboard.Modules.Performance.Views
             };
 
             // Build
-            ViewModel.BuildUI(2000, false);
+            ViewModel.BuildUI((long)Enums.UpdateSpeedType.TwoSeconds, false);
 
         }
 

@@ -82,9 +82,9 @@ namespace WindowsDashboard.Modules.Processes.Views
                 v.ShowDialog();
             };
 
-            // Starts the build with a 5000 ms value, compared with 2000 for processes and 0 for
-            // modules.
-            ViewModel.BuildUI(5000, false);
+            // Starts the build with a five-second refresh, compared with two seconds for processes
+            // and 0 for modules.
+            ViewModel.BuildUI((long)Enums.UpdateSpeedType.FiveSeconds, false);
         }
 
         protected override void SetDataGridEvents(DataGrid grid)

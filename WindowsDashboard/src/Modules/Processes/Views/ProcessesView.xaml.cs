@@ -66,8 +66,8 @@ namespace WindowsDashboard.Modules.Processes.Views
                 v.ShowDialog();
             };
 
-            // Starts the build with a 2000 ms value.
-            ViewModel.BuildUI(2000, false);
+            // Starts the build with a two-second refresh.
+            ViewModel.BuildUI((long)Enums.UpdateSpeedType.TwoSeconds, false);
         }
 
         protected override void SetDataGridEvents(DataGrid grid)
