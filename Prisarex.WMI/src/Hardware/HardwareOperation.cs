@@ -126,8 +126,8 @@ namespace Prisarex.WMI.Hardware
                             new WmiQueryItem("Architecture", "AddressWidth"),
                             new WmiQueryItem("SocketDesignation", "SocketDesignation"),
                             new WmiQueryItem("Name", "Name"),
-                            new WmiQueryItem("ProcessorID", "ProcessorID"),
-                            new WmiQueryItem("UniqueID", "UniqueID")
+                            new WmiQueryItem("ProcessorId", "ProcessorID"),
+                            new WmiQueryItem("UniqueId", "UniqueID")
                         };
                         
                         foreach (var query in queryItems)

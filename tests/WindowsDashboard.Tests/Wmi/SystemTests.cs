@@ -44,6 +44,17 @@ namespace WindowsDashboard.Tests.Wmi
         }
 
         [Fact]
+        public void ProcessorCount_OfALegacyProcessorWithOneRowPerLogicalProcessor()
+        {
+            for (var i = 0; i < 2; i++)
+                Add("Win32_Processor", new { SocketDesignation = "CPU0", ProcessorId = "BFEBFBFF00000F41", Manufacturer = "GenuineIntel", Name = "Intel(R) Pentium(R) 4 CPU 3.00GHz" });
+            var cpu = Pull(new ProcessorInfoProvider(Scope, 5.2)).Single();
+
+            Assert.Equal(("1 processor(s) (2 core(s) (or 1 core(s) w/ HyperThreading))", "BFEBFBFF00000F41", 2),
+                (HardwareOperation.GetProcessorCount(5.2, cpu), cpu.ProcessorId, cpu.LogicalProcessors * cpu.Count));
+        }
+
+        [Fact]
         public void MemoryAndItsUsage()
         {
             Add("Win32_PhysicalMemoryArray", new { MaxCapacity = 67108864u, MemoryDevices = 4 });
